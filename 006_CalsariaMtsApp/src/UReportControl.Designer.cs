@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Calsaria.Mts.App
+{
+    partial class UReportControl
+    {
+    }
+}

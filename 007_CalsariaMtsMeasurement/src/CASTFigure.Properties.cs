@@ -1,0 +1,14 @@
+using System.Windows;
+using System.Windows.Threading;
+using System.Windows.Forms;
+using System.Data.SqlServerCe;
+
+namespace Calsaria.Mts.Measurement
+{
+    public partial class CASTFigure : CFigure
+    {
+        #region Properties         
+        
+        #endregion        
+    }
+}
