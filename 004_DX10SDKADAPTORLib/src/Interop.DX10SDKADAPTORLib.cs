@@ -509,7 +509,7 @@ namespace DX10SDKADAPTORLib {
     [global::System.Runtime.InteropServices.GuidAttribute("8AE529B4-38B4-46B4-90BC-52148C094793")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("DX10SDKADAPTORLib._IMeltazoDX10Events\0\0")]
-    public class DX10AdaptorClass : IMeltazoDX10, DX10Adaptor, _IMeltazoDX10Events_Event {
+    public partial class DX10AdaptorClass : IMeltazoDX10, DX10Adaptor, _IMeltazoDX10Events_Event {
         
         /// <summary>
         /// pbstrSerNum is marshalled as a BSTR both in and out, so the caller's string may hold a
@@ -619,6 +619,8 @@ namespace DX10SDKADAPTORLib {
         
         DX10_CONNECTED = 0,
         
+        DX10_NO_ERROR = 0,
+        
         DX10_NOT_RESPONDING = 1,
     }
 
@@ -640,7 +642,7 @@ namespace DX10SDKADAPTORLib {
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("BF79BDE2-A2D9-42EB-8BA0-26E6FAC383FA")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FDual | global::System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
-    public interface IMeltazoDX10 {
+    public partial interface IMeltazoDX10 {
         
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispIdAttribute(5)]
@@ -742,6 +744,8 @@ namespace DX10SDKADAPTORLib {
         MEASUREMENT_STRAIGHTNESS_LONG = 5,
         
         MEASUREMENT_VELOCITY_RETRO = 6,
+        
+        MODE_CONTINUOUS = 7,
     }
 
     /// <summary>
@@ -784,6 +788,24 @@ namespace DX10SDKADAPTORLib {
         ML10_HIGH_SPEED_ERROR = 8388608,
         
         ML10_DYNAMIC_SELECTED = 16777216,
+        
+        ML10_LASER_BEAM_WARNING = 64,
+        
+        ML10_LASER_BEAM_ERROR = 128,
+        
+        ML10_LASER_BEAM_INSTABILITY = 256,
+        
+        ML10_LASER_WARMERR_PREHEAT = 2048,
+        
+        ML10_LASER_WARMERR_TEMPLOW = 4096,
+        
+        ML10_LASER_WARMERR_TEMPHIGH = 8192,
+        
+        ML10_LASER_WARMERR_UNSTABLE = 16384,
+        
+        ML10_LASER_NORESPONSE = 65536,
+        
+        ML10_LASER_HSERR = 8388608,
     }
 
     /// <summary>

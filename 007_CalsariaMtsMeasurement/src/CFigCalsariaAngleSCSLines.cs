@@ -5,13 +5,9 @@ using System.Data.SqlServerCe;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media.Media3D;
-using System.Windows.Ribbon;
 using HelixToolkit.Wpf;
-using Calsaria.Mts.Controls.DbPickers;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.ScalaPosition;
 using System.ComponentModel;
-using Calsaria.Mts.Assessment;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -11,7 +11,6 @@ namespace Calsaria.Mts.Measurement
     using System.Reflection;
     using System.Windows.Forms;
     using Calsaria.Mts.Devices;
-    using Calsaria.Support.Data;
     using Calsaria.Support.Maths;
     using Calsaria.Support.Units;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Media3D;
 using System.ComponentModel;
-using Calsaria.Mts.Kernel;
 using System.Drawing.Design;
 using System.Windows;
 using System.Threading.Tasks;

@@ -7,7 +7,6 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Media.Media3D;
 using Calsaria.Mts.Devices;
-using Calsaria.Support.Core;
 using Calsaria.Support.Maths;
 using Calsaria.Support.Units;
 

@@ -6,7 +6,6 @@ using System.Data.SqlServerCe;
 using System.Drawing.Design;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.Support.Core;
 using Calsaria.Support.Maths;
 using Calsaria.Support.Units;
 

@@ -5,8 +5,6 @@ using System.Data.SqlServerCe;
 using System.Drawing.Design;
 using System.Windows.Media.Media3D;
 using Calsaria.Mts.Devices;
-using CalsariaSupportLibrary.Attribute;
-using CalsariaSupportLibrary.Point;
 
 namespace Calsaria.Mts.Measurement;
 

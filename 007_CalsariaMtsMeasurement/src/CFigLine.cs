@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Windows.Media.Media3D;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.Config;
 using Calsaria.Support.Maths;
 using Calsaria.Support.Units;
 using Calsaria.Mts.Measurement.Properties;

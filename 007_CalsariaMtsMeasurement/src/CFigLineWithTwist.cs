@@ -15,7 +15,6 @@ using Calsaria.Support;
 using Calsaria.Support.Maths;
 using Calsaria.Support.Units;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.CoordinateMeasuringMachines;
 using Calsaria.Mts.Measurement.Properties;
 
 namespace Calsaria.Mts.Measurement

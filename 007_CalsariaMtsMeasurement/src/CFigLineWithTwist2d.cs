@@ -8,13 +8,9 @@ namespace Calsaria.Mts.Measurement
 	using System.Linq;
 	using System.Reflection;
 	using System.Windows.Media.Media3D;
-	using Calsaria.DAL;
-	using Calsaria.Mts.Database.TimberMeasure;
 	using Calsaria.Mts.Devices;
 	using Calsaria.Support;
-	using Calsaria.Support.Geometry;
 	using Calsaria.Support.Maths;
-	using Calsaria.Support.Services;
 	using Calsaria.Support.Units;
 	
 	public class CFigLineWithTwist2d : CFigure

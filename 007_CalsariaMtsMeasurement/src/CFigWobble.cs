@@ -11,9 +11,7 @@ using System.Windows.Media.Media3D;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Measurement.Properties;
-using Calsaria.SupportLibrary;
 using System.Configuration;
-using Calsaria.Mts.Forms;
 using System.Drawing.Design;
 
 namespace Calsaria.Mts.Measurement

@@ -13,7 +13,6 @@ using System.Windows.Media.Media3D;
 using Calsaria.Support;
 using Calsaria.Support.Units;
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Measurement.Defaults;
 
 using System.ComponentModel;
 using Calsaria.Mts.Devices;

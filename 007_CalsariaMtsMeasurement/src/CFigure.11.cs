@@ -4,10 +4,7 @@ namespace Calsaria.Mts.Measurement
 	using System.Collections.Generic;
 	using System.Drawing;
 	using System.Linq;
-	using ExtensionMethods;
 	using HelixToolkit.Wpf;
-	using Support.Maths;
-	using Properties;
 	using Calsaria.Mts.Database;
 
 	public abstract partial class CFigure : CDatabase

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Calsaria.Mts.Database;
-using Translation = Calsaria.Mts.Language.Language.Translation;
 
 #endregion
 

@@ -7,14 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Media.Media3D;
-using WPFtoWindowsFormsBridge;
 using Calsaria.Mts;
-using Calsaria.Mts.Comm;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Equipment;
-using Calsaria.Mts.Listener;
 
 namespace Calsaria.Mts.Measurement
 {

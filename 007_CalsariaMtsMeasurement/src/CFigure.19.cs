@@ -3,30 +3,16 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Serialization;
-using Calsaria.Framework;
-using Calsaria.Mts.Calculation;
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Commands;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.Models;
 using Calsaria.Mts.Controls;
-using Calsaria.Mts.Controls.Common.Stages;
-using Calsaria.Mts.Enum;
-using Calsaria.Mts.Common;
-using Calsaria.Mts.Diagnostics;
-using Calsaria.Mts.FormBeam;
 using System.Media;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
-using Calsaria.Mts.Resources;
-using Calsaria.Mts.Convertion;
 using Microsoft.VisualBasic;
 using Calsaria.Mts.Measurement.Properties;
-using Calsaria.Mts.Convertion.Utils;
-using System.Data.Objects.DataClasses;
-using Calsaria.Mts.Database.Dao;
 
 namespace Calsaria.Mts.Measurement {
 	/// <summary>

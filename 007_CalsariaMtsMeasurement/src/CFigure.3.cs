@@ -3,7 +3,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CalsariaSupportLibrary;
 using System.Collections.Concurrent;
 using System.Windows;
 using System.IO.Ports;
@@ -15,13 +14,10 @@ using Microsoft.Win32;
 using System.Data.SqlServerCe;
 using System.Windows.Resources;
 using System.Windows.Threading;
-using WyBusCLR;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Drawing;
 using Calsaria.Mts.Database;
 using static Calsaria.Mts.Measurement.CFigure;
-using static Calsaria.Mts.Measurement.CFigureWithReference;
 
 namespace Calsaria.Mts.Measurement
 {

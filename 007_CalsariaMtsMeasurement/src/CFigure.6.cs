@@ -14,18 +14,11 @@ using System.Windows.Media;
 
 using HelixToolkit.Wpf;
 
-using CalsariaSupportLibraryCS.Conversion;
-using CalsariaSupportLibraryCS.Utilities;
-using CalsariaSupportLibraryCS.Extended;
-using CalsariaSupportLibraryCS.Math;
 
 using Calsaria.Mts;
 using Calsaria.Mts.Measurement;
 using Calsaria.Mts.Database;
-using CalsariaConfigurationCS;
 
-using WCR = Calsaria.Mts.Database.WCR;
-using CalsariaMTS2_0CS.Properties;
 
 using System.Windows.Media.Media3D;
 using System.Windows.Annotations;
@@ -33,10 +26,7 @@ using System.Windows.Annotations;
 using MediaColor = System.Windows.Media.Color;
 using DrawingPoint = System.Drawing.Point;
 using SystemColor = System.Drawing.Color;
-using CalsariaMTS2_0CS;
 using Calsaria.Mts.Controls;
-using Calsaria.Devices;
-using WyBusCLR;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Support;
 using Calsaria.Support;
 #endregion
 

@@ -13,7 +13,6 @@ using System.Xml;
 using System.Xml.Schema;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
-using Calsaria.Support.Thread;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement

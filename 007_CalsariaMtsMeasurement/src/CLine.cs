@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using Calsaria.Mts.Database;
 using System.Xml;
-using Calsaria.Mts.Database.Schemas;
 using Point3D = System.Windows.Media.Media3D.Point3D;
 using Calsaria.Support.Maths;
 using HelixToolkit.Wpf;

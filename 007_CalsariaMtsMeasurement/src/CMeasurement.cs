@@ -10,14 +10,11 @@ using System.Xml;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Xml;
 using Calsaria.Support.Units;
 using SUnit = Calsaria.Support.Units;
-using Measurement = Calsaria.Mts.Devices.Measurement;
 using System.Media;
 using Calsaria.Support;
 using System.Drawing;
-using Calsaria.Mts.Utilities;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -1,5 +1,4 @@
 using Calsaria.Mts.Database;
-using CalsariaSupportLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Calsaria.Mts.Devices;
-using Calsaria.Support.General;
 using Calsaria.Support;
 
 namespace Calsaria.Mts.Measurement

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Calsaria.Mts.Graphics;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement

@@ -1,5 +1,4 @@
 using Calsaria.Support.Units;
-using Calsaria.Support.Extensions;
 
 namespace Calsaria.Mts.Measurement
 {

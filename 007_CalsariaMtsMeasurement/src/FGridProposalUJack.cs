@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Calsaria.Mts.Controls;
-using Calsaria.Support.Database;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement

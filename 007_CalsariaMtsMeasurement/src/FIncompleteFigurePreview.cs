@@ -8,23 +8,7 @@ using System.Windows.Media.Media3D;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
 using Calsaria.Support;
-using Calsaria.Support.Colors;
-using Calsaria.Support.Database;
-using Calsaria.Support.Drawing;
-using Calsaria.Support.Exceptions;
-using Calsaria.Support.Graphics;
-using Calsaria.Support.Graphics.Forms;
 using Calsaria.Support.Maths;
-using Calsaria.Support.Measurement;
-using Calsaria.Support.Measurement.Database;
-using Calsaria.Support.Measurement.Forms;
-using Calsaria.Support.Measurement.Reporting;
-using Calsaria.Support.Produktion;
-using Calsaria.Support.Produktion.Database;
-using Calsaria.Support.Programming;
-using Calsaria.Support.User;
-using Calsaria.Support.User.Database;
-using Calsaria.Support.Users;
 
 namespace Calsaria.Mts.Measurement
 {

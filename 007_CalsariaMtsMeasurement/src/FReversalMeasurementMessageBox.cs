@@ -5,10 +5,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 using Calsaria.Support;
-using Calsaria.Locale;
-using Calsaria.Support.Time;
-using Calsaria.Support.Hardware.Serial;
-using Calsaria.Mts.Communication;
 using Calsaria.Mts.Devices;
 using Calsaria.Support.Units;
 

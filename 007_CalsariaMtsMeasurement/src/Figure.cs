@@ -5,12 +5,7 @@ using System.Windows.Media.Media3D;
 using System.Xml.Serialization;
 using HelixToolkit.Wpf;
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Devices.Lists;
-using Calsaria.Mts.Log;
 using Calsaria.Support;
-using Calsaria.Support.Helper;
-using Calsaria.Support.Logger;
-using Calsaria.Support.CalsariaApplication;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement

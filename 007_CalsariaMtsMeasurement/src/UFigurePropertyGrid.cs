@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 
 namespace Calsaria.Mts.Measurement
 {
-    using WyBus;
     using Calsaria.Mts.Devices;
     using Calsaria.Support.Units;
 

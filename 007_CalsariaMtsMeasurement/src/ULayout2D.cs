@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using Calsaria.Support.Common;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement;

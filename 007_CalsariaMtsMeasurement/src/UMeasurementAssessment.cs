@@ -6,9 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Calsaria.Mts.Controls;
-using Calsaria.Mts.Evaluation;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Statistics;
 
 namespace Calsaria.Mts.Measurement
 {

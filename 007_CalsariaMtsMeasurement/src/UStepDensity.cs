@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Support;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -1,0 +1,46 @@
+// Stand-in for the device bus library (Calsaria.WyBus, hardware not served): ScanRange.
+using System;
+using System.Text.RegularExpressions;
+
+namespace Calsaria.WyBus
+{
+	/// <summary>
+	/// Addresses MinAddress to MaxAddress, spoken to in one protocol on the interfaces whose
+	/// URL matches one of the URL patterns ("*" stands for any text, e.g. "usb://*").
+	/// </summary>
+	public class ScanRange
+	{
+		public byte MinAddress { get; private set; }
+		public byte MaxAddress { get; private set; }
+		public WyBusProtocolType Protocol { get; private set; }
+		public string[] URLs { get; private set; }
+
+		public ScanRange(byte bytMinAddress, byte bytMaxAddress, WyBusProtocolType enmProtocol, params string[] strURLs)
+		{
+			MinAddress = bytMinAddress;
+			MaxAddress = bytMaxAddress;
+			Protocol = enmProtocol;
+			URLs = strURLs ?? new string[0];
+		}
+
+		/// <summary>True if the range covers the address on the interface with the URL given.</summary>
+		public bool Covers(int intAddress, string strInterfaceURL)
+		{
+			if (intAddress < MinAddress || intAddress > MaxAddress)
+				return false;
+			foreach (string strPattern in URLs)
+			{
+				if (strPattern == null) continue;
+				string strRegex = "^" + Regex.Escape(strPattern).Replace("\\*", ".*") + "$";
+				if (Regex.IsMatch(strInterfaceURL ?? "", strRegex, RegexOptions.IgnoreCase))
+					return true;
+			}
+			return false;
+		}
+
+		public override string ToString()
+		{
+			return Protocol + " " + MinAddress + ".." + MaxAddress + " " + string.Join(",", URLs);
+		}
+	}
+}

@@ -1,0 +1,143 @@
+// Stand-in for SQL Server Compact (System.Data.SqlServerCe): SqlCeCommand, run by SQLite after the T-SQL forms are rewritten.
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.SqlServerCe
+{
+    public sealed class SqlCeCommand : DbCommand
+    {
+        private string strCommandText = "";
+        private SqlCeConnection cn;
+        private SqlCeTransaction trn;
+        private readonly SqlCeParameterCollection prms = new SqlCeParameterCollection();
+
+        public SqlCeCommand() { }
+
+        public SqlCeCommand(string strCommandText)
+        {
+            this.strCommandText = strCommandText;
+        }
+
+        public SqlCeCommand(string strCommandText, SqlCeConnection cn)
+        {
+            this.strCommandText = strCommandText;
+            this.cn = cn;
+        }
+
+        public SqlCeCommand(string strCommandText, SqlCeConnection cn, SqlCeTransaction trn) : this(strCommandText, cn)
+        {
+            this.trn = trn;
+        }
+
+        public override string CommandText { get { return strCommandText; } set { strCommandText = value; } }
+        public override int CommandTimeout { get; set; }
+        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get; set; }
+
+        /// <summary>The index a table-direct cursor is ordered by; SQLite keeps rows in key order anyway.</summary>
+        public string IndexName { get; set; }
+
+        public new SqlCeConnection Connection { get { return cn; } set { cn = value; } }
+        public new SqlCeTransaction Transaction { get { return trn; } set { trn = value; } }
+        public new SqlCeParameterCollection Parameters { get { return prms; } }
+
+        protected override DbConnection DbConnection { get { return cn; } set { cn = (SqlCeConnection)value; } }
+        protected override DbParameterCollection DbParameterCollection { get { return prms; } }
+        protected override DbTransaction DbTransaction { get { return trn; } set { trn = (SqlCeTransaction)value; } }
+
+        public override void Cancel() { }
+        public override void Prepare() { }
+
+        public new SqlCeParameter CreateParameter() { return new SqlCeParameter(); }
+        protected override DbParameter CreateDbParameter() { return CreateParameter(); }
+
+        /// <summary>The SQLite text of the command: a table name for TableDirect, else the rewritten T-SQL.</summary>
+        internal string SqliteText
+        {
+            get
+            {
+                if (CommandType == CommandType.TableDirect) { return "SELECT * FROM " + QuoteName(strCommandText.Trim()); }
+                return RewriteSql(strCommandText);
+            }
+        }
+
+        internal static string QuoteName(string strName)
+        {
+            return "[" + strName.Trim('[', ']') + "]";
+        }
+
+        /// <summary>
+        /// Rewrites the T-SQL forms the callers use that SQLite spells otherwise: INSERT without
+        /// INTO, DELETE without FROM and @@IDENTITY.
+        /// </summary>
+        internal static string RewriteSql(string strSql)
+        {
+            if (strSql == null) { return null; }
+            string str = Regex.Replace(strSql, @"\bINSERT\s+(?!INTO\b)(?=[\[\w])", "INSERT INTO ", RegexOptions.IgnoreCase);
+            str = Regex.Replace(str, @"\bDELETE\s+(?!FROM\b)(?=[\[\w])", "DELETE FROM ", RegexOptions.IgnoreCase);
+            str = Regex.Replace(str, @"@@IDENTITY\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            return str;
+        }
+
+        internal SqliteCommand CreateSqliteCommand()
+        {
+            if (cn == null) { throw new InvalidOperationException("The command has no connection."); }
+            SqliteCommand cmd = new SqliteCommand(SqliteText, cn.Inner);
+            if (cn.trnCurrent != null && cn.trnCurrent.IsActive) { cmd.Transaction = cn.trnCurrent.Inner; }
+            foreach (SqlCeParameter prm in prms)
+            {
+                cmd.Parameters.Add(new SqliteParameter(prm.BindName, prm.BindValue));
+            }
+            return cmd;
+        }
+
+        public override int ExecuteNonQuery()
+        {
+            using (SqliteCommand cmd = CreateSqliteCommand())
+            {
+                try
+                {
+                    return cmd.ExecuteNonQuery();
+                }
+                catch (SqliteException ex)
+                {
+                    throw new SqlCeException(ex.Message, ex);
+                }
+            }
+        }
+
+        public override object ExecuteScalar()
+        {
+            using (SqlCeDataReader dr = ExecuteReader())
+            {
+                if (dr.Read() && dr.FieldCount > 0) { return dr.GetValue(0); }
+                return null;
+            }
+        }
+
+        public new SqlCeDataReader ExecuteReader()
+        {
+            return ExecuteReader(CommandBehavior.Default);
+        }
+
+        public new SqlCeDataReader ExecuteReader(CommandBehavior behavior)
+        {
+            return new SqlCeDataReader(SqlCeData.Load(this, false));
+        }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            return ExecuteReader(behavior);
+        }
+
+        /// <summary>Opens a result set; an updatable one writes back to the table the command reads.</summary>
+        public SqlCeResultSet ExecuteResultSet(ResultSetOptions options)
+        {
+            return new SqlCeResultSet(this, options);
+        }
+    }
+}
