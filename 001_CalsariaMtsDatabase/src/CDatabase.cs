@@ -438,10 +438,11 @@ namespace Calsaria.Mts.Database
             en.Dispose();
 
             // initialise update engine
-            CUpdateScriptProcessor uf = new CUpdateScriptProcessor();
+            // The processor runs on this instance's connection, so the schema lands in
+            // strDatabaseFile; disposing it closes that connection again.
+            OpenConnection();
+            CUpdateScriptProcessor uf = new CUpdateScriptProcessor(this);
 
-            // The default processor opens its own connection to the default database path, so the
-            // schema lands in that file, not necessarily in strDatabaseFile.
             uf.ProcessScript(Resources.SQL_0001);
 
             uf.Dispose();

@@ -61,6 +61,9 @@ namespace Calsaria.Mts
          Attribute attrib = pdc[strPropertyName].Attributes[attributeType];
          // Reads a non-public instance field of the attribute by name and overwrites it.
          FieldInfo fi = attrib.GetType().GetField(strAttributeFieldName, BindingFlags.NonPublic | BindingFlags.Instance);
+         // Mono keeps the value in the backing field of the property of the same name
+         if (fi == null)
+            fi = attrib.GetType().GetField("<" + char.ToUpperInvariant(strAttributeFieldName[0]) + strAttributeFieldName.Substring(1) + ">k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance);
          // Changes the attribute object that TypeDescriptor returned, so later readers of that
          // object see the new value.
          fi.SetValue(attrib,objValue);
@@ -387,7 +390,16 @@ namespace Calsaria.Mts
       //----------------------------------------------------------------
       public static string GetHardwareManufacturerAndModel()
       {
-         ManagementClass mc = new ManagementClass("Win32_ComputerSystem");
+         ManagementClass mc;
+         try
+         {
+            mc = new ManagementClass("Win32_ComputerSystem");
+         }
+         catch (Exception ex) when (ex is NotImplementedException || ex is PlatformNotSupportedException)
+         {
+            // no WMI on this system: the hardware is unknown
+            return "";
+         }
          ManagementObjectCollection moc = mc.GetInstances();
          // Only the first instance is read; with none, an empty string is returned.
          if (moc.Count > 0)

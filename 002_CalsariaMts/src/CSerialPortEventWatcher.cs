@@ -31,23 +31,30 @@ namespace Calsaria.Mts
          {
             WqlEventQuery eventQuery = new WqlEventQuery("SELECT * FROM Win32_DeviceChangeEvent");
             watcher = new ManagementEventWatcher(eventQuery);
-            // If the query fails, watcher stays null and Start, Stop throw.
+            // If the query fails, watcher stays null and Start, Stop do nothing.
             watcher.EventArrived += new EventArrivedEventHandler(HandleEvent);
          }
          catch (ManagementException ex)
          {
             MessageBox.Show("An error occurred while trying to receive an event: " + ex.Message);
          }
+         catch (Exception ex) when (ex is NotImplementedException || ex is PlatformNotSupportedException)
+         {
+            // no device change events where the system has no WMI
+            watcher = null;
+         }
       }
 
       public void Start()
       {
-         watcher.Start();
+         if (watcher != null)
+            watcher.Start();
       }
 
       public void Stop()
       {
-         watcher.Stop();
+         if (watcher != null)
+            watcher.Stop();
       }
       private void CheckSerialPorts()
       {

@@ -3745,6 +3745,12 @@ namespace Calsaria.Mts {
             }
         }
         
+        public static string numeric_date_and_time_format {
+            get {
+                return ResourceManager.GetString("numeric_date_and_time_format", resourceCulture);
+            }
+        }
+        
         public static string txt_yes {
             get {
                 return ResourceManager.GetString("txt_yes", resourceCulture);

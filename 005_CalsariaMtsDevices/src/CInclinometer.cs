@@ -59,7 +59,7 @@ namespace Calsaria.Mts.Devices
 				// shorter than five characters throws here, leaving the rest of the setup undone.
 				strSerialNumber = strSerialNumberWyBus.Substring(0, 5);
 
-				calsariaDeviceType = device.ChannelType;
+				calsariaDeviceType = (enmCalsariaDeviceType)device.ChannelType;
 				strDeviceTypeName = device.DeviceTypeName;
 				SerialPortName = device.Interface.Name;
 				measurementDeviceType = enmMeasurementDeviceType.Inclinometer;
@@ -595,6 +595,12 @@ namespace Calsaria.Mts.Devices
 				{
 					CurrentTemperature = objWyBusTemperatures.Average(wbt => wbt.Value);
 				}
+
+				// The monitors get the readings of the gate: mean, scatter and slope of the
+				// squared deviations.
+				objLinearRegression = GetLinearRegression(objWyBusAngles);
+				OnNewMeasurementData(this, new SMeasuredDataEventArgs(tmp1.Value, objWyBusAngles.Average(a => a.Value),
+					GetStandardDeviation(objWyBusAngles), GetSquareSlope(objWyBusAngles), CurrentTemperature, tmp1.TimeStamp.ToLocalTime()));
 
 				// Pumps the Windows Forms message queue so the UI stays responsive during polling.
 				// Event handlers can therefore run re-entrantly at this point.

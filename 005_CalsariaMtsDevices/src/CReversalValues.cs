@@ -1,7 +1,5 @@
 using System;
 using System.Data.SqlServerCe;
-using Calsaria.Support.Settings;
-using Calsaria.Support.Mathematics;
 
 namespace Calsaria.Mts.Devices
 {

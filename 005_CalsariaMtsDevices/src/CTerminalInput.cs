@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlServerCe;
 using System.Windows.Forms;
-using Calsaria.Support.Teplitz;
-using Calsaria.Support.Mathematics;
 
 namespace Calsaria.Mts.Devices
 {

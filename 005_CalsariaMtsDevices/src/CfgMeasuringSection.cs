@@ -6,7 +6,6 @@ using System.Configuration;
 
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Interfaces;
 using Calsaria.Support;
 using Calsaria.Support.Units;
 

@@ -14,17 +14,10 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using WyBusCLR;
 
-using Calsaria.Support.Logging;
-using Calsaria.Support.Objects;
 using Calsaria.Support.Units;
-using Calsaria.Support.Dialogs;
-using Calsaria.Support.Controls;
-using Calsaria.Support.Components;
 
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Database.SqlCe;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices.Properties;
 using System.Runtime.ConstrainedExecution;
@@ -2237,7 +2230,7 @@ namespace Calsaria.Mts.Devices
             this.cmdConfirm1 = new System.Windows.Forms.Button();
             this.cmdCancel1 = new System.Windows.Forms.Button();
             this.elementHost1 = new System.Windows.Forms.Integration.ElementHost();
-            this.mnuReversalMeasurement = new Calsaria.Mts.Controls.UMenuReversalMeasurement();
+            this.mnuReversalMeasurement = new Calsaria.Mts.Devices.UMenuReversalMeasurement();
             this.picBranding = new System.Windows.Forms.PictureBox();
             this.picReversalMeasurement = new System.Windows.Forms.PictureBox();
             this.txtFirstChildFigureName = new System.Windows.Forms.TextBox();

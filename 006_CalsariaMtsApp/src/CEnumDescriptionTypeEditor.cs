@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using Calsaria.Mts.Measurement;
+using View = System.Windows.Forms.View;
 
 namespace Calsaria.Mts.App
 {

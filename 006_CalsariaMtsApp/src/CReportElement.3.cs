@@ -7,11 +7,8 @@ using System.Data.SqlServerCe;
 using System.Xml;
 using System.Data.SqlClient;
 using System.Data.Common;
-using Calsaria.Mts.Devices.Base;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.SL.Support;
-using Calsaria.Mts.Measurement.DataStructures;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 

@@ -15,15 +15,10 @@ using System.Windows.Threading;
 using Calsaria;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Measurement;
-using Calsaria.Support.Aids;
 using Calsaria.Support.Units;
 
-using Calsaria.Mts.Controls.Automation;
-using Calsaria.Mts.Controls.Controls;
 
-using DotNetUtilities;
 
-using Excel = Microsoft.Office.Interop.Excel;
 using Graphics = System.Drawing.Graphics;
 
 using Microsoft.Reporting.WinForms;

@@ -6,10 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using Calsaria.Mts.App.Properties;
-using Calsaria.Mts.App.Views;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Helper;
 using Calsaria.Mts.Measurement;
 using Calsaria.Support.Units;
 

@@ -82,7 +82,7 @@ namespace Calsaria.Mts.App
             {
                 var ea = new ErrorEventArguments(MethodInfo.GetCurrentMethod(), e);
                 CTrace.TraceException(this, ea);
-                MessageBox.Show(Properties.Translation.txt_invalid_file_format + (e.InnerException != null && e.InnerException.InnerException != null ? "\n\r" + e.InnerException.InnerException.Message : ""), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(Translation.txt_invalid_file_format + (e.InnerException != null && e.InnerException.InnerException != null ? "\n\r" + e.InnerException.InnerException.Message : ""), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
         private void UpdateMeasurementGraphs(UFigureLayout3D objFigureView, UFigureLayout2D figureLayout2D)
@@ -132,7 +132,7 @@ namespace Calsaria.Mts.App
                 // becomes 600x800 for portrait elements.
                 imageRotated.RotateFlip(RotateFlipType.Rotate270FlipNone);
 
-                re.Image = re.Orientation == enmCameraOrientation.Landscape ? image : imageRotated;
+                re.Image = re.Orientation == System.Windows.Forms.Orientation.Horizontal ? image : imageRotated;
 
                 Application.DoEvents();
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 
-using Calsaria.Mts.App.Helper;
 
 
 namespace Calsaria.Mts.App

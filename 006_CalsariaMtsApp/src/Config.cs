@@ -124,7 +124,7 @@ public class Config
 
     try
     {
-      objConfig = ConfigurationManager.OpenMappedExeConfiguration(configurationFileMap, ConfigurationUserLevel.None, true);
+      objConfig = ConfigurationManager.OpenMappedExeConfiguration(configurationFileMap, ConfigurationUserLevel.None);
     }
     catch (Exception ex)
     {
@@ -149,7 +149,7 @@ public class Config
 
       try
       {
-        objConfig = ConfigurationManager.OpenMappedExeConfiguration(configurationFileMap, ConfigurationUserLevel.None, true);
+        objConfig = ConfigurationManager.OpenMappedExeConfiguration(configurationFileMap, ConfigurationUserLevel.None);
       }
       catch (Exception ex2)
       {

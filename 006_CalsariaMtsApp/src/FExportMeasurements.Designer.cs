@@ -318,8 +318,8 @@ namespace Calsaria.Mts.App
 
         #endregion
 
-        private Controls.DataGridViewMts grdMeasurements;
-        private Controls.ListViewMts lvwMeasurements;
+        private Mts.Controls.DataGridViewMts grdMeasurements;
+        private Mts.Controls.ListViewMts lvwMeasurements;
         private System.Windows.Forms.ColumnHeader colNameLw;
         private System.Windows.Forms.ColumnHeader colDescriptionLw;
         private System.Windows.Forms.ImageList imgLargeList;

@@ -10,13 +10,14 @@ using System.Windows.Forms;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Measurement;
+using View = System.Windows.Forms.View;
 
 namespace Calsaria.Mts.App
 {
     /// <summary>
     /// Form to export saved measurements.
     /// </summary>
-    public partial class FExportMeasurements : Controls.FormMts
+    public partial class FExportMeasurements : Mts.Controls.FormMts
     {
         private CMeasurementDeviceManager objDeviceManager = null;
         private CMeasurement objMeasurement = null;

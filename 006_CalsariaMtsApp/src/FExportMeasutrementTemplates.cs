@@ -23,7 +23,7 @@ namespace Calsaria.Mts.App
 
             // InitializeForm later sets FilterType to ExportMeasurementTemplates, so this value
             // only holds until that call.
-            mnuExportMeasurementTemplates.FilterType = Calsaria.Mts.Measurement.enmFilterType.ExportMeasurements;
+            mnuExportMeasurementTemplates.FilterType = enmFilterType.ExportMeasurements;
             
 
             mnuExportMeasurementTemplates.ExportMeasurementsClicked += this.mnuExportMeasurementTemplates_ExportMeasurementsClicked;
@@ -54,7 +54,7 @@ namespace Calsaria.Mts.App
             this.grdMeasurementTemplates.Anchor = this.lvwMeasurements.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
            
             //default is show measurement templates
-            mnuExportMeasurementTemplates.FilterType = Measurement.enmFilterType.ExportMeasurementTemplates;
+            mnuExportMeasurementTemplates.FilterType = enmFilterType.ExportMeasurementTemplates;
 
         }
 
@@ -198,7 +198,7 @@ namespace Calsaria.Mts.App
             {
                 // Any failure during the export is traced and then shown to the user instead of
                 // closing the form.
-                Calsaria.Mts.Measurement.ErrorEventArguments objE = new Calsaria.Mts.Measurement.ErrorEventArguments(MethodInfo.GetCurrentMethod(), ex);
+                ErrorEventArguments objE = new ErrorEventArguments(MethodInfo.GetCurrentMethod(), ex);
                 CTrace.TraceException(this, objE);
 
                 CException.ShowException(objE);

@@ -10,6 +10,7 @@ using Calsaria.Mts.Database;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.App.Properties;
 using System.Drawing;
+using View = System.Windows.Forms.View;
 
 namespace Calsaria.Mts.App
 {

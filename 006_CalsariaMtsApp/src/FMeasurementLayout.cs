@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using Calsaria.Support;
 using Calsaria.Support.Units;
-using Calsaria.Support.Trace;
-using Calsaria.Support.Calculation;
 
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Database;

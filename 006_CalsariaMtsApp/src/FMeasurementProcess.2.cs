@@ -13,21 +13,12 @@ using System.Windows.Forms.Integration;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using WyBus.Base;
-using WyBus.Devices.WyBus;
 using Calsaria.Mts;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.WyBT.BT101BI;
-using Calsaria.Mts.Devices.WyBT.BT101BL;
-using Calsaria.Mts.Devices.WyBT.SensorHandler;
-using Calsaria.Mts.Devices.WyBT.WyBT501;
-using Calsaria.Mts.Devices.WyHD;
 using Calsaria.Mts.Measurement;
-using Calsaria.Mts.Measurement.Config;
-using Calsaria.Mts.ProjectManagement;
-using Calsaria.Mts.Report.Language;
+using static Calsaria.Mts.Measurement.Config;
 using Calsaria.Support.Units;
 using static Calsaria.Mts.Measurement.CMeasurement;
 using static Calsaria.Mts.Measurement.CMeasurementProcessor;
@@ -146,7 +137,7 @@ namespace Calsaria.Mts.App
                     // Zooming is skipped for Undefined. A figure with an empty ViewModes3D list
                     // keeps whatever ViewMode3D it had before.
                     if (objFigure.ViewMode3D != enmViewMode3D.Undefined)
-                        objFigureLayout3D.ZoomFigurePreview(callbackAutoZoomOut: false);
+                        objFigureLayout3D.ZoomFigurePreview(false);
 
                     this.objFigureLayout2D.Visible = false;
                     this.hstFigureLayout3D.Visible = true;

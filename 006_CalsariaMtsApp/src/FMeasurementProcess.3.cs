@@ -2,7 +2,6 @@ using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Measurement;
-using Calsaria.Support.BusForm;
 using Calsaria.Support.Units;
 using System;
 using System.Collections.Generic;
@@ -12,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Forms;
-using Calsaria.Mts.Data;
 
 namespace Calsaria.Mts.App
 {
@@ -124,7 +122,7 @@ namespace Calsaria.Mts.App
                 {
                     // Slopes are stored in meters and converted to the assessment length unit, but
                     // they reuse the angle format setting for their digits.
-                    LengthUnit Unit = Config.GeneralSettings.AssessmentUnit;
+                    LengthUnit Unit = Measurement.Config.GeneralSettings.AssessmentUnit;
                     CStep step = (CStep)sender.Rows[e.RowIndex].DataBoundItem;
                     CPoint3D point = (CPoint3D)e.Value;
 

@@ -2,27 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.Data;
 using Calsaria.Mts.Measurement;
-using Calsaria.Mts.Measurement.Config;
-using Calsaria.Mts.Measurement.Config.Language;
-using Calsaria.Mts.SharedResources;
+using static Calsaria.Mts.Measurement.Config;
 using Button = System.Windows.Controls.Button;
 using Cursor = System.Windows.Input.Cursor;
 using Cursors = System.Windows.Input.Cursors;
-using MessageBox = Calsaria.Mts.Measurement.MessageBox;
 using System.Linq;
 using Calsaria.Mts.Database;
-using Calsaria.Mts.Database.Models;
-using Calsaria.Mts.Measurement.utils.UI;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
-using WarningDialog = Calsaria.Mts.Measurement.WarningDialog;
-using Calsaria.Mts.Controls.Dockable;
-using Calsaria.Mts.Measurement.utils.dockable;
-using Calsaria.Mts.Measurement.utils.measure;
-using Calsaria.Mts.Measurement.utils.UI.controls;
-using Calsaria.Mts.Measurement.utils.UI.comparators;
 using Controls = System.Windows.Controls;
 using System.Windows;
 
@@ -84,7 +72,7 @@ namespace Calsaria.Mts.App
                             mnuProcessing.pnlDevice001.Visibility = (lstFigureDevices[i].IsHidden ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible);
                             // Slot 1 always shows the first sorted device. "ABS" marks a
                             // measurement device on an absolute figure.
-                            mnuProcessing.monDevice001.SetMeasurementDevice(lstFigureDevices[i].Device);
+                            mnuProcessing.monDevice001.SetMeasurementDevice(lstFigureDevices[i].Device, 0);
                             mnuProcessing.pnlDevice001.Header = (lstFigureDevices[i].IsMeasurementDevice ? Translation.txt_measurement_device : Translation.txt_reference_device) + " " + lstFigureDevices[i].DeviceDirection.ToString(0) + ((lstFigureDevices[i].IsMeasurementDevice && objMeasurementProcessor.CurrentFigure.IsAbsolute) ? "  ABS" : "");
                         }
                         else
@@ -92,7 +80,7 @@ namespace Calsaria.Mts.App
                             // With no devices at all, both the panel and its monitor are
                             // collapsed, so they take no space in the ribbon.
                             mnuProcessing.pnlDevice001.Visibility = mnuProcessing.monDevice001.Visibility = System.Windows.Visibility.Collapsed;
-                            mnuProcessing.monDevice001.SetMeasurementDevice(null);
+                            mnuProcessing.monDevice001.SetMeasurementDevice(null, 0);
                         }
                         break;
                     case 1:
@@ -113,13 +101,13 @@ namespace Calsaria.Mts.App
                         {
                             mnuProcessing.pnlDevice002.Visibility = mnuProcessing.monDevice002.Visibility = (lstFigureDevices[i].IsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible);
                             mnuProcessing.monDevice002.ShowSerialNumber();
-                            mnuProcessing.monDevice002.SetMeasurementDevice(lstFigureDevices[i].Device);
+                            mnuProcessing.monDevice002.SetMeasurementDevice(lstFigureDevices[i].Device, 0);
                             mnuProcessing.pnlDevice002.Header = (lstFigureDevices[i].IsMeasurementDevice ? Translation.txt_measurement_device : Translation.txt_reference_device) + " " + lstFigureDevices[i].DeviceDirection.ToString(0) + ((lstFigureDevices[i].IsMeasurementDevice && objMeasurementProcessor.CurrentFigure.IsAbsolute) ? "  ABS" : "");
                         }
                         else
                         {
                             mnuProcessing.pnlDevice002.Visibility = mnuProcessing.monDevice002.Visibility = System.Windows.Visibility.Collapsed;
-                            mnuProcessing.monDevice002.SetMeasurementDevice(null);
+                            mnuProcessing.monDevice002.SetMeasurementDevice(null, 0);
                         }
                         break;
                     case 2:
@@ -145,19 +133,19 @@ namespace Calsaria.Mts.App
                         else if ((objMeasurementProcessor.CurrentFigure.FigureType == enmFigureType.CYLINDER || objMeasurementProcessor.CurrentFigure.FigureType == enmFigureType.CONE || objMeasurement.SelectedFigure.FigureType == enmFigureType.ELLIPSE || (objMeasurementProcessor.CurrentFigure.ParentFigure?.IsAbsolute == true && (objMeasurementProcessor.CurrentFigure.ParentFigure?.BaseFigure == enmBaseFigures.PRISM_FULL || objMeasurementProcessor.CurrentFigure.ParentFigure?.BaseFigure == enmBaseFigures.PRISM_FULL_ESCALATED))) && (!lstFigureDevices.Last().IsMeasurementDevice && lstFigureDevices.Last().DeviceDirection.Abs() == enmMeasurementDirection.Y) && (bShowInstrumentAngularError || bShowInstrumentParallelismError))
                         {
                             mnuProcessing.pnlDevice003.Visibility = mnuProcessing.monDevice003.Visibility = lstFigureDevices.Last().IsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
-                            mnuProcessing.monDevice003.SetMeasurementDevice(lstFigureDevices.Last().Device);
+                            mnuProcessing.monDevice003.SetMeasurementDevice(lstFigureDevices.Last().Device, 0);
                             mnuProcessing.pnlDevice003.Header = Translation.txt_reference_device + " " + lstFigureDevices.Last().DeviceDirection.ToString(0);
                         }
                         else if (lstFigureDevices.Count > i)
                         {
                             mnuProcessing.pnlDevice003.Visibility = mnuProcessing.monDevice003.Visibility = (lstFigureDevices[i].IsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible);
-                            mnuProcessing.monDevice003.SetMeasurementDevice(lstFigureDevices[i].Device);
+                            mnuProcessing.monDevice003.SetMeasurementDevice(lstFigureDevices[i].Device, 0);
                             mnuProcessing.pnlDevice003.Header = (lstFigureDevices[i].IsMeasurementDevice ? Translation.txt_measurement_device : Translation.txt_reference_device) + " " + lstFigureDevices[i].DeviceDirection.ToString(0) + ((lstFigureDevices[i].IsMeasurementDevice && objMeasurementProcessor.CurrentFigure.IsAbsolute) ? "  ABS" : "");
                         }
                         else
                         {
                             mnuProcessing.pnlDevice003.Visibility = mnuProcessing.monDevice003.Visibility = System.Windows.Visibility.Collapsed;
-                            mnuProcessing.monDevice003.SetMeasurementDevice(null);
+                            mnuProcessing.monDevice003.SetMeasurementDevice(null, 0);
                         }
                         break;
                     case 3:
@@ -176,31 +164,31 @@ namespace Calsaria.Mts.App
                             if (firstOrDefault != null)
                             {
                                 mnuProcessing.pnlDevice004.Visibility = mnuProcessing.monDevice004.Visibility = System.Windows.Visibility.Visible;
-                                mnuProcessing.monDevice004.SetMeasurementDevice(firstOrDefault.Device);
+                                mnuProcessing.monDevice004.SetMeasurementDevice(firstOrDefault.Device, 0);
                                 mnuProcessing.pnlDevice004.Header = Translation.txt_reference_device + " " + firstOrDefault.DeviceDirection.ToString(0);
                             }
                             else
                             {
                                 mnuProcessing.pnlDevice004.Visibility = mnuProcessing.monDevice004.Visibility = System.Windows.Visibility.Collapsed;
-                                mnuProcessing.monDevice004.SetMeasurementDevice(null);
+                                mnuProcessing.monDevice004.SetMeasurementDevice(null, 0);
                             }
                         }
                         else if ((objMeasurementProcessor.CurrentFigure.ParentFigure?.BaseFigure == enmBaseFigures.PRISM_FULL && objMeasurementProcessor.CurrentFigure.ParentFigure.IsAbsolute || objMeasurementProcessor.CurrentFigure.BaseFigure == enmBaseFigures.PRISM_DOUBLE_L && objMeasurementProcessor.CurrentFigure.IsAbsolute) && (!lstFigureDevices.Last().IsMeasurementDevice && lstFigureDevices.Last().Device.MeasurementDeviceType != enmMeasurementDeviceType.REFERENCE && lstFigureDevices.Last().DeviceDirection.Abs() == enmMeasurementDirection.Y && bShowInstrumentAngularError))
                         {
                             mnuProcessing.pnlDevice004.Visibility = mnuProcessing.monDevice004.Visibility = (lstFigureDevices.Last().IsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible);
-                            mnuProcessing.monDevice004.SetMeasurementDevice(lstFigureDevices.Last().Device);
+                            mnuProcessing.monDevice004.SetMeasurementDevice(lstFigureDevices.Last().Device, 0);
                             mnuProcessing.pnlDevice004.Header = Translation.txt_reference_device + " " + lstFigureDevices.Last().DeviceDirection.ToString(0);
                         }
                         else if (lstFigureDevices.Count > i)
                         {
                             mnuProcessing.pnlDevice004.Visibility = mnuProcessing.monDevice004.Visibility = (lstFigureDevices[i].IsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible);
-                            mnuProcessing.monDevice004.SetMeasurementDevice(lstFigureDevices[i].Device);
+                            mnuProcessing.monDevice004.SetMeasurementDevice(lstFigureDevices[i].Device, 0);
                             mnuProcessing.pnlDevice004.Header = (lstFigureDevices[i].IsMeasurementDevice ? Translation.txt_measurement_device : Translation.txt_reference_device) + " " + lstFigureDevices[i].DeviceDirection.ToString(0) + ((lstFigureDevices[i].IsMeasurementDevice && objMeasurementProcessor.CurrentFigure.IsAbsolute) ? "  ABS" : "");
                         }
                         else
                         {
                             mnuProcessing.pnlDevice004.Visibility = mnuProcessing.monDevice004.Visibility = System.Windows.Visibility.Collapsed;
-                            mnuProcessing.monDevice004.SetMeasurementDevice(null);
+                            mnuProcessing.monDevice004.SetMeasurementDevice(null, 0);
                         }
                         break;
                     case 4:
@@ -211,25 +199,25 @@ namespace Calsaria.Mts.App
                             if (firstOrDefault != null)
                             {
                                 mnuProcessing.pnlDevice005.Visibility = mnuProcessing.monDevice005.Visibility = System.Windows.Visibility.Visible;
-                                mnuProcessing.monDevice005.SetMeasurementDevice(firstOrDefault.Device);
+                                mnuProcessing.monDevice005.SetMeasurementDevice(firstOrDefault.Device, 0);
                                 mnuProcessing.pnlDevice005.Header = Translation.txt_reference_device + " " + firstOrDefault.DeviceDirection.ToString(0);
                             }
                             else
                             {
                                 mnuProcessing.pnlDevice005.Visibility = mnuProcessing.monDevice005.Visibility = System.Windows.Visibility.Collapsed;
-                                mnuProcessing.monDevice005.SetMeasurementDevice(null);
+                                mnuProcessing.monDevice005.SetMeasurementDevice(null, 0);
                             }
                         }
                         else if (lstFigureDevices.Count > i)
                         {
                             mnuProcessing.pnlDevice005.Visibility = mnuProcessing.monDevice005.Visibility = (lstFigureDevices[i].IsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible);
-                            mnuProcessing.monDevice005.SetMeasurementDevice(lstFigureDevices[i].Device);
+                            mnuProcessing.monDevice005.SetMeasurementDevice(lstFigureDevices[i].Device, 0);
                             mnuProcessing.pnlDevice005.Header = (lstFigureDevices[i].IsMeasurementDevice ? Translation.txt_measurement_device : Translation.txt_reference_device) + " " + lstFigureDevices[i].DeviceDirection.ToString(0) + ((lstFigureDevices[i].IsMeasurementDevice && objMeasurementProcessor.CurrentFigure.IsAbsolute) ? "  ABS" : "");
                         }
                         else
                         {
                             mnuProcessing.pnlDevice005.Visibility = mnuProcessing.monDevice005.Visibility = System.Windows.Visibility.Collapsed;
-                            mnuProcessing.monDevice005.SetMeasurementDevice(null);
+                            mnuProcessing.monDevice005.SetMeasurementDevice(null, 0);
                         }
                         break;
                 }

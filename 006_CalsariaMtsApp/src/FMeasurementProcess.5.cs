@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Media;
+using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Measurement;
 using Calsaria.Support.Units;

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Measurement;
 

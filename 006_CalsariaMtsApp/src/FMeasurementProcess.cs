@@ -14,57 +14,6 @@ namespace Calsaria.Mts.App
 {
     public partial class FMeasurementProcess : FormMtsApp
     {
-        private Panel pnlControls;
-        private GroupBoxMts grpCommands;
-        private Button cmdBack1;
-        private Button cmdContinue1;
-        private Button cmdMeasure1;
-        private Button cmdRepeat1;
-        private Button cmdConfirm1;
-        private Button cmdCancel1;
-        private UFigureLayout2D objFigureLayout2D;
-        private System.Windows.Forms.Integration.ElementHost hstFigureLayout3D;
-        private TableLayoutPanel tlpMeasurementValues;
-        private UFigureLayout3D objFigureLayout3D;
-        private Panel pnlMeasuredValuesX;
-        private Label lblMeasuredValuesX;
-        private Panel pnlMeasuredValuesY;
-        private DataGridViewMts grdMeasuredValuesY;
-        private Label lblMeasuredValuesY;
-        private Panel pnlMeasuredValuesZ;
-        private DataGridViewMts grdMeasuredValuesZ;
-        private Label lblMeasuredValuesZ;
-        private System.Windows.Forms.Integration.ElementHost hstMnu;
-        private UMenuProcessing mnuProcessing;
-        private Panel pnlMeasuredValuesD;
-        private Panel pnlMeasuredValuesLaser;
-        private DataGridViewMts grdMeasuredValuesLaser;
-        private Label lblMeasuredValuesLaser;
-        private Label lblMeasuredValuesD;
-        private DataGridViewMts grdMeasuredValuesD;
-        private PictureBox picBranding;
-        private DataGridViewMts grdMeasuredValuesX;
-        private LabelMts lblLicenceInfo;
-        private DataGridViewTextBoxColumn colFigureNameD;
-        private DataGridViewTextBoxColumn colCounterD;
-        private DataGridViewTextBoxColumn colInclinationD;
-        private DataGridViewTextBoxColumn colSlopeD;
-        private DataGridViewTextBoxColumn colFigureNameLaser;
-        private DataGridViewTextBoxColumn colCounterLaser;
-        private DataGridViewTextBoxColumn colInclinationLaser;
-        private DataGridViewTextBoxColumn colSlopeLaser;
-        private DataGridViewTextBoxColumn colFigureNameX;
-        private DataGridViewTextBoxColumn colCounterX;
-        private DataGridViewTextBoxColumn colInclinationX;
-        private DataGridViewTextBoxColumn colSlopeX;
-        private DataGridViewTextBoxColumn colFigureNameY;
-        private DataGridViewTextBoxColumn colCounterY;
-        private DataGridViewTextBoxColumn colInclinationY;
-        private DataGridViewTextBoxColumn colSlopeY;
-        private DataGridViewTextBoxColumn colFigureNameZ;
-        private DataGridViewTextBoxColumn colCounterZ;
-        private DataGridViewTextBoxColumn colInclinationZ;
-        private DataGridViewTextBoxColumn colSlopeZ;
 
         /// <summary>
         /// Created in the constructor by CreateMeasurementProcessor. Every handler in this form
@@ -80,7 +29,6 @@ namespace Calsaria.Mts.App
         private FIncompleteFigurePreview frmIncompleteFigurePreview = null;
         private bool blnShowIncompleteFigurePreview = false;
         private enmMeasurementState currentMeasurementState = enmMeasurementState.Created;
-        private IContainer components = null;
 
         /// <summary>
         /// The order matters here. The processor must exist before InitializeForm runs, because

@@ -1,3 +1,5 @@
+using Calsaria.Mts.Controls;
+
 namespace Calsaria.Mts.App
 {
     public partial class FMeasurementResult : FormMtsApp

@@ -8,10 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Ribbon;
 using System.Windows.Forms;
 using System.Windows.Shapes;
-using Calsaria.Mts.Database.Model;
-using Calsaria.Mts.Database.Tables;
+using Calsaria.Mts.Controls;
 using Calsaria.Mts.Measurement;
-using CalsariaMath;
 using Application = System.Windows.Forms.Application;
 using Form = System.Windows.Forms.Form;
 using Point = System.Windows.Point;
@@ -37,100 +35,100 @@ namespace Calsaria.Mts.App
 
             // Export units are copied from the general settings each time the form is shown, so
             // changes made elsewhere take effect on the next open.
-            this.selectedLengthUnit = Config.GeneralSettings.CsvLengthUnit;
-            this.selectedMeasurementDirectionUnit = Config.GeneralSettings.CsvMeasurementDirectionUnit;
-            this.selectedAngleUnit = Config.GeneralSettings.CsvAngleUnit;
-            this.selectedLengthUnitSpecialCSVExport = Config.GeneralSettings.SpecialCsvLengthUnit;
-            this.selectedAngleUnitSpecialCSVExport = Config.GeneralSettings.SpecialCsvAngleUnit;
+            this.selectedLengthUnit = Measurement.Config.GeneralSettings.CsvLengthUnit;
+            this.selectedMeasurementDirectionUnit = Measurement.Config.GeneralSettings.CsvMeasurementDirectionUnit;
+            this.selectedAngleUnit = Measurement.Config.GeneralSettings.CsvAngleUnit;
+            this.selectedLengthUnitSpecialCSVExport = Measurement.Config.GeneralSettings.SpecialCsvLengthUnit;
+            this.selectedAngleUnitSpecialCSVExport = Measurement.Config.GeneralSettings.SpecialCsvAngleUnit;
 
-            this.objFigureView.MeasurementValuesVisibility = Config.MeasurementLayout.MeasurementValueVisibility;
-            this.objFigureView.ShowGridLines = Config.MeasurementLayout.ShowGridLines;
-            this.objFigureView.ShowAxisLabels = Config.MeasurementLayout.ShowAxisLabels;
+            this.objFigureView.MeasurementValuesVisibility = Measurement.Config.MeasurementLayout.MeasurementValueVisibility;
+            this.objFigureView.ShowGridLines = Measurement.Config.MeasurementLayout.ShowGridLines;
+            this.objFigureView.ShowAxisLabels = Measurement.Config.MeasurementLayout.ShowAxisLabels;
             // When the general axis-label switch is on, the per-axis label flags are forced off in
             // the view and written back to the settings. So after this form opens, the general and
             // per-axis switches are never both on.
-            if (Config.MeasurementLayout.ShowAxisLabels)
+            if (Measurement.Config.MeasurementLayout.ShowAxisLabels)
             {
                 this.objFigureView.ShowAxisXLabels = false;
                 this.objFigureView.ShowAxisYLabels = false;
                 this.objFigureView.ShowAxisZLabels = false;
 
-                Config.MeasurementLayout.ShowAxisXLabels = false;
-                Config.MeasurementLayout.ShowAxisYLabels = false;
-                Config.MeasurementLayout.ShowAxisZLabels = false;
-                Config.Save();
+                Measurement.Config.MeasurementLayout.ShowAxisXLabels = false;
+                Measurement.Config.MeasurementLayout.ShowAxisYLabels = false;
+                Measurement.Config.MeasurementLayout.ShowAxisZLabels = false;
+                Measurement.Config.Save();
             } 
             else
             {
-                this.objFigureView.ShowAxisXLabels = Config.MeasurementLayout.ShowAxisXLabels;
-                this.objFigureView.ShowAxisYLabels = Config.MeasurementLayout.ShowAxisYLabels;
-                this.objFigureView.ShowAxisZLabels = Config.MeasurementLayout.ShowAxisZLabels;
+                this.objFigureView.ShowAxisXLabels = Measurement.Config.MeasurementLayout.ShowAxisXLabels;
+                this.objFigureView.ShowAxisYLabels = Measurement.Config.MeasurementLayout.ShowAxisYLabels;
+                this.objFigureView.ShowAxisZLabels = Measurement.Config.MeasurementLayout.ShowAxisZLabels;
             }
 
-            this.objFigureView.ShowAssessmentAxisLabels = Config.MeasurementLayout.ShowAssessmentAxisLabels;
+            this.objFigureView.ShowAssessmentAxisLabels = Measurement.Config.MeasurementLayout.ShowAssessmentAxisLabels;
             // This follows the same rule as the axis labels. An active general switch clears the
             // per-axis assessment flags and saves the settings.
-            if (Config.MeasurementLayout.ShowAssessmentAxisLabels)
+            if (Measurement.Config.MeasurementLayout.ShowAssessmentAxisLabels)
             {
                 this.objFigureView.ShowAssessmentAxisXLabels = false;
                 this.objFigureView.ShowAssessmentAxisYLabels = false;
                 this.objFigureView.ShowAssessmentAxisZLabels = false;
 
-                Config.MeasurementLayout.ShowAssessmentAxisXLabels = false;
-                Config.MeasurementLayout.ShowAssessmentAxisYLabels = false;
-                Config.MeasurementLayout.ShowAssessmentAxisZLabels = false;
-                Config.Save();
+                Measurement.Config.MeasurementLayout.ShowAssessmentAxisXLabels = false;
+                Measurement.Config.MeasurementLayout.ShowAssessmentAxisYLabels = false;
+                Measurement.Config.MeasurementLayout.ShowAssessmentAxisZLabels = false;
+                Measurement.Config.Save();
             }
             else
             {
-                this.objFigureView.ShowAssessmentAxisXLabels = Config.MeasurementLayout.ShowAssessmentAxisXLabels;
-                this.objFigureView.ShowAssessmentAxisYLabels = Config.MeasurementLayout.ShowAssessmentAxisYLabels;
-                this.objFigureView.ShowAssessmentAxisZLabels = Config.MeasurementLayout.ShowAssessmentAxisZLabels;
+                this.objFigureView.ShowAssessmentAxisXLabels = Measurement.Config.MeasurementLayout.ShowAssessmentAxisXLabels;
+                this.objFigureView.ShowAssessmentAxisYLabels = Measurement.Config.MeasurementLayout.ShowAssessmentAxisYLabels;
+                this.objFigureView.ShowAssessmentAxisZLabels = Measurement.Config.MeasurementLayout.ShowAssessmentAxisZLabels;
             }
             
-            this.objFigureView.ShowCoordinateSystem = Config.MeasurementLayout.ShowCoordinateSystem;
+            this.objFigureView.ShowCoordinateSystem = Measurement.Config.MeasurementLayout.ShowCoordinateSystem;
 
             // This follows the same rule for the coordinate system. Individual axes are switched
             // off and saved when the general switch is on.
-            if (Config.MeasurementLayout.ShowCoordinateSystem)
+            if (Measurement.Config.MeasurementLayout.ShowCoordinateSystem)
             {
                 this.objFigureView.ShowCoordinateSystemAxisX = false;
-                Config.MeasurementLayout.ShowCoordinateSystemAxisX = false;
+                Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisX = false;
                 this.objFigureView.ShowCoordinateSystemAxisY = false;
-                Config.MeasurementLayout.ShowCoordinateSystemAxisY = false;
+                Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisY = false;
                 this.objFigureView.ShowCoordinateSystemAxisZ = false;
-                Config.MeasurementLayout.ShowCoordinateSystemAxisZ = false;
-                Config.Save();
+                Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisZ = false;
+                Measurement.Config.Save();
             }
             else
             {
-                this.objFigureView.ShowCoordinateSystemAxisX = Config.MeasurementLayout.ShowCoordinateSystemAxisX;
-                this.objFigureView.ShowCoordinateSystemAxisY = Config.MeasurementLayout.ShowCoordinateSystemAxisY;
-                this.objFigureView.ShowCoordinateSystemAxisZ = Config.MeasurementLayout.ShowCoordinateSystemAxisZ;
+                this.objFigureView.ShowCoordinateSystemAxisX = Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisX;
+                this.objFigureView.ShowCoordinateSystemAxisY = Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisY;
+                this.objFigureView.ShowCoordinateSystemAxisZ = Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisZ;
             }
 
             // Here only the general flag is read, and it is never assigned to the view. Only the
             // per-axis values are set, using the same clear-and-save rule.
-            if (Config.MeasurementLayout.ShowAssessmentCoordinateSystem)
+            if (Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystem)
             {
                 this.objFigureView.ShowAssessmentCoordinateSystemAxisX = false;
-                Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX = false;
+                Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX = false;
                 this.objFigureView.ShowAssessmentCoordinateSystemAxisY = false;
-                Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY = false;
+                Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY = false;
                 this.objFigureView.ShowAssessmentCoordinateSystemAxisZ = false;
-                Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ = false;
-                Config.Save();
+                Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ = false;
+                Measurement.Config.Save();
             }
             else
             {
-                this.objFigureView.ShowAssessmentCoordinateSystemAxisX = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX;
-                this.objFigureView.ShowAssessmentCoordinateSystemAxisY = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY;
-                this.objFigureView.ShowAssessmentCoordinateSystemAxisZ = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ;
+                this.objFigureView.ShowAssessmentCoordinateSystemAxisX = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX;
+                this.objFigureView.ShowAssessmentCoordinateSystemAxisY = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY;
+                this.objFigureView.ShowAssessmentCoordinateSystemAxisZ = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ;
             }
             
             // The static standard is shared by all measurements. It is reset from the settings
             // here before it is adjusted for this figure type.
-            CMeasurement.FlatnessStandard = Config.GeneralSettings.FlatnessStandard;
+            CMeasurement.FlatnessStandard = Measurement.Config.GeneralSettings.FlatnessStandard;
             // Minimum zone and the ASME entry are only offered for horizontal translation figures.
             // Every other figure falls back to least squares, and the ASME item is removed from
             // the menu.
@@ -301,7 +299,7 @@ namespace Calsaria.Mts.App
             if (this.objMeasurement.FirstFigure.FigureType == enmFigureType.Bore ||
                 this.objMeasurement.FirstFigure.FigureType == enmFigureType.Shaft)
             {
-                if (Config.GeneralSettings.LastSelectedAssessmentMode == enmAssessmentMode.Line.ToString())
+                if (Measurement.Config.GeneralSettings.LastSelectedAssessmentMode == enmAssessmentMode.Line.ToString())
                     this.mnuResult.optAssessmentModeLine.IsChecked = true;
                 else
                     this.mnuResult.optAssessmentModeSurface.IsChecked = true;

@@ -15,10 +15,8 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using System.Windows.Media.TextFormatting;
 using Microsoft.Win32;
+using Calsaria.Mts.Controls;
 using Calsaria.Mts.Measurement;
-using Calsaria.Mts.Measurement.Wobble;
-using Xceed.Wpf.Toolkit.Primitives;
-using static Calsaria.Mts.Measurement.CFigure.CFigureTransformation;
 using Application = System.Windows.Forms.Application;
 using Control = System.Windows.Forms.Control;
 using Rectangle = System.Drawing.Rectangle;
@@ -44,26 +42,26 @@ namespace Calsaria.Mts.App
         /// </summary>
         private void UpdateMeasurementValuesVisibility()
         {
-            switch (Config.MeasurementLayout.MeasurementValueVisibility)
+            switch (Measurement.Config.MeasurementLayout.MeasurementValueVisibility)
             {
                 case enmMeasurementValueVisibility.AllValues:
-                    Config.MeasurementLayout.MeasurementValueVisibility =
+                    Measurement.Config.MeasurementLayout.MeasurementValueVisibility =
                         objFigureView.Figure.HasDeviceStepsC
                             ? enmMeasurementValueVisibility.AllValuesWithoutCurvature
                             : enmMeasurementValueVisibility.AllValues;
                     break;
                 case enmMeasurementValueVisibility.AllValuesWithoutCurvature:
-                    Config.MeasurementLayout.MeasurementValueVisibility =
+                    Measurement.Config.MeasurementLayout.MeasurementValueVisibility =
                         objFigureView.Figure.HasDeviceStepsC
                             ? enmMeasurementValueVisibility.AllValuesWithoutCurvature
                             : enmMeasurementValueVisibility.AllValues;
                     break;
             }
 
-            Config.Save();
+            Measurement.Config.Save();
             objFigureView.SelectedTextVisuals.Clear();
             objFigureView.HiddenTextVisuals.Clear();
-            objFigureView.MeasurementValuesVisibility = Config.MeasurementLayout.MeasurementValueVisibility;
+            objFigureView.MeasurementValuesVisibility = Measurement.Config.MeasurementLayout.MeasurementValueVisibility;
         }
 
         private void OnSetLayoutVisibility(enmLayoutVisibility layoutVisibility)

@@ -7,7 +7,6 @@ using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Measurement;
 using Calsaria.Support.Units;
-using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Controls.Ribbon;
@@ -33,8 +32,8 @@ namespace Calsaria.Mts.App
                     return;
                 }
 
-                AngleUnit aunCurrentUnit = Config.GeneralSettings.AngleUnit;
-                UnitFormatSettings aucCurrentFormat = Config.GeneralSettings.AngleUnitFormat;
+                AngleUnit aunCurrentUnit = Devices.Config.GeneralSettings.AngleUnit;
+                UnitFormatSettings aucCurrentFormat = Devices.Config.GeneralSettings.AngleUnitFormat;
 
                 // Refresh
                 if (figureLayout2D.Visible) figureLayout2D.Invalidate();

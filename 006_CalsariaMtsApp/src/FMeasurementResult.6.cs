@@ -4,6 +4,7 @@ namespace Calsaria.Mts.App
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;
+    using Calsaria.Mts.Controls;
     using Calsaria.Mts.Measurement;
 
     public partial class FMeasurementResult : FormMtsApp
@@ -319,7 +320,7 @@ namespace Calsaria.Mts.App
                         -figure.Lines.Min(p => p.LineLocation.X) + objOldLocation.X,
                         -figure.Lines.Min(p => p.LineLocation.Y) + objOldLocation.Y,
                         0);               
-                    figure.TransformFigure(objOldLocation);
+                    figure.TransformFigure(objOldLocation, false);
                 }
             }
 

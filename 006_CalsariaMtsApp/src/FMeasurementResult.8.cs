@@ -8,9 +8,9 @@ namespace Calsaria.Mts.App
     using Calsaria.Support;
     using Calsaria.Support.Units;
     using melviRia;
+    using Calsaria.Mts.Controls;
     using Calsaria.Mts.Measurement;
-    using CalsariaSupport.Resource;
-    using Calsaria.Mts.Measurement.Config;
+    using static Calsaria.Mts.Measurement.Config;
     using System.Windows.Documents;
 
 
@@ -28,7 +28,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisX =
             (bool)mnuResult.cmdShowCoordinateSystemAxisX.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisXUnchecked(object sender, EventArgs e)
@@ -37,7 +37,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisX =
             (bool)mnuResult.cmdShowCoordinateSystemAxisX.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisXChecked(object sender, EventArgs e)
@@ -46,7 +46,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisX =
             (bool)mnuResult.cmdShowCoordinateSystemAxisX.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisYButtonClicked(object sender, EventArgs e)
@@ -55,7 +55,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisY =
             (bool)mnuResult.cmdShowCoordinateSystemAxisY.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisYUnchecked(object sender, EventArgs e)
@@ -64,7 +64,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisY =
             (bool)mnuResult.cmdShowCoordinateSystemAxisY.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisYChecked(object sender, EventArgs e)
@@ -73,7 +73,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisY =
             (bool)mnuResult.cmdShowCoordinateSystemAxisY.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisZButtonClicked(object sender, EventArgs e)
@@ -82,7 +82,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisZ =
             (bool)mnuResult.cmdShowCoordinateSystemAxisZ.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisZUnchecked(object sender, EventArgs e)
@@ -90,7 +90,7 @@ namespace Calsaria.Mts.App
             objFigureView.ShowCoordinateSystemAxisZ =
             MeasurementLayout.ShowCoordinateSystemAxisZ =
             (bool)mnuResult.cmdShowCoordinateSystemAxisZ.IsChecked;
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemAxisZChecked(object sender, EventArgs e)
@@ -99,7 +99,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowCoordinateSystemAxisZ =
             (bool)mnuResult.cmdShowCoordinateSystemAxisZ.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisZUnchecked(object sender, EventArgs e)
@@ -108,7 +108,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisZ.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisZChecked(object sender, EventArgs e)
@@ -117,7 +117,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisZ.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisZButtonClicked(object sender, EventArgs e)
@@ -126,7 +126,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisZ.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisYUnchecked(object sender, EventArgs e)
@@ -135,7 +135,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisY =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisY.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisYChecked(object sender, EventArgs e)
@@ -144,7 +144,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisY =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisY.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisYButtonClicked(object sender, EventArgs e)
@@ -153,7 +153,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisY =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisY.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisXUnchecked(object sender, EventArgs e)
@@ -162,7 +162,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisX =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisX.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentCoordinateSystemAxisXChecked(object sender, EventArgs e)
@@ -171,7 +171,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisX =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisX.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mMnuResult_ShowAssessmentCoordinateSystemAxisXButtonClicked(object sender, EventArgs e)
@@ -180,7 +180,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystemAxisX =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystemAxisX.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentCoordinateSystem =
             (bool)mnuResult.cmdShowAssessmentCoordinateSystem.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisLabelsButtonClicked(object sender, EventArgs e)
@@ -213,7 +213,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisLabels =
             (bool)mnuResult.cmdShowAxisLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisXLabels =
             (bool)mnuResult.cmdShowAxisXLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisXLabelsChecked(object sender, EventArgs e)
@@ -242,7 +242,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisXLabels =
             (bool)mnuResult.cmdShowAxisXLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisXLabelsUnchecked(object sender, EventArgs e)
@@ -251,7 +251,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisXLabels =
             (bool)mnuResult.cmdShowAxisXLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisYLabelsButtonClicked(object sender, EventArgs e)
@@ -260,7 +260,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisYLabels =
             (bool)mnuResult.cmdShowAxisYLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisYLabelsChecked(object sender, EventArgs e)
@@ -269,7 +269,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisYLabels =
               (bool)mnuResult.cmdShowAxisYLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisYLabelsUnchecked(object sender, EventArgs e)
@@ -278,7 +278,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisYLabels =
               (bool)mnuResult.cmdShowAxisYLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisZLabelsButtonClicked(object sender, EventArgs e)
@@ -287,7 +287,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisZLabels =
               (bool)mnuResult.cmdShowAxisZLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisZLabelsChecked(object sender, EventArgs e)
@@ -296,7 +296,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisZLabels =
               (bool)mnuResult.cmdShowAxisZLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAxisZLabelsUnchecked(object sender, EventArgs e)
@@ -305,7 +305,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAxisZLabels =
               (bool)mnuResult.cmdShowAxisZLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisZLabelsUnchecked(object sender, EventArgs e)
@@ -314,7 +314,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisZLabels =
             (bool)mnuResult.cmdShowAssessmentAxisZLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisZLabelsChecked(object sender, EventArgs e)
@@ -323,7 +323,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisZLabels =
             (bool)mnuResult.cmdShowAssessmentAxisZLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisZLabelsButtonClicked(object sender, EventArgs e)
@@ -332,7 +332,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisZLabels =
             (bool)mnuResult.cmdShowAssessmentAxisZLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisYLabelsUnchecked(object sender, EventArgs e)
@@ -341,7 +341,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisYLabels =
             (bool)mnuResult.cmdShowAssessmentAxisYLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisYLabelsChecked(object sender, EventArgs e)
@@ -350,7 +350,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisYLabels =
             (bool)mnuResult.cmdShowAssessmentAxisYLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisYLabelsButtonClicked(object sender, EventArgs e)
@@ -359,7 +359,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisYLabels =
             (bool)mnuResult.cmdShowAssessmentAxisYLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisXLabelsUnchecked(object sender, EventArgs e)
@@ -368,7 +368,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisXLabels =
             (bool)mnuResult.cmdShowAssessmentAxisXLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisXLabelsChecked(object sender, EventArgs e)
@@ -377,7 +377,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisXLabels =
             (bool)mnuResult.cmdShowAssessmentAxisXLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowAssessmentAxisXLabelsButtonClicked(object sender, EventArgs e)
@@ -386,7 +386,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisXLabels =
             (bool)mnuResult.cmdShowAssessmentAxisXLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace Calsaria.Mts.App
             MeasurementLayout.ShowAssessmentAxisLabels =
             (bool)mnuResult.cmdShowAssessmentAxisLabels.IsChecked;
 
-            Config.Save();
+            Measurement.Config.Save();
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
+using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Measurement;
 using Calsaria.Support.Units;

@@ -8,9 +8,7 @@ namespace Calsaria.Mts.App
     using Calsaria.Mts.Controls;
     using Calsaria.Mts.Database;
     using Calsaria.Mts.Devices;
-    using Calsaria.Mts.Devices.Base;
     using Calsaria.Mts.Measurement;
-    using Calsaria.Mts.Measurement.Exceptions;
 
     public partial class FMeasurementResult : FormMtsApp
     {
@@ -511,8 +509,8 @@ namespace Calsaria.Mts.App
         private void optAssessmentModeSurface_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             this.OnAssessmentModeSurfaceSelected();
-            Config.GeneralSettings.LastSelectedAssessmentMode = enmAssessmentMode.Surface.ToString();
-            Config.Save();
+            Measurement.Config.GeneralSettings.LastSelectedAssessmentMode = enmAssessmentMode.Surface.ToString();
+            Measurement.Config.Save();
 
             if (this.mnuResult.cmdManualFit.IsChecked.Value) this.objMeasurement.ToManualFitAssessment(this.objMeasurement.FirstFigure.Lines);
         }
@@ -520,8 +518,8 @@ namespace Calsaria.Mts.App
         private void optAssessmentModeLine_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             this.OnAssessmentModeLineSelected();
-            Config.GeneralSettings.LastSelectedAssessmentMode = enmAssessmentMode.Line.ToString();
-            Config.Save();
+            Measurement.Config.GeneralSettings.LastSelectedAssessmentMode = enmAssessmentMode.Line.ToString();
+            Measurement.Config.Save();
 
             if (this.mnuResult.cmdManualFit.IsChecked.Value) this.objMeasurement.ToManualFitAssessment(this.objMeasurement.FirstFigure.Lines);
         }
@@ -631,21 +629,21 @@ namespace Calsaria.Mts.App
 
         private void mnuResult_ShowGridLinesChecked(object sender, EventArgs e)
         {
-            this.objFigureView.ShowGridLines = Config.MeasurementLayout.ShowGridLines = true;
-            Config.Save();
+            this.objFigureView.ShowGridLines = Measurement.Config.MeasurementLayout.ShowGridLines = true;
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowGridLinesUnchecked(object sender, EventArgs e)
         {
-            this.objFigureView.ShowGridLines = Config.MeasurementLayout.ShowGridLines = false;
-            Config.Save();
+            this.objFigureView.ShowGridLines = Measurement.Config.MeasurementLayout.ShowGridLines = false;
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemButtonClicked(object sender, EventArgs e)
         {
             this.objFigureView.ShowCoordinateSystem =
-                Config.MeasurementLayout.ShowCoordinateSystem = this.mnuResult.cmdShowCoordinateSystem.IsChecked.Value;
-            Config.Save();
+                Measurement.Config.MeasurementLayout.ShowCoordinateSystem = this.mnuResult.cmdShowCoordinateSystem.IsChecked.Value;
+            Measurement.Config.Save();
         }
 
         private void mnuResult_ShowCoordinateSystemUnchecked(object sender, EventArgs e)

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using Microsoft.Reporting.WinForms;
 using Calsaria.Support.Units;
 using System.Windows.Media;
+using Calsaria.Mts.Controls;
 using Calsaria.Mts.Measurement;
 using ContentAlignment = System.Drawing.ContentAlignment;
 using HelpEventArgs = System.Windows.Forms.HelpEventArgs;

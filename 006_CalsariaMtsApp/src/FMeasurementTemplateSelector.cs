@@ -16,6 +16,7 @@ namespace Calsaria.Mts.App
     using Calsaria.Mts.Database;
     using Calsaria.Mts.Devices;
     using Calsaria.Mts.Measurement;
+using View = System.Windows.Forms.View;
 
     public class FMeasurementTemplateSelector : FormMtsApp
     {
@@ -27,7 +28,7 @@ namespace Calsaria.Mts.App
         private System.Windows.Forms.Integration.ElementHost hstMenu;
         private UMenuLoadTemplate mnuExportTemplates;
         private PictureBox picBranding;
-        private Controls.DataGridViewMts grdMeasurementTemplates;
+        private Mts.Controls.DataGridViewMts grdMeasurementTemplates;
         private ContextMenuStrip cmsSavedMeasurementsGrid;
         private ToolStripMenuItem mnuConfiguration;
         private DataGridViewTextBoxColumn colID;
@@ -54,6 +55,8 @@ namespace Calsaria.Mts.App
         private DataGridViewTextBoxColumn colA9;
         private CMeasurementDeviceManager objDeviceManager = null;
         private View view = View.Details;
+
+        public CMeasurement Measurement { get { return objMeasurement; } }
         private System.ComponentModel.IContainer components = null;
 
         #region Constructors
@@ -800,7 +803,7 @@ namespace Calsaria.Mts.App
             this.hstMenu = new System.Windows.Forms.Integration.ElementHost();
             this.mnuExportTemplates = new UMenuLoadTemplate();
             this.picBranding = new System.Windows.Forms.PictureBox();
-            this.grdMeasurementTemplates = new Controls.DataGridViewMts();
+            this.grdMeasurementTemplates = new Mts.Controls.DataGridViewMts();
             this.colID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colUserName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colTemplateName = new System.Windows.Forms.DataGridViewTextBoxColumn();

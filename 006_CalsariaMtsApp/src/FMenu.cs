@@ -157,12 +157,12 @@ namespace Calsaria.Mts.App
             CMeasurement measurement = null;
 
             FSavedMeasurementViewer form = new FSavedMeasurementViewer(objDeviceManager,
-                                                                       measurementlId: null,
-                                                                       loadMeasurementFigures: false,
-                                                                       serialNumberFilter: null,
-                                                                       cloneMeasurement: false,
-                                                                       calculateScatterValuesFromFigures: false,
-                                                                       compareMeasurements: false);
+                                                                       null,
+                                                                       false,
+                                                                       null,
+                                                                       false,
+                                                                       false,
+                                                                       false);
 
             // The viewer's Measurement is read only on OK. Any other dialog result leaves
             // measurement null, and the menu is shown again.
@@ -278,12 +278,12 @@ namespace Calsaria.Mts.App
             CMeasurement measurement = null;
 
             FSavedMeasurementViewer form = new FSavedMeasurementViewer(objDeviceManager,
-                                                                       measurementlId: null,
-                                                                       loadMeasurementFigures: true,
-                                                                       serialNumberFilter: null,
-                                                                       cloneMeasurement: true,
-                                                                       calculateScatterValuesFromFigures: true,
-                                                                       compareMeasurements: false);
+                                                                       null,
+                                                                       true,
+                                                                       null,
+                                                                       true,
+                                                                       true,
+                                                                       false);
 
             if (form.ShowDialog(this) == DialogResult.OK)
                 measurement = form.Measurement;
@@ -297,12 +297,12 @@ namespace Calsaria.Mts.App
                 CMeasurement measurement2 = null;
                 
                 form = new FSavedMeasurementViewer(objDeviceManager,
-                                                    measurementlId: measurement.ID,
-                                                    loadMeasurementFigures: true,
-                                                    serialNumberFilter: measurement.SerialNumber,
-                                                    cloneMeasurement: true,
-                                                    calculateScatterValuesFromFigures: false,
-                                                    compareMeasurements: false);
+                                                    measurement.ID,
+                                                    true,
+                                                    measurement.SerialNumber,
+                                                    true,
+                                                    false,
+                                                    false);
                 DialogResult dlgRes = form.ShowDialog(this);
                 if (dlgRes == DialogResult.OK)
                     measurement2 = form.Measurement;
@@ -346,12 +346,12 @@ namespace Calsaria.Mts.App
             CMeasurement measurement = null;
 
             FSavedMeasurementViewer form = new FSavedMeasurementViewer(objDeviceManager,
-                                                                       measurementlId: null,
-                                                                       loadMeasurementFigures: true,
-                                                                       serialNumberFilter: null,
-                                                                       cloneMeasurement: true,
-                                                                       calculateScatterValuesFromFigures: true,
-                                                                       compareMeasurements: true);
+                                                                       null,
+                                                                       true,
+                                                                       null,
+                                                                       true,
+                                                                       true,
+                                                                       true);
             
             if (form.ShowDialog(this) == DialogResult.OK)
                 measurement = form.Measurement;
@@ -365,12 +365,12 @@ namespace Calsaria.Mts.App
                 CMeasurement measurement2 = null;
 
                 form = new FSavedMeasurementViewer(objDeviceManager,
-                                                    measurementlId: measurement.ID,
-                                                    loadMeasurementFigures: true,
-                                                    serialNumberFilter: measurement.SerialNumber,
-                                                    cloneMeasurement: true,
-                                                    calculateScatterValuesFromFigures: false,
-                                                    compareMeasurements: true);
+                                                    measurement.ID,
+                                                    true,
+                                                    measurement.SerialNumber,
+                                                    true,
+                                                    false,
+                                                    true);
                 
                 DialogResult dlgRes = form.ShowDialog(this);
                 if (dlgRes == DialogResult.OK)
@@ -513,7 +513,7 @@ namespace Calsaria.Mts.App
             CImportExport importExport = new CImportExport();
 
             // Ask operator for export location
-            if (!importExport.OpenXmlWriter(measurement: null))
+            if (!importExport.OpenXmlWriter(null))
             {
                 this.Enabled = true;
                 return;
@@ -994,9 +994,8 @@ namespace Calsaria.Mts.App
                     meas.Name = "Measurement " + jj.ToString();
                     meas.User.ID = 1;
                     meas.SerialNumber = "0";
-                    // Saves with saveFigures set to false, so the cloned figure added above is not
-                    // stored through this call.
-                    meas.Save(saveFigures: false, smallSave: false);
+                    // Saves without asking the user and without the remeasure prompt.
+                    meas.Save(false, false);
                     jj += 1;
                 }
             }

@@ -102,7 +102,7 @@ namespace Calsaria.Mts.App
             // Preselect the stored print language by its code. An unknown or missing code leaves
             // the combo without a selection.
             string strLanguage = Config.GeneralSettings.PrintLanguage;
-            var allItems = cboLanguage.Items.objItemsCollection.OfType<ComboBoxItem>().ToList();
+            var allItems = cboLanguage.Items.OfType<ComboBoxItem>().ToList();
             var item = allItems.FirstOrDefault(cbi => ((CComboDisplayValueItem)cbi.Value).ValueMember.ToString() == strLanguage);
             // Setting Text through the display name makes the combo select the matching item,
             // which can raise SelectedIndexChanged.

@@ -16,6 +16,7 @@ using System.Xml.Serialization;
 using Calsaria.Mts.Controls;
 using System.Drawing.Text;
 using Calsaria.Mts.Measurement;
+using melviRia;
 
 
 using Application = System.Windows.Forms.Application;
@@ -1858,7 +1859,7 @@ namespace Calsaria.Mts.App
             resources.ApplyResources(this.pgReportElement, "pgReportElement");
             this.pgReportElement.LineColor = System.Drawing.SystemColors.ControlDark;
             this.pgReportElement.Name = "pgReportElement";
-            this.pgReportElement.PropertyValueChanged += new PropertyValueChangedEventHandler(this.pgReportElement_PropertyValueChanged);
+            this.pgReportElement.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.pgReportElement_PropertyValueChanged);
             // 
             // flowLayoutPanel1
             // 

@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using Calsaria.Mts.Devices.WyBusCLR;
 
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Measurement;

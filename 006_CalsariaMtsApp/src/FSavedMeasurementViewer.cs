@@ -11,12 +11,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.Config;
-using Calsaria.Mts.Devices.Interfaces;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Measurement;
-using Calsaria.Mts.Measurement.Config;
-using Calsaria.Mts.Measurement.Reporting;
+using View = System.Windows.Forms.View;
 
 
 namespace Calsaria.Mts.App

@@ -8,7 +8,6 @@ using System.Windows.Controls.Ribbon;
 
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Measurement;
-using Calsaria.Mts.Measurement.Config;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.App { 
@@ -122,7 +121,7 @@ namespace Calsaria.Mts.App {
             // VersionKey, cast to enmFigureAndFunctionGroups. This reads
             // objMeasurement.FirstFigure, so Measurement must be set before the ribbon loads; if
             // it is null the exception ends Initialize here and the later steps never run.
-            Program.lic.CheckLicence();
+            Program.lic.CheckLicence(null, false);
             cmdStartMeasurement.IsEnabled = Program.lic.IsFeatureSet( (enmFigureAndFunctionGroups)objMeasurement.FirstFigure.VersionKey);
 
             // Run after all other setup, so a style problem leaves the data and state already in

@@ -379,7 +379,7 @@ namespace Calsaria.Mts.App
             // events.
             if (!this.IsLoaded || this.cboAngleUnit.SelectedItem == null) return;
 
-            AngleUnit enmAngleUnit = (AngleUnit)((Controls.CComboDisplayValueItem)this.cboAngleUnit.SelectedItem).ValueMember;
+            AngleUnit enmAngleUnit = (AngleUnit)((Mts.Controls.CComboDisplayValueItem)this.cboAngleUnit.SelectedItem).ValueMember;
             Calsaria.Mts.Devices.Config.GeneralSettings.AngleUnit = enmAngleUnit;
             Calsaria.Mts.Devices.Config.Save();
                         

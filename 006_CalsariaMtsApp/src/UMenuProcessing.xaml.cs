@@ -11,7 +11,7 @@ using Calsaria.Mts.Measurement;
 using Calsaria.Support.Units;
 using Calsaria.Mts.Devices;
 using Calsaria.Mts.Controls;
-using Calsaria.Mts.Devices.Config;
+using static Calsaria.Mts.Devices.Config;
 using System.Drawing;
 using AngleUnit = Calsaria.Support.Units.AngleUnit;
 

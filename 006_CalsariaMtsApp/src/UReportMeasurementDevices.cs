@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Calsaria.Mts.Control;
 using Calsaria.Mts.Measurement;
 using Calsaria.Mts.Devices;
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Calsaria.Mts.Measurement;
-using Calsaria.Mts.Control;
 
 
 namespace Calsaria.Mts.App

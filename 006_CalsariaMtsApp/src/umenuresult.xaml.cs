@@ -235,7 +235,7 @@ namespace Calsaria.Mts.App
             // Selects by display text, so the postfix of the current unit must match one of the
             // DisplayMember strings just added; otherwise the combo shows no selection.
             this.cboLengthUnit.Text = CMeasurement.LengthUnit.GetPostfix();
-            List<UnitFormatSettings> unitFormatList = Config.GeneralSettings.SelectableLengthUnitFormats;
+            List<UnitFormatSettings> unitFormatList = Measurement.Config.GeneralSettings.SelectableLengthUnitFormats;
             this.cboLengthUnitFormat.DisplayMemberPath = "FormatString";
             this.cboLengthUnitFormat.ItemsSource = unitFormatList;
             // The format is matched by its FormatString against the configured list; a format not
@@ -250,7 +250,7 @@ namespace Calsaria.Mts.App
             this.cboAssessmentUnit.DisplayMemberPath = "DisplayMember";
             this.cboAssessmentUnit.ItemsSource = assessmentUnitList;
             this.cboAssessmentUnit.Text = CMeasurement.AssessmentUnit.GetPostfix();
-            List<UnitFormatSettings> assessmentUnitFormatList = Config.GeneralSettings.SelectableAssessmenthUnitFormats;
+            List<UnitFormatSettings> assessmentUnitFormatList = Measurement.Config.GeneralSettings.SelectableAssessmenthUnitFormats;
             this.cboAssessmentUnitFormat.DisplayMemberPath = "FormatString";
             this.cboAssessmentUnitFormat.ItemsSource = assessmentUnitFormatList;
             this.cboAssessmentUnitFormat.Text = CMeasurement.AssessmentUnitFormat.FormatString;
@@ -258,13 +258,13 @@ namespace Calsaria.Mts.App
             // Checking this runs CheckBox_Checked, which disables the manual scaling inputs; the
             // IsAutomaticScalingChecked event itself is held back by the flag.
             this.chkIsAutomaticScaling.IsChecked = true;
-            this.cmdShowGridLines.IsChecked = Config.MeasurementLayout.ShowGridLines;
-            this.cmdShowCoordinateSystem.IsChecked = Config.MeasurementLayout.ShowCoordinateSystem;
+            this.cmdShowGridLines.IsChecked = Measurement.Config.MeasurementLayout.ShowGridLines;
+            this.cmdShowCoordinateSystem.IsChecked = Measurement.Config.MeasurementLayout.ShowCoordinateSystem;
 
             // Same rule as the Checked handler of the master toggle: while the whole coordinate
             // system is shown, the single axis boxes are unchecked, and the stored per-axis
             // choices apply only when the master toggle is off.
-            if (Config.MeasurementLayout.ShowCoordinateSystem)
+            if (Measurement.Config.MeasurementLayout.ShowCoordinateSystem)
             {
                 this.cmdShowCoordinateSystemAxisX.IsChecked = false;
                 this.cmdShowCoordinateSystemAxisY.IsChecked = false;
@@ -272,16 +272,16 @@ namespace Calsaria.Mts.App
             }
             else
             {
-                this.cmdShowCoordinateSystemAxisX.IsChecked = Config.MeasurementLayout.ShowCoordinateSystemAxisX;
-                this.cmdShowCoordinateSystemAxisY.IsChecked = Config.MeasurementLayout.ShowCoordinateSystemAxisY;
-                this.cmdShowCoordinateSystemAxisZ.IsChecked = Config.MeasurementLayout.ShowCoordinateSystemAxisZ;
+                this.cmdShowCoordinateSystemAxisX.IsChecked = Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisX;
+                this.cmdShowCoordinateSystemAxisY.IsChecked = Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisY;
+                this.cmdShowCoordinateSystemAxisZ.IsChecked = Measurement.Config.MeasurementLayout.ShowCoordinateSystemAxisZ;
             }
 
-            this.cmdShowAssessmentCoordinateSystem.IsChecked = Config.MeasurementLayout.ShowAssessmentCoordinateSystem;
+            this.cmdShowAssessmentCoordinateSystem.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystem;
 
             // Mirrors the rule above for the assessment coordinate system: the master toggle on
             // forces the three axis boxes off.
-            if (Config.MeasurementLayout.ShowAssessmentCoordinateSystem)
+            if (Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystem)
             {
                 this.cmdShowAssessmentCoordinateSystemAxisX.IsChecked = false;
                 this.cmdShowAssessmentCoordinateSystemAxisY.IsChecked = false;
@@ -289,16 +289,16 @@ namespace Calsaria.Mts.App
             }
             else
             {
-                this.cmdShowAssessmentCoordinateSystemAxisX.IsChecked = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX;
-                this.cmdShowAssessmentCoordinateSystemAxisY.IsChecked = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY;
-                this.cmdShowAssessmentCoordinateSystemAxisZ.IsChecked = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ;
+                this.cmdShowAssessmentCoordinateSystemAxisX.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX;
+                this.cmdShowAssessmentCoordinateSystemAxisY.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY;
+                this.cmdShowAssessmentCoordinateSystemAxisZ.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ;
             }
 
-            this.cmdShowAxisLabels.IsChecked = Config.MeasurementLayout.ShowAxisLabels;
+            this.cmdShowAxisLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAxisLabels;
 
             // Axis label boxes follow the same rule: all labels shown means the per-axis boxes are
             // cleared.
-            if (Config.MeasurementLayout.ShowAxisLabels)
+            if (Measurement.Config.MeasurementLayout.ShowAxisLabels)
             {
                 this.cmdShowAxisXLabels.IsChecked = false;
                 this.cmdShowAxisYLabels.IsChecked = false;
@@ -306,15 +306,15 @@ namespace Calsaria.Mts.App
             }
             else
             {
-                this.cmdShowAxisXLabels.IsChecked = Config.MeasurementLayout.ShowAxisXLabels;
-                this.cmdShowAxisYLabels.IsChecked = Config.MeasurementLayout.ShowAxisYLabels;
-                this.cmdShowAxisZLabels.IsChecked = Config.MeasurementLayout.ShowAxisZLabels;
+                this.cmdShowAxisXLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAxisXLabels;
+                this.cmdShowAxisYLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAxisYLabels;
+                this.cmdShowAxisZLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAxisZLabels;
             }
 
-            this.cmdShowAssessmentAxisLabels.IsChecked = Config.MeasurementLayout.ShowAssessmentAxisLabels;
+            this.cmdShowAssessmentAxisLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentAxisLabels;
 
             // Assessment axis labels follow the same master-versus-axis rule.
-            if (Config.MeasurementLayout.ShowAssessmentAxisLabels)
+            if (Measurement.Config.MeasurementLayout.ShowAssessmentAxisLabels)
             {
                 this.cmdShowAssessmentAxisXLabels.IsChecked = false;
                 this.cmdShowAssessmentAxisYLabels.IsChecked = false;
@@ -322,9 +322,9 @@ namespace Calsaria.Mts.App
             }
             else
             {
-                this.cmdShowAssessmentAxisXLabels.IsChecked = Config.MeasurementLayout.ShowAssessmentAxisXLabels;
-                this.cmdShowAssessmentAxisYLabels.IsChecked = Config.MeasurementLayout.ShowAssessmentAxisYLabels;
-                this.cmdShowAssessmentAxisZLabels.IsChecked = Config.MeasurementLayout.ShowAssessmentAxisZLabels;
+                this.cmdShowAssessmentAxisXLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentAxisXLabels;
+                this.cmdShowAssessmentAxisYLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentAxisYLabels;
+                this.cmdShowAssessmentAxisZLabels.IsChecked = Measurement.Config.MeasurementLayout.ShowAssessmentAxisZLabels;
             }
 
             List<CComboDisplayValueItem> angleUnitList = new List<CComboDisplayValueItem>();
@@ -356,7 +356,7 @@ namespace Calsaria.Mts.App
             this.stpQualityNormNone.Tag = this.imgQualityNormNone.Tag = this.lblQualityNormNone.Tag = enmFlatnessStandard.NotSet;
             // Not gated by blnIsInitialized, so QualityNormChanged is raised here even during
             // initialization, and CMeasurement.FlatnessStandard is set from the configuration.
-            this.OnQualityNormChanged(Config.GeneralSettings.FlatnessStandard);
+            this.OnQualityNormChanged(Measurement.Config.GeneralSettings.FlatnessStandard);
 
             // Re-enabled before the style is chosen; a style change that raises control events
             // will therefore reach the host.

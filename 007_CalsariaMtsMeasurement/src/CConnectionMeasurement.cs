@@ -219,7 +219,7 @@ namespace Calsaria.Mts.Measurement
             SqlCeParameter param_id = new SqlCeParameter("@id", SqlDbType.Int) { Value = intID };
             // The query is built from the integer ID, so its text holds only digits and an
             // optional sign; the @id parameter built above is never attached to it.
-            DataSet dts = this.GetDatabaseData("SELECT * FROM connection_measurements WHERE id = " + intID.ToString(), "connection_measurement");
+            DataTable dts = this.GetDatabaseData("SELECT * FROM connection_measurements WHERE id = " + intID.ToString(), "connection_measurement");
             DataRow dr = this.GetFirstTableRow(dts);
             this.InitObjectData(dr);
             return true;
@@ -239,7 +239,7 @@ namespace Calsaria.Mts.Measurement
             ((CFigLine)fig).IsFocused = this.IsFocused;
             ((CFigLine)fig).IsSelected = this.IsSelected;
             
-            fig.CreateFigure(this);
+            ((CFigLine)fig).CreateFigure(this.ptPoint1, this.ptPoint2);
             fig.ParentFigure = this.figParentFigure;
             // Lengthens the line by 0.01 over the figure made from the two points.
             fig.ObjectSize.Length = fig.ObjectSize.Length + 0.01;

@@ -7,7 +7,6 @@ using Calsaria.Mts.Database;
 using System.Runtime.CompilerServices;
 using HelixToolkit.Wpf;
 using System.Windows.Media.Media3D;
-using static Calsaria.Mts.Database.CMasterTable;
 using System.Security.Policy;
 
 

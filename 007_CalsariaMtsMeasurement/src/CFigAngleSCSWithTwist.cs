@@ -619,13 +619,13 @@ namespace Calsaria.Mts.Measurement
             // position. The remaining steps use their defaults.
             x1CombinedLine.Lines.First().Steps.First().UserAction = enmUserAction.MeasureL1ToL2;
 
-            objAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosX, Properties.Resources.img_result_straightness_x);
+            objAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX, Properties.Resources.img_result_straightness_x);
             objAssessment.ParentFigure = x1CombinedLine;
 
-            CAssessment objAssessment1 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosZ, Properties.Resources.img_result_straightness_z);
+            CAssessment objAssessment1 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosZ, Properties.Resources.img_result_straightness_z);
             objAssessment1.ParentFigure = x1CombinedLine;
 
-            CAssessment objAssessment2 = new CAssessment("[%squareness%]", enmAssessmentType.Squareness, (enmMeasurementDirection)enmDirection.None, Properties.Resources.img_result_squareness);
+            CAssessment objAssessment2 = new CAssessment("[%squareness%]", enmAssessmentType.Squareness, enmMeasurementDirection.None, Properties.Resources.img_result_squareness);
             objAssessment2.ParentFigure = x1CombinedLine;
 
             x1CombinedLine.Assessments.Clear();
@@ -672,13 +672,13 @@ namespace Calsaria.Mts.Measurement
 
                 x1CombinedLine.Lines.First().Steps.First().UserAction = enmUserAction.PlaceAngleOnItsHeightSideAndMeasureL2ToL1;
 
-                objAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosX, Properties.Resources.img_result_straightness_x);
+                objAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX, Properties.Resources.img_result_straightness_x);
                 objAssessment.ParentFigure = x1CombinedLine;
 
-                CAssessment objAssessment3 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosZ, Properties.Resources.img_result_straightness_z);
+                CAssessment objAssessment3 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosZ, Properties.Resources.img_result_straightness_z);
                 objAssessment3.ParentFigure = x1CombinedLine;
 
-                CAssessment objAssessment4 = new CAssessment("[%squareness%]", enmAssessmentType.Squareness, (enmMeasurementDirection)enmDirection.None, Properties.Resources.img_result_squareness);
+                CAssessment objAssessment4 = new CAssessment("[%squareness%]", enmAssessmentType.Squareness, enmMeasurementDirection.None, Properties.Resources.img_result_squareness);
                 objAssessment4.ParentFigure = x1CombinedLine;
 
                 x1CombinedLine.Assessments.Clear();
@@ -731,9 +731,9 @@ namespace Calsaria.Mts.Measurement
 
             x1CombinedLine.Assessments.Clear();
 
-            CAssessment objAssessment6 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosX, Properties.Resources.img_result_straightness_x);
+            CAssessment objAssessment6 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX, Properties.Resources.img_result_straightness_x);
             objAssessment6.ParentFigure = x1CombinedLine;
-            objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, (enmMeasurementDirection)enmDirection.None, Properties.Resources.img_result_flatness);
+            objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, enmMeasurementDirection.None, Properties.Resources.img_result_flatness);
             objAssessment.ParentFigure = x1CombinedLine;
 
             x1CombinedLine.Assessments.Add(objAssessment);
@@ -768,9 +768,9 @@ namespace Calsaria.Mts.Measurement
 
             x1CombinedLine.Assessments.Clear();
 
-            CAssessment objAssessment7 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosX, Properties.Resources.img_result_straightness_x);
+            CAssessment objAssessment7 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX, Properties.Resources.img_result_straightness_x);
             objAssessment7.ParentFigure = x1CombinedLine;
-            objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, (enmMeasurementDirection)enmDirection.None, Properties.Resources.img_result_flatness);
+            objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, enmMeasurementDirection.None, Properties.Resources.img_result_flatness);
             objAssessment.ParentFigure = x1CombinedLine;
 
             x1CombinedLine.Assessments.Add(objAssessment);
@@ -805,9 +805,9 @@ namespace Calsaria.Mts.Measurement
 
             x1CombinedLine.Assessments.Clear();
 
-            CAssessment objAssessment8 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosX, Properties.Resources.img_result_straightness_x);
+            CAssessment objAssessment8 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX, Properties.Resources.img_result_straightness_x);
             objAssessment8.ParentFigure = x1CombinedLine;
-            objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, (enmMeasurementDirection)enmDirection.None, Properties.Resources.img_result_flatness);
+            objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, enmMeasurementDirection.None, Properties.Resources.img_result_flatness);
             objAssessment.ParentFigure = x1CombinedLine;
 
             x1CombinedLine.Assessments.Add(objAssessment);
@@ -845,9 +845,9 @@ namespace Calsaria.Mts.Measurement
 
                 x1CombinedLine.Assessments.Clear();
 
-                CAssessment objAssessment9 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, (enmMeasurementDirection)enmDirection.PosX, Properties.Resources.img_result_straightness_x);
+                CAssessment objAssessment9 = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX, Properties.Resources.img_result_straightness_x);
                 objAssessment9.ParentFigure = x1CombinedLine;
-                objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, (enmMeasurementDirection)enmDirection.None, Properties.Resources.img_result_flatness);
+                objAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, enmMeasurementDirection.None, Properties.Resources.img_result_flatness);
                 objAssessment.ParentFigure = x1CombinedLine;
 
                 x1CombinedLine.Assessments.Add(objAssessment);

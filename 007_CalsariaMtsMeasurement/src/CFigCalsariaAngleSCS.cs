@@ -310,14 +310,14 @@ namespace Calsaria.Mts.Measurement
                         lineSec.PanLine((lineRef.InclinationDirection.IsX() ? diff.X : (lineRef.InclinationDirection.IsY() ? diff.Y : diff.Z)), lineSec.InclinationDirection);
                         break;
                     case enmAssessmentMethod.LinearRegression:
-                        CLinearRegression objLinReg = lineRef.ToLinearRegression(lineRef.InclinationDirection, blnImprovedVersion: true);
+                        CLinearRegression objLinReg = lineRef.ToLinearRegression(lineRef.InclinationDirection, true);
                         dblCoeffA = objLinReg.Get_Coeff_a();
                         dblCoeffB = objLinReg.Get_Coeff_b();
                         lineRef.PanLine(dblCoeffA, dblCoeffB);
                         lineSec.PanLine(dblCoeffA * dblSignCoeffA, dblCoeffB * dblSignCoeffA);
                         break;
                     case enmAssessmentMethod.ISO1101:
-                        CISO1101 objLim = lineRef.ToIso1101(lineRef.InclinationDirection, blnImprovedVersion: true);
+                        CISO1101 objLim = lineRef.ToIso1101(lineRef.InclinationDirection, true);
                         dblCoeffA = objLim.Get_Coeff_a();
                         dblCoeffB = objLim.Get_Coeff_b();
                         lineRef.PanLine(dblCoeffA, dblCoeffB);

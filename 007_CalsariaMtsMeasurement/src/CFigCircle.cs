@@ -318,7 +318,7 @@ namespace Calsaria.Mts.Measurement
         public override CLinearRegression ToLinearRegressionSurface()
         {
             // Auto alignment is forced for circles before the closing correction.
-            var regression = base.ToLinearRegressionSurface(autoAlignMode: true);
+            var regression = base.ToLinearRegressionSurface(false, true);
             if (IsClosingErrorCorrectionOn)
                 CloseFigure();
             LiftFigure();

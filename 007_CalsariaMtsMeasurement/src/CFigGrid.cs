@@ -501,7 +501,7 @@ namespace Calsaria.Mts.Measurement
                     objLine.DeviceDirection = enmMeasurementDirection.PosX;
                     objLine.MeasurementDirection = enmMeasurementDirection.PosX;
                     objLine.InclinationDirection = enmMeasurementDirection.PosZ;
-                    objLine.Direction = enmDirection.Cw;
+                    objLine.Direction = enmDirection.Longitudinal;
                     objLine.StepCount = StepCountX;
                     objLine.StepDistance = StepDistanceX;
                     objLine.StepDensity = StepDensityX;
@@ -530,7 +530,7 @@ namespace Calsaria.Mts.Measurement
                     objLine.DeviceDirection = enmMeasurementDirection.PosY;
                     objLine.MeasurementDirection = enmMeasurementDirection.PosY;
                     objLine.InclinationDirection = enmMeasurementDirection.PosZ;
-                    objLine.Direction = enmDirection.Ccw;
+                    objLine.Direction = enmDirection.Transversal;
                     objLine.StepCount = StepCountY;
                     objLine.StepDistance = StepDistanceY;
                     objLine.StepDensity = StepDensityY;

@@ -11,6 +11,7 @@ using Calsaria.Mts.Controls;
 using Calsaria.Mts.Devices;
 using Calsaria.Support.Units;
 using Calsaria.Support.Maths;
+using Calsaria.Mts.Measurement.Properties;
 
 namespace Calsaria.Mts.Measurement
 {

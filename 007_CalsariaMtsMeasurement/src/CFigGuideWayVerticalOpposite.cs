@@ -242,7 +242,7 @@ internal class CFigGuideWayVerticalOpposite : CFigGuideWay
 		// axis.
 		objLine.IsMultiaxisMeasurementLine = (AxisMeasurementMode == enmAxisMeasurementMode.MultiAxis);
 		objLine.IsReferenceLine = true;
-		objLine.CreateLine();
+		objLine.CreateLine(0);
 
 		lstLines.Add(objLine);
 

@@ -245,7 +245,7 @@ internal class CFigGuideWayVerticalSideBySide : CFigGuideWay
 		// axis.
 		objLine.IsMultiaxisMeasurementLine = (AxisMeasurementMode == enmAxisMeasurementMode.MultiAxis);
 		objLine.IsReferenceLine = true;
-		objLine.CreateLine();
+		objLine.CreateLine(0);
 
 		lstLines.Add(objLine);
 

@@ -659,7 +659,7 @@ namespace Calsaria.Mts.Measurement
 
             #region Calculate lifting
 
-            CLiftingResult objLiftingResult;
+            CMeasurement objLiftingResult;
 
             // Wobble lines get no lifting calculation or extra assessment; circle lines get
             // flatness and, unless the closing-error flag is on, a closing-error assessment.
@@ -822,8 +822,8 @@ namespace Calsaria.Mts.Measurement
             {
                 CTrace.TraceStartMethod(objAssessment);
 
-                enmStepAngleUnit intAngleUnit = GeneralSettings.AngleUnit;
-                enmAngleFormat intAngleFormat = GeneralSettings.AngleUnitFormat;
+                AngleUnit intAngleUnit = Config.GeneralSettings.AngleUnit;
+                UnitFormatSettings intAngleFormat = Config.GeneralSettings.AngleUnitFormat;
 
                 // Make a copy of the line
                 CFigLine objFigLine = (CFigLine)Clone();

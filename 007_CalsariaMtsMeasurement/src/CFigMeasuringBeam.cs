@@ -14,6 +14,7 @@ using System.Windows.Media.Media3D;
 using HelixToolkit.Wpf;
 using Calsaria.Mts.Measurement.Properties;
 using Calsaria.Support.Maths;
+using Calsaria.Mts.Devices;
 using Control = System.Windows.Controls.Control;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using Color = System.Drawing.Color;

@@ -12,41 +12,9 @@ using Calsaria.Mts.Database;
 
 namespace Calsaria.Mts.Measurement
 {
-    [TypeConverter(typeof(CPropertySortConverter))]
-    [Serializable()]
     public abstract partial class CFigure : CDatabase
     {
-        //---------------------------------------------
-        //	member variables
-        //---------------------------------------------
-        protected enmAssessmentMode assessmentMode;
-        string strFigureName;
-        protected List<CLine> lstLines;
-        private List<string> lstConnectionLineChains;
-        protected enmAngleType angleType;
-        protected enmAssessmentMethod assessmentMethod;
-        //---------------------------------------------
-        //	member properties
-        //---------------------------------------------
-        public short FigureNumber { get; set; }
-
-        public string FigureName { get { return strFigureName; } set { this.strFigureName = value; } }
-        public virtual bool ConnectPoints { get; set; }
-        public virtual List<CFigure> ChildFigures { get; set; }
-        public enmMeasurementDirection InclinationDirection { get; set; }
-        public CFigure ParentFigure { get; set; }
-        public double[,] HeightDifferenceArray { get; set; }
-        public double[,] HeightDifferenceWithoutRefArray { get; set; }
-        public double[,] HeightDifferenceOnlyRefArray { get; set; }
-
-        public List<string> ConnectionLineChains { get { return lstConnectionLineChains; } }
-
-        public bool IsMeasured { get; set; }
-        public bool IsReferenceFigure { get; set; }
-        public virtual bool IsFigureMerged { get; set; }
-        public virtual bool IsConnectionFigure { get; set; }
-
-        public enmAssessmentMethod AssessmentMethod { get { return assessmentMethod; } }
+        // the members of the figure are declared in the other pieces of CFigure
 
 
         #region Conversionfunctions
@@ -115,7 +83,7 @@ namespace Calsaria.Mts.Measurement
                             }
                         }
 
-                        List<CPoint3DEx> lstAllParentPoints = GetAllPoints().Where(p => p.ParentStep.ParentFigure.ConnectPoints).ToList();
+                        List<CPoint3DEx> lstAllParentPoints = GetAllPoints().Where(p => p.ParentStep.ParentLine.ParentFigure.ConnectPoints).ToList();
                         List<CPoint3DEx> lstAllConnectionPoints = figConnectionFigure.GetAllPoints();
 
                         foreach (CPoint3DEx ptPoint in lstAllParentPoints)
@@ -142,8 +110,8 @@ namespace Calsaria.Mts.Measurement
                         if (ptFirstChildFigure == null || ptSecondChildFigure == null)
                             return;
 
-                        CFigure figFirstConnectionFigure = ChildFigures.Find(p => p.FigureNumber == ptFirstChildFigure.ParentStep.ParentFigure.FigureNumber);
-                        CFigure figSecondConnectionFigure = ChildFigures.Find(p => p.FigureNumber == ptSecondChildFigure.ParentStep.ParentFigure.FigureNumber);
+                        CFigure figFirstConnectionFigure = ChildFigures.Find(p => p.FigureNumber == ptFirstChildFigure.ParentStep.ParentLine.ParentFigure.FigureNumber);
+                        CFigure figSecondConnectionFigure = ChildFigures.Find(p => p.FigureNumber == ptSecondChildFigure.ParentStep.ParentLine.ParentFigure.FigureNumber);
 
                         double dblMeanedHeight = 0;
                         bool blnFurtherFigureFound = false;

@@ -5,7 +5,10 @@ namespace Calsaria.Mts.Measurement
 	using System.Drawing;
 	using System.Linq;
 	using HelixToolkit.Wpf;
+	using Support.Maths;
+	using Properties;
 	using Calsaria.Mts.Database;
+	using Calsaria.Mts.Devices;
 
 	public abstract partial class CFigure : CDatabase
 	{

@@ -252,7 +252,7 @@ namespace Calsaria.Mts.Measurement {
             switch (assessmentMethod) {
                 case enmAssessmentMethod.Absolute:
                     if (this.figureType == enmFigureType.GuideWay)
-                        this.LiftFigure(minDev: enmMeasurementDirection.PosZ);
+                        this.LiftFigure(enmMeasurementDirection.PosZ);
                     else
                         foreach (CLine ln in lstLines)
                             ln.LiftLine();

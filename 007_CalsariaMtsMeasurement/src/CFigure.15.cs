@@ -167,13 +167,13 @@ namespace Calsaria.Mts.Measurement
             if (ChildFigures.Count > 0)      // Es kann mehrere Schnitte geben, aber nur einen Gaprestwert abhängig vom Abstand der Schnitte - für alle Schnitte gleich
             {
                lstAllBasePointsFAdapted = lstLines
-                              .Where(line => line.lineType == enmLineType.Gap_Line)
+                              .Where(line => line.LineType == enmLineType.Gap_Line)
                               .SelectMany(line => line.Steps)
                               .SelectMany(step => new[] { step.Point1, step.Point2 })
                               .ToList();
 
                lstAllExtraPointsFAdapted = lstLines
-                              .Where(line => line.lineType == enmLineType.Flush_Line)
+                              .Where(line => line.LineType == enmLineType.Flush_Line)
                               .SelectMany(line => line.Steps)
                               .SelectMany(step => new[] { step.Point1, step.Point2 })
                               .ToList();
@@ -181,13 +181,13 @@ namespace Calsaria.Mts.Measurement
             else
             {
                lstAllBasePointsFAdapted = lstLines
-                              .Where(line => line.lineType == enmLineType.Gap_Other_Line)
+                              .Where(line => line.LineType == enmLineType.Gap_Other_Line)
                               .SelectMany(line => line.Steps)
                               .SelectMany(step => new[] { step.Point1, step.Point2 })
                               .ToList();
 
                lstAllExtraPointsFAdapted = lstLines
-                              .Where(line => line.lineType == enmLineType.Flush_Other_Line)
+                              .Where(line => line.LineType == enmLineType.Flush_Other_Line)
                               .SelectMany(line => line.Steps)
                               .SelectMany(step => new[] { step.Point1, step.Point2 })
                               .ToList();

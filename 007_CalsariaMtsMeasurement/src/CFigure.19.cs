@@ -203,13 +203,13 @@ namespace Calsaria.Mts.Measurement {
             // Methods not listed here get no icon, and null is returned.
             switch (assessmentMethod)
             {
-                case Calsaria.Mts.Enum.enmAssessmentMethod.Absolute:
+                case enmAssessmentMethod.Absolute:
                     return Calsaria.Mts.Measurement.Properties.Resources.img_result_absolute_32;
-                case Calsaria.Mts.Enum.enmAssessmentMethod.Endpoint:
+                case enmAssessmentMethod.Endpoint:
                     return Calsaria.Mts.Measurement.Properties.Resources.img_result_end_point_32;
-                case Calsaria.Mts.Enum.enmAssessmentMethod.ISO1101:
+                case enmAssessmentMethod.ISO1101:
                     return Calsaria.Mts.Measurement.Properties.Resources.img_result_iso1101_32;
-                case Calsaria.Mts.Enum.enmAssessmentMethod.LinearRegression:
+                case enmAssessmentMethod.LinearRegression:
                     return Calsaria.Mts.Measurement.Properties.Resources.img_result_linear_regression_32;
                 default:
                     return null;

@@ -233,6 +233,29 @@ namespace Calsaria.Mts.Measurement
 		[Browsable(false)]
 		public bool IsReferenceFigure { get; set; }
 		/// <summary>
+		/// Short name of the figure, the same as FigureName.
+		/// </summary>
+		[Browsable(false)]
+		public string Name => FigureName;
+		/// <summary>
+		/// Sub-figures with measure points of their own; connection figures only link them.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsPenetrableFigure => !IsConnectionFigure;
+		/// <summary>
+		/// The values of every measure point are shown while the figure shows its measurement.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsEveryMeasurePointVisible => ShowMeasurement;
+		/// <summary>
+		/// Entry of this figure at the start or the end of a connection line chain: the chains list
+		/// figure names, comma separated.
+		/// </summary>
+		[Browsable(false)]
+		public string ConnectionLineChainFirst => FigureName;
+		[Browsable(false)]
+		public string ConnectionLineChainLast => FigureName;
+		/// <summary>
 		/// Both conditions are needed: a complex figure type with no children is not complex, and
 		/// children alone do not make a figure complex.
 		/// </summary>

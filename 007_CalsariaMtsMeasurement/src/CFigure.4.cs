@@ -9,6 +9,7 @@ using System.Xml;
 using System.Windows.Media.Media3D;
 using Calsaria.Mts.Database;
 using Calsaria.Support.Units;
+using Calsaria.Mts.Devices;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -71,7 +71,7 @@ namespace Calsaria.Mts.Measurement
                 // Wobble figures copy each step's Height into Point2 before drawing. This changes
                 // the figure's own steps, not a copy, and it runs before the result lines and
                 // wobble views below read those points.
-                if (fig.FigureType == CPublicDeclaration.enmFigureType.Wobble)
+                if (fig.FigureType == enmFigureType.Wobble)
                     foreach (CStep step in fig.Lines.SelectMany(p => p.Steps))
                         step.Point2.Height = step.Height;
 
@@ -158,7 +158,7 @@ namespace Calsaria.Mts.Measurement
                                 // The white overlay is drawn far forward, with depth offset 0.1
                                 // and thickness 10, so it covers the coloured line and gives pitch
                                 // and yaw lines their dashed look.
-                                if (blnDrawDashedLine && (line.LineType == CPublicDeclaration.enmLineType.PitchLine || line.LineType == CPublicDeclaration.enmLineType.YawLine))
+                                if (blnDrawDashedLine && (line.LineType == enmLineType.PitchLine || line.LineType == enmLineType.YawLine))
                                 {
                                     lines = new LinesVisual3D();
                                     HelixToolkit.Wpf.AttachedProperties.SetName(lines, "line_" + fig.FigureNumber + "_" + line.LineNumber);
@@ -208,7 +208,7 @@ namespace Calsaria.Mts.Measurement
                         }
                         
                         // wenn die Korrektur "Abschlussfehler" vorhanden ist, dann den Horiontalteiler und die Linie ohne Korrektur zeichnen
-                        if (fig.HasClosingErrorCorrection && !fig.IsClosingErrorCorrectionOn && !fig.IsFigureMerged && !fig.IsFigureCompared && fig.AssessmentMode != CPublicDeclaration.enmAssessmentMode.Twist)
+                        if (fig.HasClosingErrorCorrection && !fig.IsClosingErrorCorrectionOn && !fig.IsFigureMerged && !fig.IsFigureCompared && fig.AssessmentMode != enmAssessmentMode.Twist)
                         {
                             DrawClosingErrorObjects(fig);
                         }
@@ -442,7 +442,7 @@ namespace Calsaria.Mts.Measurement
 
             CreateAlignmentHelpElements();
             // wenn diese Figur für die SCS-Winkelmessung ist, dann den Pfeil und den Regressionswinkel dafür anzeigen
-            if (fig.FigureType == enmFigureType.AngleCalsariaSCS || fig.FigureType == enmFigureType.AngleCalsariaSCSWithTwist || fig.FigureType == enmFigureType.AngleCalsariaSCSLines || (fig.IsChildFigure && fig.ParentFigure.FigureType == CPublicDeclaration.enmFigureType.AngleCalsariaSCSWithTwist))
+            if (fig.FigureType == enmFigureType.AngleCalsariaSCS || fig.FigureType == enmFigureType.AngleCalsariaSCSWithTwist || fig.FigureType == enmFigureType.AngleCalsariaSCSLines || (fig.IsChildFigure && fig.ParentFigure.FigureType == enmFigureType.AngleCalsariaSCSWithTwist))
             {
                 // The SCS angle arrow is also drawn for child figures whose parent is an
                 // SCS-with-twist figure.
@@ -476,7 +476,7 @@ namespace Calsaria.Mts.Measurement
                 {
                     //zuerst prüfen, ob die AssessmentMethod und der Viewmode passen
                     string strLineFigureNumber = lstImportedFigurePoints[i].Key.Split(',').First();
-                    CPublicDeclaration.enmAssessmentMethod curAssessmentMethod = enmAssessmentMethod.Absolute;
+                    enmAssessmentMethod curAssessmentMethod = enmAssessmentMethod.Absolute;
 
                     // If parsing fails, TryParse sets the out value to the enum's zero value, not
                     // to the value assigned above.

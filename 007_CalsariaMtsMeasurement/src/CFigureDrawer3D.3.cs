@@ -1,4 +1,5 @@
 using HelixToolkit.Wpf;
+using Calsaria.Mts.Devices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -585,7 +586,6 @@ namespace Calsaria.Mts.Measurement
             // can give several segments.
             foreach (enmMeasurementDirection dir in stp.StepAngles.Select(sa => sa.InclinationDirection).Distinct().ToList())
             {
-                double dblMargin = this.fig.Margin;
                 Point3D pnt1 = stp.Point1.ToPoint3D(this.dblAssessmentFactor, dir);
                 Point3D pnt2 = stp.Point2.ToPoint3D(this.dblAssessmentFactor, dir);
                 if (this.fig.IsFigureMerged || this.fig.IsFigureCompared)

@@ -15,28 +15,6 @@ namespace Calsaria.Mts.Measurement
 {
 	public partial class CFigureDrawer3D
 	{
-		private CFigure fig;
-
-		private int intTotalSteps;
-
-		private ModelVisual3D mvFigure;
-
-		List<BillboardTextVisual3D> lstBillboardTextVisuals;
-
-		double dblAssessmentFactor;
-
-		bool blnDrawPointValues;
-
-		CPoint3D ptMaxPosition;
-		CPoint3D ptMaxHeight;
-
-		List<Point3D> lstMaxHeightPoints;
-		List<Point3D> lstMinHeightPoints;
-
-		List<CFigure> lstAllFigures;
-
-		public double SineOffset { get; set; }
-
 		private void DrawStepEndCap(LinesVisual3D lvStep, CStep stp, Point3D pt1, Point3D pt2, List<Point3D> lstDrawenPoints, enmMeasurementDirection inclinationDirection, int nStepCount)
 		{
 			if (fig.FigureType == enmFigureType.PitchAndRoll)

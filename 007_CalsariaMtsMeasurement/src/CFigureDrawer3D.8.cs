@@ -12,8 +12,6 @@ using System.Windows.Media.Media3D;
 using HelixToolkit.Wpf;
 using Calsaria.Support.Maths;
 
-using mpa = Calsaria.Mts.Measurement.MeasurementProperties.AssessmentProperties;
-using mpd = Calsaria.Mts.Measurement.MeasurementProperties.DataProperties;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -5,12 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Media.Media3D;
 using HelixToolkit.Wpf;
-using Calsaria.Mts.Data.DatabaseEntitys;
 using Calsaria.Mts.Devices;
-using Calsaria.Mts.Devices.Moxa;
-using Calsaria.Resources;
-using Calsaria.SupportLibrary;
-using Calsaria.SupportLibrary.Controls;
 
 namespace Calsaria.Mts.Measurement
 {

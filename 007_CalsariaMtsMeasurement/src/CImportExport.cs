@@ -683,7 +683,7 @@ namespace Calsaria.Mts.Measurement
         {
             try
             {
-                USelectUnitForCSVExport usUnit = new(true);
+                USelectUnitForCSVExport usUnit = new(true, false);
                 usUnit.SelectedLengthUnit = selectedLengthUnit;
                 usUnit.SelectedMeasurementDirectionUnit = selectedMeasurementDirectionUnit;
                 usUnit.SelectedAngleUnit = selectedAngleUnit;
@@ -925,7 +925,7 @@ namespace Calsaria.Mts.Measurement
             try
             {
                 // Ask for units
-                USelectUnitForCSVExport usUnit = new(false);
+                USelectUnitForCSVExport usUnit = new(false, false);
                 usUnit.SelectedLengthUnit = selectedLengthUnitSpecialCSVExport;
                 usUnit.SelectedAngleUnit = selectedAngleUnitSpecialCSVExport;
                 usUnit.AddLengthUnit();
@@ -1201,12 +1201,12 @@ namespace Calsaria.Mts.Measurement
                 FileInfo? fileConfigMeasurement = diConfig.GetFiles().Where(p => p.Name.Contains(strProductVersionConfig) && p.Name.Contains("Calsaria.Mts.Measurement") && !p.Name.Contains("backup")).FirstOrDefault();
                 if (fileConfigMeasurement != null)
                 {
-                    _ = Config.Load(fileConfigMeasurement.FullName);
+                    Config.Load(fileConfigMeasurement.FullName);
                 }
                 FileInfo? fileConfigDevices = diConfig.GetFiles().Where(p => p.Name.Contains(strProductVersionConfig) && p.Name.Contains("Calsaria.Mts.Devices") && !p.Name.Contains("backup")).FirstOrDefault();
                 if (fileConfigDevices != null)
                 {
-                    _ = Devices.Config.Load(fileConfigDevices.FullName);
+                    Devices.Config.Load(fileConfigDevices.FullName);
                 }
 
                 int intPitchlineId = Convert.ToInt32(strParts[2]);

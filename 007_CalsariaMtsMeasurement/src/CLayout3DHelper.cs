@@ -5,7 +5,6 @@ using System.Windows.Media.Media3D;
 
 using HelixToolkit.Wpf;
 
-using Calsaria.Support.Geometry;
 using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement

@@ -9,6 +9,7 @@ using Point3D = System.Windows.Media.Media3D.Point3D;
 using Calsaria.Support.Maths;
 using HelixToolkit.Wpf;
 using Calsaria.Support.Units;
+using Calsaria.Mts.Devices;
 using System.Drawing;
 
 namespace Calsaria.Mts.Measurement
@@ -1583,6 +1584,11 @@ namespace Calsaria.Mts.Measurement
 
         public enmLineType LineType { get; set; }
 
+        /// <summary>
+        /// Section (1 or 2) the line belongs to in a figure measured in two sections; 0 for none
+        /// </summary>
+        public int Section { get; set; }
+
         public CPoint3D LineLocation
         {
             get { return ptLineLocation; }
@@ -1772,6 +1778,17 @@ namespace Calsaria.Mts.Measurement
         public bool IsMouseHovered { get; set; }
 
         public bool IsReferenceLine { get; set; }
+
+        /// <summary>
+        /// Entry of this line in a connection line chain: the chains (CFigure.ConnectionLineChains)
+        /// list the names of the linked figures, comma separated.
+        /// </summary>
+        public string ConnectionLineChain => objParentFigure?.FigureName;
+
+        /// <summary>
+        /// The values of all measure points of the line are shown while the line is visible.
+        /// </summary>
+        public bool IsEveryMeasurePointVisible => IsVisible;
 
         /// <summary>
         /// Gets or sets the IsFirstNotMeasuredLine in figure.

@@ -245,7 +245,7 @@ namespace Calsaria.Mts.Measurement
         /// </summary>
         /// <param name="measurementBaseType"></param>
         /// <returns></returns>
-        public static List<CMeasurementBase> MeasurementBasesGet(enmMeasurementBaseType? measurementBaseType)
+        public static List<CMeasurementBase> MeasurementBasesGet(enmMeasurementBaseType? measurementBaseType = null)
         {
             try
             {
@@ -366,8 +366,7 @@ namespace Calsaria.Mts.Measurement
                     return null;
                 }
 
-                // Unlike the lookup by id, an empty result here is logged as an error.
-                return GetFirstTableRow(dt, blnLogErrorNoDataFound: true);
+                return GetFirstTableRow(dt, true);
             }
             catch (Exception ex)
             {

@@ -202,7 +202,7 @@ namespace Calsaria.Mts.Measurement
                 }
 
                 lst.ImageSize = new Size(40, 40);
-                lstKnownDevices.View = View.SmallIcon;
+                lstKnownDevices.View = System.Windows.Forms.View.SmallIcon;
                 lstKnownDevices.SmallImageList = lst;
                 for (int i = 0; i < liKnownDevices.Count; i++)
                 {

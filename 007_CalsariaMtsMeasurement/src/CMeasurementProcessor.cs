@@ -138,6 +138,16 @@ namespace Calsaria.Mts.Measurement
 
         #endregion
 
+        /// <summary>
+        /// Waits until each device of the step has a stable value or its wait has timed out. The
+        /// devices show no failure messages here; the caller reads their StableValueState.
+        /// </summary>
+        public void WaitForStableValue(List<CFigureDevice> lstFigureDevices)
+        {
+            foreach (CMeasurementDevice device in lstFigureDevices.Select(fd => fd.Device).Where(d => d != null).Distinct())
+                device.WaitUntilValueIsStable(true, false);
+        }
+
         #region Messung starten
 
         public bool StartMeasurement()
@@ -345,7 +355,7 @@ namespace Calsaria.Mts.Measurement
                         WaitForStableValue(currentFigureDevices);
 
                         //  Prüfen, ob ein Gerät zwar ein Ergebnis, die Standardabweichung aber grösser als die Scatter-Grenze ist
-                        deviceErrorState = currentFigureDevices.FindAll(d => d.Device.StableValueState != enmStableValueState.ValueOK);
+                        deviceErrorState = currentFigureDevices.FindAll(d => d.Device.StableValueState != enmStableValueState.StableValue);
                         if (deviceErrorState.Count > 0)
                         {
                             //  Prüfen, ob eines der Geräte nichts gemessen hat

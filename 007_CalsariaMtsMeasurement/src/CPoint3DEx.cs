@@ -136,6 +136,38 @@ namespace Calsaria.Mts.Measurement
 		}
 
 		/// <summary>
+		/// The point is shown while its step is shown.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsVisible => this.stpParentStep == null || this.stpParentStep.IsVisible;
+
+		/// <summary>
+		/// The point carries a measured value: its step has been measured.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsMeasurable => this.stpParentStep != null && this.stpParentStep.IsMeasured;
+
+		/// <summary>
+		/// The point belongs to the second (compared) figure of a comparison.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsComparativeMeasurePoint => this.stpParentStep?.ParentLine != null && this.stpParentStep.ParentLine.IsSecondFigureLine;
+
+		/// <summary>
+		/// The start point of a step that continues its line repeats the end point of the step
+		/// before it; a partial measurement starting here is a new point.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsNotMeasurePointSame => this.stpParentStep?.ParentLine != null && ReferenceEquals(this.stpParentStep.Point1, this)
+			&& !ReferenceEquals(this.stpParentStep.ParentLine.FirstStep, this.stpParentStep) && !this.blnIsFirstPartialPoint;
+
+		/// <summary>
+		/// A value label of the point is drawn.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsMeasurePointVisible => this.PointValue3DX != null || this.PointValue3DY != null || this.PointValue3DZ != null;
+
+		/// <summary>
 		/// Get number of this point in step
 		/// </summary>
 		[Browsable(false)]

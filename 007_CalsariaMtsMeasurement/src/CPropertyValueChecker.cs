@@ -261,7 +261,7 @@ namespace Calsaria.Mts.Measurement
 						if (dblMeasLineX > Math.Round(fig.ObjectLength, 4, MidpointRounding.AwayFromZero))
 						{
 							sender.EnumerateAllItems()
-											  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim().Contains(Translation.txt_measuring_line_length)).First();
+											  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim().Contains(Translation.txt_measuring_line_length)).First();
 							MessageBox.Show(sender, Translation.msg_change_step_count_x, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							return;
 						}
@@ -272,7 +272,7 @@ namespace Calsaria.Mts.Measurement
 						if (fig.MeasureTwist && dblMeasLineY > Math.Round(fig.ObjectWidth, 4, MidpointRounding.AwayFromZero))
 						{
 							sender.EnumerateAllItems()
-											  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim().Contains(Translation.txt_measuring_line_width)).First();
+											  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim().Contains(Translation.txt_measuring_line_width)).First();
 							MessageBox.Show(sender, Translation.msg_change_step_count_y, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							return;
 						}
@@ -283,7 +283,7 @@ namespace Calsaria.Mts.Measurement
 						if (dblMeasLineZ > Math.Round(fig.ObjectHeight, 4, MidpointRounding.AwayFromZero))
 						{
 							sender.EnumerateAllItems()
-											  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim().Contains(Translation.txt_measuring_line_height)).First();
+											  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim().Contains(Translation.txt_measuring_line_height)).First();
 							MessageBox.Show(sender, Translation.msg_change_step_count_z, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							return;
 						}
@@ -294,7 +294,7 @@ namespace Calsaria.Mts.Measurement
 						if (dblSupportLineX > Math.Round(fig.ObjectLength, 4, MidpointRounding.AwayFromZero))
 						{
 							sender.EnumerateAllItems()
-											  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim().Contains(Translation.txt_support_and_measurement_surface_f2)).First();
+											  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim().Contains(Translation.txt_support_and_measurement_surface_f2)).First();
 							MessageBox.Show(sender, Translation.msg_change_step_count_f2, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							return;
 						}
@@ -305,7 +305,7 @@ namespace Calsaria.Mts.Measurement
 						if (dblSupportLineZ > Math.Round(fig.ObjectHeight, 4, MidpointRounding.AwayFromZero))
 						{
 							sender.EnumerateAllItems()
-											  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim().Contains(Translation.txt_support_and_measurement_surface_f1)).First();
+											  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim().Contains(Translation.txt_support_and_measurement_surface_f1)).First();
 							MessageBox.Show(sender, Translation.msg_change_step_count_f1, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
 						}

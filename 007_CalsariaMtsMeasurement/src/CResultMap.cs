@@ -25,6 +25,14 @@ namespace Calsaria.Mts.Measurement
         }
 
         /// <summary>
+        /// Variant without angle data and without info text
+        /// </summary>
+        public SMeasurementStepCompletedArgs(CFigure objFigure, CLine objLine, CStep objStep)
+            : this(objFigure, objLine, objStep, "")
+        {
+        }
+
+        /// <summary>
         /// Variant without angle data: the angle list is empty, the unit is degrees, and the format
         /// settings are fixed.
         /// </summary>

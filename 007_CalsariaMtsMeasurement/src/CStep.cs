@@ -188,6 +188,11 @@ namespace Calsaria.Mts.Measurement
             set { blnIsVisible = value; }
         }
 
+        /// <summary>
+        /// True when the step lies on a reference line.
+        /// </summary>
+        public bool IsRefLine => ParentLine != null && ParentLine.IsReferenceLine;
+
         private double dblMeasuredAngle;
         public double MeasuredAngle
         {

@@ -31,19 +31,24 @@ namespace Calsaria.Mts.Measurement
             set { stpParentStep = value; }
         }
 
-        private CalsariaSupportLibrary.enmMeasurementDirection deviceDirection;
-        public CalsariaSupportLibrary.enmMeasurementDirection DeviceDirection
+        private enmMeasurementDirection deviceDirection;
+        public enmMeasurementDirection DeviceDirection
         {
             get { return deviceDirection; }
             set { deviceDirection = value; }
         }
 
-        private CalsariaSupportLibrary.enmMeasurementDirection inclinationDirection;
-        public CalsariaSupportLibrary.enmMeasurementDirection InclinationDirection
+        private enmMeasurementDirection inclinationDirection;
+        public enmMeasurementDirection InclinationDirection
         {
             get { return inclinationDirection; }
             set { inclinationDirection = value; }
         }
+
+        /// <summary>
+        /// Direction this angle is measured in, which is its inclination direction.
+        /// </summary>
+        public enmMeasurementDirection MeasuringDirection => InclinationDirection;
 
         private double dblMeasuredAngle;
         public double MeasuredAngle
@@ -170,7 +175,7 @@ namespace Calsaria.Mts.Measurement
         /// <summary>
         /// Creates an unsaved reading: ID stays null, so the first Save inserts a row.
         /// </summary>
-        public CStepAngle(CStep stpParentStep, CalsariaSupportLibrary.enmMeasurementDirection deviceDirection, CalsariaSupportLibrary.enmMeasurementDirection inclinationDirection)
+        public CStepAngle(CStep stpParentStep, enmMeasurementDirection deviceDirection, enmMeasurementDirection inclinationDirection)
         {
             this.stpParentStep = stpParentStep;
             this.deviceDirection = deviceDirection;
@@ -402,8 +407,8 @@ namespace Calsaria.Mts.Measurement
             // their current values after a load.
             this.lngID = Convert.ToInt64(dr["id"]);
             this.intStepID = Convert.ToInt32(dr["id_line_step"]);
-            this.deviceDirection = (CalsariaSupportLibrary.enmMeasurementDirection)Convert.ToByte(dr["device_direction"]);
-            this.inclinationDirection = (CalsariaSupportLibrary.enmMeasurementDirection)Convert.ToByte(dr["inclination_direction"]);
+            this.deviceDirection = (enmMeasurementDirection)Convert.ToByte(dr["device_direction"]);
+            this.inclinationDirection = (enmMeasurementDirection)Convert.ToByte(dr["inclination_direction"]);
             this.dblMeasuredAngle = Convert.ToDouble(dr["measured_angle"]);
             this.dblReferenceAngle = Convert.ToDouble(dr["reference_angle"]);
             this.dblReferenceAngleX = Convert.ToDouble(dr["reference_angle_x"]);
@@ -454,8 +459,8 @@ namespace Calsaria.Mts.Measurement
             // delta_ref angles are required; a missing element or an empty one throws. The
             // reference X/Y/Z/D and the two other deltas are optional and default to 0 when
             // absent.
-            this.deviceDirection = (CalsariaSupportLibrary.enmMeasurementDirection)XmlConvert.ToByte(xn["device_direction"].FirstChild.Value);
-            this.inclinationDirection = (CalsariaSupportLibrary.enmMeasurementDirection)XmlConvert.ToByte(xn["inclination_direction"].FirstChild.Value);
+            this.deviceDirection = (enmMeasurementDirection)XmlConvert.ToByte(xn["device_direction"].FirstChild.Value);
+            this.inclinationDirection = (enmMeasurementDirection)XmlConvert.ToByte(xn["inclination_direction"].FirstChild.Value);
             this.dblMeasuredAngle = XmlConvert.ToDouble(xn["measured_angle"].FirstChild.Value);
             this.dblReferenceAngle = XmlConvert.ToDouble(xn["reference_angle"].FirstChild.Value);
             this.dblReferenceAngleX = xn["reference_angle_x"] != null ? XmlConvert.ToDouble(xn["reference_angle_x"].FirstChild.Value) : 0;
@@ -484,7 +489,7 @@ namespace Calsaria.Mts.Measurement
         #endregion
 
         #region Static Properties
-        public static CStepAngle GetStepAngle(List<CStepAngle> lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection deviceDirection, CalsariaSupportLibrary.enmMeasurementDirection inclinationDirection)
+        public static CStepAngle GetStepAngle(List<CStepAngle> lstStepAngles, enmMeasurementDirection deviceDirection, enmMeasurementDirection inclinationDirection)
         {
             CStepAngle saResult;
 
@@ -494,7 +499,7 @@ namespace Calsaria.Mts.Measurement
             // and a positive direction of the same axis count as equal. MultiDirection as the
             // requested inclination matches any stored inclination, and the first such entry in
             // list order wins.
-            saResult = lstStepAngles.FirstOrDefault(sa => sa.DeviceDirection.Abs() == deviceDirection.Abs() && (sa.inclinationDirection.Abs() == inclinationDirection.Abs() || inclinationDirection == CalsariaSupportLibrary.enmMeasurementDirection.MultiDirection));
+            saResult = lstStepAngles.FirstOrDefault(sa => sa.DeviceDirection.Abs() == deviceDirection.Abs() && (sa.inclinationDirection.Abs() == inclinationDirection.Abs() || inclinationDirection == enmMeasurementDirection.MultiDirection));
             // The fallback runs only when nothing matched and the list has entries; an empty list
             // returns null here.
             if (saResult == null && lstStepAngles.Count > 0)
@@ -509,7 +514,7 @@ namespace Calsaria.Mts.Measurement
                     // With a global reference the device direction is ignored and only the
                     // inclination direction is matched, still by absolute value and still
                     // accepting MultiDirection.
-                    saResult = lstStepAngles.FirstOrDefault(sa => sa.inclinationDirection.Abs() == inclinationDirection.Abs() || inclinationDirection == CalsariaSupportLibrary.enmMeasurementDirection.MultiDirection);
+                    saResult = lstStepAngles.FirstOrDefault(sa => sa.inclinationDirection.Abs() == inclinationDirection.Abs() || inclinationDirection == enmMeasurementDirection.MultiDirection);
                 }
             }
             return saResult;
@@ -519,7 +524,7 @@ namespace Calsaria.Mts.Measurement
         /// Matches the device direction exactly, without the absolute-value match that GetStepAngle
         /// uses; a null list gives an empty list, never null.
         /// </summary>
-        public static List<CStepAngle> GetStepAngles(List<CStepAngle> lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection measurementDirection)
+        public static List<CStepAngle> GetStepAngles(List<CStepAngle> lstStepAngles, enmMeasurementDirection measurementDirection)
         {
             if (lstStepAngles == null)
                 return new List<CStepAngle>();
@@ -532,52 +537,52 @@ namespace Calsaria.Mts.Measurement
         /// </summary>
         public static CStepAngle StepAngleXZ(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngle(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosX, CalsariaSupportLibrary.enmMeasurementDirection.PosZ);
+            return GetStepAngle(lstStepAngles, enmMeasurementDirection.PosX, enmMeasurementDirection.PosZ);
         }
 
         public static CStepAngle StepAngleXY(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngle(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosX, CalsariaSupportLibrary.enmMeasurementDirection.PosY);
+            return GetStepAngle(lstStepAngles, enmMeasurementDirection.PosX, enmMeasurementDirection.PosY);
         }
 
         public static CStepAngle StepAngleYZ(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngle(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosY, CalsariaSupportLibrary.enmMeasurementDirection.PosZ);
+            return GetStepAngle(lstStepAngles, enmMeasurementDirection.PosY, enmMeasurementDirection.PosZ);
         }
 
         public static CStepAngle StepAngleYX(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngle(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosY, CalsariaSupportLibrary.enmMeasurementDirection.PosX);
+            return GetStepAngle(lstStepAngles, enmMeasurementDirection.PosY, enmMeasurementDirection.PosX);
         }
 
         public static CStepAngle StepAngleDZ(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngle(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosDiagonal, CalsariaSupportLibrary.enmMeasurementDirection.PosZ);
+            return GetStepAngle(lstStepAngles, enmMeasurementDirection.PosDiagonal, enmMeasurementDirection.PosZ);
         }
 
         public static List<CStepAngle> StepAnglesX(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngles(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosX);
+            return GetStepAngles(lstStepAngles, enmMeasurementDirection.PosX);
         }
 
         public static List<CStepAngle> StepAnglesY(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngles(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosY);
+            return GetStepAngles(lstStepAngles, enmMeasurementDirection.PosY);
         }
 
         public static List<CStepAngle> StepAnglesZ(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngles(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosZ);
+            return GetStepAngles(lstStepAngles, enmMeasurementDirection.PosZ);
         }
 
         public static List<CStepAngle> StepAnglesD(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngles(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.PosDiagonal);
+            return GetStepAngles(lstStepAngles, enmMeasurementDirection.PosDiagonal);
         }
 
         public static List<CStepAngle> StepAnglesC(List<CStepAngle> lstStepAngles)
         {
-            return GetStepAngles(lstStepAngles, CalsariaSupportLibrary.enmMeasurementDirection.Center);
+            return GetStepAngles(lstStepAngles, enmMeasurementDirection.Center);
         }
 
         /// <summary>

@@ -802,6 +802,21 @@ namespace Calsaria.Mts.Measurement
 
     #region AngleUnit
 
+    [ConfigurationPropertyAttribute("angle_unit", DefaultValue = "MilliMeterPerMeter", IsRequired = false)]
+    public AngleUnit AngleUnit
+    {
+      get { return (AngleUnit)this["angle_unit"]; }
+      set { this["angle_unit"] = value; }
+    }
+
+    [ConfigurationPropertyAttribute("angle_unit_format", DefaultValue = "1;3;true", IsRequired = false)]
+    [TypeConverter(typeof(UnitFormatTypeConverter))]
+    public UnitFormatSettings AngleUnitFormat
+    {
+      get { return (UnitFormatSettings)this["angle_unit_format"]; }
+      set { this["angle_unit_format"] = value; }
+    }
+
     [ConfigurationPropertyAttribute("csv_measurement_direction_unit", DefaultValue = "Radian", IsRequired = false)]
     public AngleUnit CsvMeasurementDirectionUnit
     {

@@ -189,7 +189,7 @@ namespace Calsaria.Mts.Measurement
                 clnFigure.SecondPoints.Add(new CPoint3DEx(clnStep.Point2.X - clnCurrentLine.LineLocation.X, clnStep.Point2.Y - clnCurrentLine.LineLocation.Y, clnStep.Point2.Z));
             }
 
-            if (objMeasurementProcessor.CurrentFigure.RotationAngleFixed != enmMeasurementAxis.NoAxis)
+            if (objMeasurementProcessor.CurrentFigure.RotationAngleFixed != enmRotationAngle.None)
             {
                 // When a rotation axis is fixed, every kept step, including the appended current
                 // one, is rolled by RotationAngle (given in degrees) and then shifted by

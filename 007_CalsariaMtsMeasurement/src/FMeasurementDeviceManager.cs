@@ -422,7 +422,7 @@ namespace Calsaria.Mts.Measurement
             // were checked up to that point.
             try
             {
-                CfgWyBusSection cfikagWyBus = Config.WyBus;
+                CfgWyBusSection cfikagWyBus = Devices.Config.WyBus;
 
                 // Points the checked list box at the manager's bus so it shows that bus's
                 // interfaces.
@@ -513,7 +513,7 @@ namespace Calsaria.Mts.Measurement
 
             String strManufacturerModel = CMts.GetHardwareManufacturerAndModel();
 
-            CfgWyBusSection cfikagWyBus = Config.WyBus;
+            CfgWyBusSection cfikagWyBus = Devices.Config.WyBus;
 
             this.lstSerialPorts.WyBusInstance = objMeasurementDeviceManager.WyBus;
 
@@ -608,11 +608,11 @@ namespace Calsaria.Mts.Measurement
         {
             // Replaces the saved list wholesale with the URLs of the ports checked now; with
             // nothing checked an empty list is saved. Every checked item must be a WyBusInterface.
-            Config.WyBus.SerialPorts = new List<String>();
+            Devices.Config.WyBus.SerialPorts = new List<String>();
 
             foreach (WyBusInterface serialPort in this.lstSerialPorts.CheckedItems)
             {
-                Config.WyBus.SerialPorts.Add(serialPort.URL);
+                Devices.Config.WyBus.SerialPorts.Add(serialPort.URL);
             }
             Config.Save();
         }//SaveConfiguration

@@ -37,7 +37,7 @@ namespace Calsaria.Mts.Measurement
         /// focus, and the reversal measurement runs on the given device.
         /// </summary>
         public FReversalMeasurementMessageBox(string strMessage, CMeasurementDeviceManager objDeviceManager, List<CFigureDevice> lstFigureDevices,
-            CMeasurementDevice device, bool blnPerformReversalMeasurement)
+            CMeasurementDevice device, bool blnPerformReversalMeasurement = false)
             : base(objDeviceManager)
         {
             InitializeComponent();

@@ -94,7 +94,7 @@ namespace Calsaria.Mts.Measurement
 			for(int i = 0; i < objTable.Rows.Count; i++)
                 lvExistingNames.Items.Add(objTable.Rows[i]["name"].ToString());
             // List view shows the plain names without column headers.
-            lvExistingNames.View = View.List;
+            lvExistingNames.View = System.Windows.Forms.View.List;
         }
 
         /// <summary>

@@ -129,7 +129,7 @@ namespace Calsaria.Mts.Measurement
 				}
 				// Evaluation lines are left out, so only measured points are moved. The same list
 				// is later rotated, so the shift must come first.
-				List<CPoint3DEx> calsariaPoints = lstLines.FindAll(x => !x.IsEvaluation).SelectMany(x => x.GetAllPoints()).ToList();
+				List<CPoint3DEx> calsariaPoints = lstLines.FindAll(x => x.LineType != enmLineType.AssessmentOnly).SelectMany(x => x.GetAllPoints()).ToList();
 				foreach (CPoint3DEx itemB in calsariaPoints)
 				{
 					// The choice is made for each point, by the line it belongs to, while the axis

@@ -25,8 +25,8 @@ namespace Calsaria.Mts.Measurement
 			InitializeComponent();
 			SetButtonsEnable(true, false, true);
 
-			Config.Load();
-			List<string> lstPorts = Config.WyBus.SerialPorts ?? new List<string>();
+			Devices.Config.Load();
+			List<string> lstPorts = Devices.Config.WyBus.SerialPorts ?? new List<string>();
 
 			// Interfaces of these types, management USB links and non-Calsaria ports whose name
 			// contains lm2000 are never offered for scanning.
@@ -121,8 +121,8 @@ namespace Calsaria.Mts.Measurement
 		public override void Next()
 		{
 			List<string> ports = lstInterfaces.SelectedItems.Cast<lstInterface>().ToList().Select(itf => itf.Interface.URL).ToList();
-			Config.WyBus.SerialPorts = ports;
-			Config.Save();
+			Devices.Config.WyBus.SerialPorts = ports;
+			Devices.Config.Save();
 			base.Next();
 		}
 	}

@@ -30,21 +30,21 @@ namespace Calsaria.Mts.Measurement
 		public SelectProtocol(List<WyBusInterface> selectedInterfaces, HashSet<EProtocolSelection> protocolSelection)
 		{
 			InitializeComponent();
-			Config.Load();
+			Devices.Config.Load();
 			_selectedInterfaces = selectedInterfaces;
 
 			// Saved addresses outside 1..254 fall back to the defaults: standard 1..60, extended
 			// 100..120.
-			setWyBusAddress(ref _minAddressStd, Convert.ToInt32(Config.WyBus.MinAddressStd), 1);
-			setWyBusAddress(ref _maxAddressStd, Convert.ToInt32(Config.WyBus.MaxAddressStd), 60);
-			setWyBusAddress(ref _minAddressExt, Convert.ToInt32(Config.WyBus.MinAddressExt), 100);
-			setWyBusAddress(ref _maxAddressExt, Convert.ToInt32(Config.WyBus.MaxAddressExt), 120);
+			setWyBusAddress(ref _minAddressStd, Convert.ToInt32(Devices.Config.WyBus.MinAddressStd), 1);
+			setWyBusAddress(ref _maxAddressStd, Convert.ToInt32(Devices.Config.WyBus.MaxAddressStd), 60);
+			setWyBusAddress(ref _minAddressExt, Convert.ToInt32(Devices.Config.WyBus.MinAddressExt), 100);
+			setWyBusAddress(ref _maxAddressExt, Convert.ToInt32(Devices.Config.WyBus.MaxAddressExt), 120);
 
 			txtStdStart.Text = _minAddressStd.ToString();
 			txtStdEnd.Text = _maxAddressStd.ToString();
 			txtExtStart.Text = _minAddressExt.ToString();
 			txtExtEnd.Text = _maxAddressExt.ToString();
-			int protType = Convert.ToInt32(Config.WyBus.SelectedProtocol);
+			int protType = Convert.ToInt32(Devices.Config.WyBus.SelectedProtocol);
 
 			// A protocol frame stays disabled unless at least one selected interface supports that
 			// protocol; its checkbox then keeps its default state.
@@ -114,14 +114,14 @@ namespace Calsaria.Mts.Measurement
 			try
 			{
 				setWyBusAddress(ref _minAddressStd, txtStdStart.Text, 1);
-				Config.WyBus.MinAddressStd = Convert.ToByte(_minAddressStd);
+				Devices.Config.WyBus.MinAddressStd = Convert.ToByte(_minAddressStd);
 				setWyBusAddress(ref _maxAddressStd, txtStdEnd.Text, 60);
-				Config.WyBus.MaxAddressStd = Convert.ToByte(_maxAddressStd);
+				Devices.Config.WyBus.MaxAddressStd = Convert.ToByte(_maxAddressStd);
 				setWyBusAddress(ref _minAddressExt, txtExtStart.Text, 100);
-				Config.WyBus.MinAddressExt = Convert.ToByte(_minAddressExt);
+				Devices.Config.WyBus.MinAddressExt = Convert.ToByte(_minAddressExt);
 				setWyBusAddress(ref _maxAddressExt, txtExtEnd.Text, 120);
-				Config.WyBus.MaxAddressExt = Convert.ToByte(_maxAddressExt);
-				Config.Save();
+				Devices.Config.WyBus.MaxAddressExt = Convert.ToByte(_maxAddressExt);
+				Devices.Config.Save();
 			}
 			catch (FormatException)
 			{
@@ -141,8 +141,8 @@ namespace Calsaria.Mts.Measurement
 				protType |= 0x02;
 			if (chkUseRaw.IsChecked.GetValueOrDefault())
 				protType |= 0x04;
-			Config.WyBus.SelectedProtocol = Convert.ToByte(protType);
-			Config.Save();
+			Devices.Config.WyBus.SelectedProtocol = Convert.ToByte(protType);
+			Devices.Config.Save();
 
 			base.Next();
 		}

@@ -24,7 +24,7 @@ namespace Calsaria.Mts.Measurement
 
 			this.lstWyBusInterfaces = lstWyBusInterfaces;
 
-			Config.Load();
+			Devices.Config.Load();
 			_applicationName = strProductName;
 			_applicationVersion = strProductVersion;
 			Title = _applicationName + "  " + _applicationVersion;
@@ -234,8 +234,8 @@ namespace Calsaria.Mts.Measurement
 		{
 			if (blnClosing)
 			{
-				Config.WyBus.CancelSerialPortSearch = true;
-				Config.Save();
+				Devices.Config.WyBus.CancelSerialPortSearch = true;
+				Devices.Config.Save();
 			}
 		}
 		#endregion EVENT HANDLER -------------------------------------------------------------------

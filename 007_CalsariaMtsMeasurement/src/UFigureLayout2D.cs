@@ -13,6 +13,7 @@ using Calsaria.Mts;
 using Calsaria.Mts.Controls;
 using Calsaria.Mts.Database;
 using Calsaria.Support.Units;
+using Calsaria.Mts.Devices;
 
 namespace Calsaria.Mts.Measurement
 {
@@ -224,7 +225,7 @@ namespace Calsaria.Mts.Measurement
                 // The translation is prepended, so it is applied in drawing units before the flip.
                 // It centres the object in the control. For example, a control width of 1000, an
                 // object 2 long and a scale of 400 give (1000 - 800) / 2 = 100 on each side.
-                g.TranslateTransform((fltControlWidth - (float)dblObjectWidth * dblScaleFactor) / 2, (fltControlHeight - (float)dblObjectHeight * dblScaleFactor) / 2, MatrixOrder.Prepend);
+                g.TranslateTransform((float)((fltControlWidth - dblObjectWidth * dblScaleFactor) / 2), (float)((fltControlHeight - dblObjectHeight * dblScaleFactor) / 2), MatrixOrder.Prepend);
             }
 
             // The final offsets are kept for hit tests and scale positions, which work in device
@@ -493,7 +494,7 @@ namespace Calsaria.Mts.Measurement
 
                             double dblStepAngleDegree = 0;
 
-                            if (objFigure.RotationDirection == enmMeasurementDirection.PosX)
+                            if (objFigure.RotationDirection == enmRotationDirection.Counterclockwise)
                             {
                                 // StepAngle is in radians and is converted to degrees rounded to 3
                                 // places, then wrapped into 0..360. For example, π gives 180.
@@ -507,7 +508,7 @@ namespace Calsaria.Mts.Measurement
                                 dblStepAngleDegree = Math.Round(360 * objFigure.NumberOfRotations - objLine.StepAngle * 360 / (2 * Math.PI), 3, MidpointRounding.AwayFromZero) % 360;
                             }
 
-                            if (objFigure.RotationDirection == enmMeasurementDirection.PosX)
+                            if (objFigure.RotationDirection == enmRotationDirection.Counterclockwise)
                             {
 
                                 // Angle labels sit on a circle of radius 1.1 * StepDistanceX whose
@@ -601,7 +602,7 @@ namespace Calsaria.Mts.Measurement
                 }
                 else if (objFigure.IsMeasuring == false)
                 {
-                    if (objFigure.ChangeOfLocation == enmChangeOfLocation.Beginning)
+                    if (objFigure.ChangeOfLocation == enmAngleCalsariaSCSChangeOfLocation.AngleSCS_1_MeasuringPosition)
                     {
                         DrawAngleSCS(e, objFigure.ChildFigures.First());
                     }
@@ -615,7 +616,7 @@ namespace Calsaria.Mts.Measurement
 
             if (objFigure.FigureType == enmFigureType.AngleCalsariaSCSWithTwist)
             {
-                if (objFigure.ChangeOfLocation == enmChangeOfLocation.Beginning)
+                if (objFigure.ChangeOfLocation == enmAngleCalsariaSCSChangeOfLocation.AngleSCS_1_MeasuringPosition)
                 {
                     if (objFigure.Lines.Where(p => p.IsMeasured).Count() == 1 && objFigure.IsMeasuring == true || objFigure.IsMeasuring == false)
                     {
@@ -1237,12 +1238,12 @@ namespace Calsaria.Mts.Measurement
             if (objFigure.FigureType == enmFigureType.Wobble)
             {
                 // A wobble figure shows only its first X position on the scale.
-                lstPositions = new List<double>() { objFigure.FigureHelper.GetDistinctPosX(checkVisibility: false, checkIsMeasured: false).First() };
+                lstPositions = new List<double>() { objFigure.FigureHelper.GetDistinctPosX(false, false).First() };
 
             }
             else if (objFigure.BaseFigure != enmBaseFigures.GuidewayVerticalInclX && objFigure.BaseFigure != enmBaseFigures.GuidewayVerticalInclOppInner)
             {
-                lstPositions = objFigure.CoordinatePlain == enmCoordinatePlain.YZ ? objFigure.FigureHelper.GetDistinctPosY(checkVisibility: false, checkIsMeasured: false) : objFigure.FigureHelper.GetDistinctPosX(checkVisibility: false, checkIsMeasured: false);
+                lstPositions = objFigure.CoordinatePlain == enmCoordinatePlain.YZ ? objFigure.FigureHelper.GetDistinctPosY(false, false) : objFigure.FigureHelper.GetDistinctPosX(false, false);
             }
 
             Brush objTextBrush = CoordinatePlain == enmCoordinatePlain.XY || CoordinatePlain == enmCoordinatePlain.XZ ? Brushes.Red : Brushes.Blue;
@@ -1404,10 +1405,10 @@ namespace Calsaria.Mts.Measurement
                 }
             }
 
-            List<double> lstPositions = CoordinatePlain == enmCoordinatePlain.XY ? objFigure.FigureHelper.GetDistinctPosY(checkVisibility: false, checkIsMeasured: false) : objFigure.FigureHelper.GetDistinctPosZ(checkVisibility: false, checkIsMeasured: false);
+            List<double> lstPositions = CoordinatePlain == enmCoordinatePlain.XY ? objFigure.FigureHelper.GetDistinctPosY(false, false) : objFigure.FigureHelper.GetDistinctPosZ(false, false);
             if (objFigure.FigureType == enmFigureType.Wobble)
             {
-                lstPositions = new List<double>() { objFigure.FigureHelper.GetDistinctPosY(checkVisibility: false, checkIsMeasured: false).First() };
+                lstPositions = new List<double>() { objFigure.FigureHelper.GetDistinctPosY(false, false).First() };
 
             }
             double dblOffset = objFigure.IsComplexFigure ? Math.Min(objFigure.ChildFigures.Min(f => f.FigureBounds.Location.Y), 0) : Math.Min(objFigure.FigureBounds.Location.Y, 0);
@@ -2093,7 +2094,7 @@ namespace Calsaria.Mts.Measurement
 
             DataRow objFigureRow = objDatabase.GetFirstTableRow(objDatabase.GetDatabaseData(strQuery, new List<SqlCeParameter>() { paramFigureType, paramInclinationDirection, paramReferencePosition, paramGuideType }, "figure"), true);
 
-            CFigure objFigure = CFigure.Create(figType, inclinationDirection, referencePosition, guideWayType);
+            CFigure objFigure = CFigure.Create(figType, inclinationDirection, referencePosition, guideWayType, this.objFigure?.ParentMeasurement);
             objFigure.Connection = objDatabase.Connection;
             objFigure.InitObjectData(objFigureRow);
             // Ids are cleared so that the copy is not tied to the template row when it is saved.

@@ -1,5 +1,3 @@
-using Calsaria.Mts.Remeasure;
-using Calsaria.Mts.Roundness.Figure;
 using System;
 using System.Windows;
 using System.Windows.Controls;

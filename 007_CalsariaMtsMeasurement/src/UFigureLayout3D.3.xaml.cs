@@ -1,6 +1,6 @@
-using Current;
 
 using HelixToolkit.Wpf;
+using Calsaria.Mts.Devices;
 
 using System;
 using System.Collections.Generic;
@@ -416,11 +416,11 @@ namespace Calsaria.Mts.Measurement
             {
               // A label the user picked always shows, and a label the user hid always stays
               // hidden. Only labels with neither choice follow the computed visibility.
-              if (lstSelectedTextVisuals.Find(x => x.Tag == pt.PointValue3DX) != null)
+              if (lstSelectedTextVisuals.Find(x => x == pt.PointValue3DX) != null)
               {
                 pt.PointValue3DX.ParentContainer.Visibility = Visibility.Visible;
               }
-              else if (lstHiddenTextVisuals.Find(x => x.Tag == pt.PointValue3DX) != null)
+              else if (lstHiddenTextVisuals.Find(x => x == pt.PointValue3DX) != null)
               {
                 pt.PointValue3DX.ParentContainer.Visibility = Visibility.Hidden;
               }
@@ -431,11 +431,11 @@ namespace Calsaria.Mts.Measurement
             }
             if (pt.PointValue3DY != null)
             {
-              if (lstSelectedTextVisuals.Find(x => x.Tag == pt.PointValue3DY) != null)
+              if (lstSelectedTextVisuals.Find(x => x == pt.PointValue3DY) != null)
               {
                 pt.PointValue3DY.ParentContainer.Visibility = Visibility.Visible;
               }
-              else if (lstHiddenTextVisuals.Find(x => x.Tag == pt.PointValue3DY) != null)
+              else if (lstHiddenTextVisuals.Find(x => x == pt.PointValue3DY) != null)
               {
                 pt.PointValue3DY.ParentContainer.Visibility = Visibility.Hidden;
               }
@@ -446,11 +446,11 @@ namespace Calsaria.Mts.Measurement
             }
             if (pt.PointValue3DZ != null)
             {
-              if (lstSelectedTextVisuals.Find(x => x.Tag == pt.PointValue3DZ) != null)
+              if (lstSelectedTextVisuals.Find(x => x == pt.PointValue3DZ) != null)
               {
                 pt.PointValue3DZ.ParentContainer.Visibility = Visibility.Visible;
               }
-              else if (lstHiddenTextVisuals.Find(x => x.Tag == pt.PointValue3DZ) != null)
+              else if (lstHiddenTextVisuals.Find(x => x == pt.PointValue3DZ) != null)
               {
                 pt.PointValue3DZ.ParentContainer.Visibility = Visibility.Hidden;
               }

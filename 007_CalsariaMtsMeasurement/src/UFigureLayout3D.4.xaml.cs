@@ -1,4 +1,5 @@
 using HelixToolkit.Wpf;
+using Calsaria.Mts.Devices;
 
 using System;
 using System.Collections.Generic;

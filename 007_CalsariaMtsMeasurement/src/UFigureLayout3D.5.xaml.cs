@@ -809,7 +809,7 @@ namespace Calsaria.Mts.Measurement
 
                                     CFigure figSubFigure = lnClickedLine.ParentFigure;
 
-                                    objFig.SelectSubFigure(figSubFigure);
+                                    objFig.SelectSubFigure(figSubFigure, true);
 
                                     //Select first/second figure -> the other needed for calculation will be automatically selected
                                     if (objFig.IsFigureMerged)

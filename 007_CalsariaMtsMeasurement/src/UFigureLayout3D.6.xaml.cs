@@ -237,6 +237,12 @@ namespace Calsaria.Mts.Measurement
             hvpFigure.ChangeCameraDirection(vctDirection, 0);
         }
 
+        // The layout has no XAML file; InitializeComponent below builds these parts in code.
+        internal Grid grdFigureLayout3D;
+        internal HelixViewport3D hvpFigure;
+        internal HelixViewport3D hvpFigureSpecial;
+        internal Image imgParent;
+
         public void InitializeComponent()
         {
             grdFigureLayout3D = new Grid();

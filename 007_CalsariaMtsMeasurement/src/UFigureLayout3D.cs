@@ -14,9 +14,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Shapes;
 using System.Windows.Automation;
 using HelixToolkit.Wpf;
-using Calsaria.Mts.Controls.DrawingControl;
-using Line = Calsaria.Mts.Controls.DrawingControl.Line;
-using Point = Calsaria.Mts.Controls.DrawingControl.Point;
 
 namespace Calsaria.Mts.Measurement
 {

@@ -5,9 +5,6 @@ using System.Windows.Media.Media3D;
 using System.Windows.Threading;
 using HelixToolkit.Wpf;
 using Calsaria.Mts;
-using Calsaria.Mts.Interfaces;
-using Calsaria.Support.Geometry;
-using Calsaria.Support.Math;
 using Calsaria.Support.Units;
 
 
@@ -15,7 +12,6 @@ namespace Calsaria.Mts.Measurement
 {
     public partial class UFigureLayout3D : UserControl
     {        
-        public delegate void ShowMeasurementResultHandler(UFigureLayout3D ufgLayout, CFigure objFigure);        
         public event ShowMeasurementResultHandler ShowMeasurementResult;
         private bool blnIsLayoutSuspended = false;               
         private CFigure objFigure = null;
@@ -62,18 +58,18 @@ namespace Calsaria.Mts.Measurement
         /// These defaults are read from the configuration once, when the control is created. Later
         /// configuration changes do not reach an existing instance.
         /// </summary>
-        private bool blnShowCoordinateSystem = Mts.Config.MeasurementLayout.ShowCoordinateSystem;
-        private bool blnShowCoordinateSystemAxisX = Mts.Config.MeasurementLayout.ShowCoordinateSystemAxisX;
-        private bool blnShowCoordinateSystemAxisY = Mts.Config.MeasurementLayout.ShowCoordinateSystemAxisY;
-        private bool blnShowCoordinateSystemAxisZ = Mts.Config.MeasurementLayout.ShowCoordinateSystemAxisZ;
+        private bool blnShowCoordinateSystem = Config.MeasurementLayout.ShowCoordinateSystem;
+        private bool blnShowCoordinateSystemAxisX = Config.MeasurementLayout.ShowCoordinateSystemAxisX;
+        private bool blnShowCoordinateSystemAxisY = Config.MeasurementLayout.ShowCoordinateSystemAxisY;
+        private bool blnShowCoordinateSystemAxisZ = Config.MeasurementLayout.ShowCoordinateSystemAxisZ;
         /// <summary>
         /// The assessment coordinate system starts from its own configuration values, independent
         /// of the main coordinate system.
         /// </summary>
-        private bool blnShowAssessmentCoordinateSystem = Mts.Config.MeasurementLayout.ShowAssessmentCoordinateSystem;
-        private bool blnShowAssessmentCoordinateSystemAxisX = Mts.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX;
-        private bool blnShowAssessmentCoordinateSystemAxisY = Mts.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY;
-        private bool blnShowAssessmentCoordinateSystemAxisZ = Mts.Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ;
+        private bool blnShowAssessmentCoordinateSystem = Config.MeasurementLayout.ShowAssessmentCoordinateSystem;
+        private bool blnShowAssessmentCoordinateSystemAxisX = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisX;
+        private bool blnShowAssessmentCoordinateSystemAxisY = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisY;
+        private bool blnShowAssessmentCoordinateSystemAxisZ = Config.MeasurementLayout.ShowAssessmentCoordinateSystemAxisZ;
         private bool blnDrawAxisXOnBottom = false;
         private bool blnIsAlignmentHelpOn = false;
         private bool blnShowGridLines = true;
@@ -81,14 +77,14 @@ namespace Calsaria.Mts.Measurement
         /// <summary>
         /// Label visibility defaults also come from the configuration at construction time.
         /// </summary>
-        private bool blnShowAxisLabels = Mts.Config.MeasurementLayout.ShowAxisLabels;
-        private bool blnShowAxisXLabels = Mts.Config.MeasurementLayout.ShowAxisXLabels;
-        private bool blnShowAxisYLabels = Mts.Config.MeasurementLayout.ShowAxisYLabels;
-        private bool blnShowAxisZLabels = Mts.Config.MeasurementLayout.ShowAxisZLabels;
-        private bool blnShowAssessmentAxisLabels = Mts.Config.MeasurementLayout.ShowAssessmentAxisLabels;
-        private bool blnShowAssessmentAxisXLabels = Mts.Config.MeasurementLayout.ShowAssessmentAxisXLabels;
-        private bool blnShowAssessmentAxisYLabels = Mts.Config.MeasurementLayout.ShowAssessmentAxisYLabels;
-        private bool blnShowAssessmentAxisZLabels = Mts.Config.MeasurementLayout.ShowAssessmentAxisZLabels;
+        private bool blnShowAxisLabels = Config.MeasurementLayout.ShowAxisLabels;
+        private bool blnShowAxisXLabels = Config.MeasurementLayout.ShowAxisXLabels;
+        private bool blnShowAxisYLabels = Config.MeasurementLayout.ShowAxisYLabels;
+        private bool blnShowAxisZLabels = Config.MeasurementLayout.ShowAxisZLabels;
+        private bool blnShowAssessmentAxisLabels = Config.MeasurementLayout.ShowAssessmentAxisLabels;
+        private bool blnShowAssessmentAxisXLabels = Config.MeasurementLayout.ShowAssessmentAxisXLabels;
+        private bool blnShowAssessmentAxisYLabels = Config.MeasurementLayout.ShowAssessmentAxisYLabels;
+        private bool blnShowAssessmentAxisZLabels = Config.MeasurementLayout.ShowAssessmentAxisZLabels;
         private bool blnDrawNotMeasuredFigure = false;
         private bool blnShowAbsoluteAssessment = false;
         private bool blnIsAutomaticAssessmentScaling = true;

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
+using Calsaria.WyBus;
 
 namespace Calsaria.Mts.Measurement
 {
@@ -47,7 +48,7 @@ namespace Calsaria.Mts.Measurement
                 // objDeviceManager is static and has to be set before construction. If it is null,
                 // the subscription throws and the error is shown, leaving the grid without device
                 // refresh.
-                objDeviceManager.WyBus.OnDeviceFoundAlways += new WyBus.DeviceFoundAlways(WyBus_OnDeviceFoundAlways);
+                objDeviceManager.WyBus.OnDeviceFoundAlways += new WyBus.WyBus.DeviceFoundAlways(WyBus_OnDeviceFoundAlways);
                 objDeviceManager.SearchingDevicesCompleted += wyBusNewDeviceHandler;
             }
             catch (Exception ex)
@@ -62,7 +63,7 @@ namespace Calsaria.Mts.Measurement
             base.OnPaint(pevent);
         }
 
-        private void WyBus_OnDeviceFoundAlways(WyBus objWyBus, WyBusDevice objDevice, bool blnNewDevice)
+        private void WyBus_OnDeviceFoundAlways(WyBus.WyBus objWyBus, WyBusDevice objDevice, bool blnNewDevice)
         {
             Refresh();
 

@@ -1,9 +1,11 @@
 using HelixToolkit.Wpf;
+using Calsaria.Mts.Devices;
 using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
+using Calsaria.Support.Units;
 
 namespace Calsaria.Mts.Measurement
 {
@@ -254,12 +256,12 @@ namespace Calsaria.Mts.Measurement
         /// </summary>
         public void Translate()
         {
-            HelixViewPort.ViewCubeFrontText = Calsaria.Mts.Measurement.Translation.txt_diagram_cube_front_text;
-            HelixViewPort.ViewCubeRightText = Calsaria.Mts.Measurement.Translation.txt_diagram_cube_right_text;
-            HelixViewPort.ViewCubeBackText = Calsaria.Mts.Measurement.Translation.txt_diagram_cube_back_text;
-            HelixViewPort.ViewCubeLeftText = Calsaria.Mts.Measurement.Translation.txt_diagram_cube_left_text;
-            HelixViewPort.ViewCubeTopText = Calsaria.Mts.Measurement.Translation.txt_diagram_cube_top_text;
-            HelixViewPort.ViewCubeBottomText = Calsaria.Mts.Measurement.Translation.txt_diagram_cube_bottom_text;
+            HelixViewPort.ViewCubeFrontText = Translation.txt_diagram_cube_front_text;
+            HelixViewPort.ViewCubeRightText = Translation.txt_diagram_cube_right_text;
+            HelixViewPort.ViewCubeBackText = Translation.txt_diagram_cube_back_text;
+            HelixViewPort.ViewCubeLeftText = Translation.txt_diagram_cube_left_text;
+            HelixViewPort.ViewCubeTopText = Translation.txt_diagram_cube_top_text;
+            HelixViewPort.ViewCubeBottomText = Translation.txt_diagram_cube_bottom_text;
         }
 
         /// <summary>

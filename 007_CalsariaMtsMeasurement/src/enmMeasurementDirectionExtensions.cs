@@ -1,3 +1,5 @@
+using Calsaria.Mts.Devices;
+
 namespace Calsaria.Mts.Measurement
 {
 	public static class enmMeasurementDirectionExtensions

@@ -16,12 +16,15 @@ namespace Calsaria.Mts.Measurement
         /// Keep the numbers stable so saved files keep their meaning.
         /// </summary>
         clockwise = 0,
-        counterClockwise = 1
+        counterClockwise = 1,
+        Clockwise = 0,
+        Counterclockwise = 1,
+        Anticlockwise = 1
     }
 
     /// <summary>
     /// The enum is short-backed to match the XmlConvert.ToInt16 cast in the reader. A missing
-    /// rotation_angle_fixed element yields 0, which has no named member here.
+    /// rotation_angle_fixed element yields 0, which is None (Angle0).
     /// </summary>
     public enum enmRotationAngle : short 
     {
@@ -37,7 +40,16 @@ namespace Calsaria.Mts.Measurement
         // 60 Grad
         SixtyDegree = 60,
         // 90 Grad
-        NinetyDegree = 90
+        NinetyDegree = 90,
+        // fixed rotation of a figure in degrees, also named by the quarter turns
+        None = 0,
+        Angle0 = 0,
+        Angle90 = 90,
+        Angle180 = 180,
+        Angle270 = 270,
+        R90 = 90,
+        R180 = 180,
+        R270 = 270
     }
 
 	/// <summary>
@@ -63,7 +75,9 @@ namespace Calsaria.Mts.Measurement
     { 
         bullSymmetryRadial = 0,
         doubleSymmetryRadial = 1,
-        oneSymmetryRadial = 2
+        oneSymmetryRadial = 2,
+        Center = 3,
+        Asymmetric = 4
     }
 
     /// <summary>
@@ -74,7 +88,10 @@ namespace Calsaria.Mts.Measurement
     {
         bullSymmetry = 0,
         doubleSymmetry = 1,
-        oneSymmetry = 2
+        oneSymmetry = 2,
+        Left = 3,
+        Center = 4,
+        Right = 5
     }
 
 	/// <summary>
@@ -89,7 +106,75 @@ namespace Calsaria.Mts.Measurement
         againstIncline = 1,
         onlyLeft = 2,
         onlyRight = 3,
-        followZTarget = 4
+        followZTarget = 4,
+        // directions the measurement code names; numbered after the members above so those keep their
+        // values; an unset direction (0) reads as Unknown and None
+        PosX = 5,
+        NegX = 6,
+        PosY = 7,
+        NegY = 8,
+        PosZ = 9,
+        NegZ = 10,
+        PosDiagonal = 11,
+        NegDiagonal = 12,
+        Circular = 13,
+        Radial = 14,
+        Unknown = 0,
+        None = 0,
+        Longitudinal = 17,
+        Transversal = 18,
+        LinkX = 19,
+        LinkY = 20,
+        LinkZ = 21,
+        LinkD = 22,
+        MultiDirection = 23,
+        PosXYZ = 24,
+        NegXYZ = 25,
+        PosDiagonalXYZ = 26,
+        Center = 27,
+        Hypothenuse = 28,
+        Undefined = 29,
+        Unkown = 30,
+        Height = 31,
+        Horizontal = 32,
+        WeatherStation = 33,
+        Vertical = 34,
+        Slope = 35,
+        Yaw = 36,
+        AutoCollimation = 37,
+        Left = 38,
+        FromStart = 39,
+        Below = 40,
+        Right = 41,
+        Middle = 42,
+        X = 43,
+        Y = 44,
+        D = 45,
+        Z = 46,
+        X_inv = 47,
+        Y_inv = 48,
+        Z_inv = 49,
+        StaticX = 50,
+        DynamicX = 51,
+        StaticY = 52,
+        DynamicY = 53,
+        StaticZ = 54,
+        DynamicZ = 55,
+        Diagonal = 56,
+        DiagonalNegative = 57,
+        NegativXDirection = 58,
+        PositivYDirection = 59,
+        NegativZDirection = 60,
+        ZDirectionParallelToX = 61,
+        Roll = 62,
+        eYPlus = 63,
+        BXYInverted = 64,
+        BYXInverted = 65,
+        BZXInverted = 66,
+        Null = 67,
+        Resulting = 68,
+        Diagonal1 = 69,
+        Diagonal2 = 70,
     }
 
     /// <summary>
@@ -98,7 +183,8 @@ namespace Calsaria.Mts.Measurement
     public enum enmAxis : byte
     { 
         X = 0,
-        Y = 1
+        Y = 1,
+        Z = 2
     }
 
     /// <summary>
@@ -110,6 +196,8 @@ namespace Calsaria.Mts.Measurement
         XZ = 1,
         YZ = 2,
         XD = 3,
+        ZXMinus1 = 4,
+        Absolute = 5
     }
 
     /// <summary>
@@ -118,6 +206,10 @@ namespace Calsaria.Mts.Measurement
     public enum enmAngleCalsariaSCSChangeOfLocation : byte
     { 
         neverChange = 0,
-        alwaysChange = 1
+        alwaysChange = 1,
+        // one measuring position never changes the location, two always do
+        AngleSCS_1_MeasuringPosition = 0,
+        AngleSCS_2_MeasuringPositions = 1,
+        Angle_2_MeasuringPositions = 1
     }
 }

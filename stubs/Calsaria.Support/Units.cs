@@ -164,6 +164,16 @@ namespace Calsaria.Support.Units
 		/// <summary>Converts radians to unit.</summary>
 		public static double ConvertTo(this double dblRadians, AngleUnit unit) { return unit.ConvertTo(dblRadians); }
 
+		/// <summary>
+		/// Format that shows an angle in this unit to 0.1 µrad: as many trailing digits as the
+		/// unit is larger than 0.1 µrad in powers of ten.
+		/// </summary>
+		public static UnitFormatSettings GetDefaultFormatSettings(this AngleUnit unit)
+		{
+			int intTrailingDigits = (int)Math.Ceiling(Math.Log10(unit.GetFactor() / 1e-7) - 1e-9);
+			return new UnitFormatSettings(1, Math.Max(0, intTrailingDigits));
+		}
+
 		public static string GetPostfix(this AngleUnit unit)
 		{
 			switch (unit)

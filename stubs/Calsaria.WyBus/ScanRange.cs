@@ -24,7 +24,7 @@ namespace Calsaria.WyBus
 		}
 
 		/// <summary>True if the range covers the address on the interface with the URL given.</summary>
-		public bool Covers(int intAddress, string strInterfaceURL)
+		internal bool Covers(int intAddress, string strInterfaceURL)
 		{
 			if (intAddress < MinAddress || intAddress > MaxAddress)
 				return false;

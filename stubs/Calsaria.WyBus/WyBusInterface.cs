@@ -32,6 +32,12 @@ namespace Calsaria.WyBus
 		public WyBusSerialPortType PortType { get; private set; }
 		public bool IsCalsariaPort { get; private set; }
 
+		/// <summary>Small picture of the port shown in interface lists; the stand-in gives a blank 16x16 image.</summary>
+		public System.Drawing.Image Icon
+		{
+			get { return new System.Drawing.Bitmap(16, 16); }
+		}
+
 		public override bool Equals(object obj)
 		{
 			WyBusInterface other = obj as WyBusInterface;

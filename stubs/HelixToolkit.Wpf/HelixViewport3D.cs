@@ -19,7 +19,6 @@ namespace HelixToolkit.Wpf
             this.objViewport.Camera = this.objPerspectiveCamera;
             this.ModelUpDirection = new Vector3D(0, 0, 1);
             this.IsRotationEnabled = true;
-            this.ShowViewCube = true;
         }
 
         public Viewport3D Viewport
@@ -60,8 +59,6 @@ namespace HelixToolkit.Wpf
         public bool IsRotationEnabled { get; set; }
 
         public bool ShowCoordinateSystem { get; set; }
-
-        public bool ShowViewCube { get; set; }
 
         public string Title { get; set; }
 

@@ -27,9 +27,7 @@ namespace HelixToolkit.Wpf
     {
         public enum OutputFormat
         {
-            Png,
-            Jpg,
-            Bmp
+            Png
         }
     }
 
@@ -46,13 +44,7 @@ namespace HelixToolkit.Wpf
                 objContext.DrawRectangle(bshBackground, null, new Rect(0, 0, intWidth, intHeight));
             System.Windows.Media.Imaging.RenderTargetBitmap objBitmap = new System.Windows.Media.Imaging.RenderTargetBitmap(intWidth, intHeight, 96, 96, PixelFormats.Pbgra32);
             objBitmap.Render(objVisual);
-            System.Windows.Media.Imaging.BitmapEncoder objEncoder;
-            switch (enmFormat)
-            {
-                case BitmapExporter.OutputFormat.Jpg: objEncoder = new System.Windows.Media.Imaging.JpegBitmapEncoder(); break;
-                case BitmapExporter.OutputFormat.Bmp: objEncoder = new System.Windows.Media.Imaging.BmpBitmapEncoder(); break;
-                default: objEncoder = new System.Windows.Media.Imaging.PngBitmapEncoder(); break;
-            }
+            System.Windows.Media.Imaging.BitmapEncoder objEncoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
             objEncoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(objBitmap));
             objEncoder.Save(stmTarget);
         }

@@ -12,8 +12,6 @@ namespace HelixToolkit.Wpf
             this.Length = 1;
             this.Width = 1;
             this.Height = 1;
-            this.TopFace = true;
-            this.BottomFace = true;
         }
 
         public Point3D Center { get; set; }
@@ -23,10 +21,6 @@ namespace HelixToolkit.Wpf
         public double Width { get; set; }
 
         public double Height { get; set; }
-
-        public bool TopFace { get; set; }
-
-        public bool BottomFace { get; set; }
     }
 
     /// <summary>Tube from Point1 to Point2.</summary>
@@ -97,8 +91,6 @@ namespace HelixToolkit.Wpf
             this.Normal = new Vector3D(0, 0, 1);
             this.Height = 2;
             this.BaseRadius = 1;
-            this.BaseCap = true;
-            this.TopCap = true;
             this.ThetaDiv = 35;
         }
 
@@ -109,12 +101,6 @@ namespace HelixToolkit.Wpf
         public double Height { get; set; }
 
         public double BaseRadius { get; set; }
-
-        public double TopRadius { get; set; }
-
-        public bool BaseCap { get; set; }
-
-        public bool TopCap { get; set; }
 
         public int ThetaDiv { get; set; }
     }

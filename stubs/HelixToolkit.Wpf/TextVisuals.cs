@@ -67,6 +67,13 @@ namespace HelixToolkit.Wpf
         public bool IsDoubleSided { get { return (bool)this.GetValue(IsDoubleSidedProperty); } set { this.SetValue(IsDoubleSidedProperty, value); } }
     }
 
+    /// <summary>How a billboard's material is made from its brush.</summary>
+    public enum MaterialType
+    {
+        Diffuse,
+        Emissive
+    }
+
     /// <summary>Text that always faces the camera, anchored at Position.</summary>
     public class BillboardTextVisual3D : RenderingModelVisual3D
     {
@@ -83,10 +90,13 @@ namespace HelixToolkit.Wpf
         public static readonly DependencyProperty DepthOffsetProperty = Dp.Register<BillboardTextVisual3D, double>("DepthOffset", 0.0);
         public static readonly DependencyProperty HorizontalAlignmentProperty = Dp.Register<BillboardTextVisual3D, HorizontalAlignment>("HorizontalAlignment", HorizontalAlignment.Center);
         public static readonly DependencyProperty VerticalAlignmentProperty = Dp.Register<BillboardTextVisual3D, VerticalAlignment>("VerticalAlignment", VerticalAlignment.Center);
+        public static readonly DependencyProperty MaterialTypeProperty = Dp.Register<BillboardTextVisual3D, MaterialType>("MaterialType", MaterialType.Emissive);
 
         public string Text { get { return (string)this.GetValue(TextProperty); } set { this.SetValue(TextProperty, value); } }
 
         public Point3D Position { get { return (Point3D)this.GetValue(PositionProperty); } set { this.SetValue(PositionProperty, value); } }
+
+        public MaterialType MaterialType { get { return (MaterialType)this.GetValue(MaterialTypeProperty); } set { this.SetValue(MaterialTypeProperty, value); } }
 
         public double FontSize { get { return (double)this.GetValue(FontSizeProperty); } set { this.SetValue(FontSizeProperty, value); } }
 

@@ -92,7 +92,7 @@ namespace HelixToolkit.Wpf
             set { this.SetValue(VisibleProperty, value); }
         }
 
-        public GeometryModel3D Model
+        private GeometryModel3D Model
         {
             get { return (GeometryModel3D)this.Content; }
         }
@@ -101,19 +101,5 @@ namespace HelixToolkit.Wpf
     /// <summary>Mesh element of a parametric surface (sphere, ellipsoid).</summary>
     public abstract class ParametricSurface3D : MeshElement3D
     {
-        public static readonly DependencyProperty MeshSizeUProperty = Dp.Register<ParametricSurface3D, int>("MeshSizeU", 120);
-        public static readonly DependencyProperty MeshSizeVProperty = Dp.Register<ParametricSurface3D, int>("MeshSizeV", 60);
-
-        public int MeshSizeU
-        {
-            get { return (int)this.GetValue(MeshSizeUProperty); }
-            set { this.SetValue(MeshSizeUProperty, value); }
-        }
-
-        public int MeshSizeV
-        {
-            get { return (int)this.GetValue(MeshSizeVProperty); }
-            set { this.SetValue(MeshSizeVProperty, value); }
-        }
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -70,16 +71,42 @@ namespace System.Data.SqlServerCe
             return "[" + strName.Trim('[', ']') + "]";
         }
 
+        private static readonly Regex rxConcat = new Regex(@"\(\s*(?:'(?:[^']|'')*'|[A-Za-z_][\w.]*)(?:\s*\+\s*(?:'(?:[^']|'')*'|[A-Za-z_][\w.]*))+\s*\)");
+        private static readonly Regex rxLiteral = new Regex(@"'(?:[^']|'')*'");
+
         /// <summary>
         /// Rewrites the T-SQL forms the callers use that SQLite spells otherwise: INSERT without
-        /// INTO, DELETE without FROM and @@IDENTITY.
+        /// INTO, DELETE without FROM, @@IDENTITY, text joined with + (names or quoted text in
+        /// brackets) and a number written against the next keyword ("= 5ORDER BY").
         /// </summary>
         internal static string RewriteSql(string strSql)
         {
             if (strSql == null) { return null; }
-            string str = Regex.Replace(strSql, @"\bINSERT\s+(?!INTO\b)(?=[\[\w])", "INSERT INTO ", RegexOptions.IgnoreCase);
+            string str = rxConcat.Replace(strSql, m =>
+            {
+                string strGroup = m.Value;
+                bool blnText = strGroup.Contains("'") || Regex.IsMatch(rxLiteral.Replace(strGroup, ""), @"name\b", RegexOptions.IgnoreCase);
+                return blnText ? Regex.Replace(strGroup, @"\+(?=(?:[^']*'[^']*')*[^']*$)", "||") : strGroup;
+            });
+
+            // the remaining forms are rewritten outside quoted text only
+            StringBuilder sb = new StringBuilder();
+            int intPos = 0;
+            foreach (Match m in rxLiteral.Matches(str))
+            {
+                sb.Append(RewriteCode(str.Substring(intPos, m.Index - intPos))).Append(m.Value);
+                intPos = m.Index + m.Length;
+            }
+            sb.Append(RewriteCode(str.Substring(intPos)));
+            return sb.ToString();
+        }
+
+        private static string RewriteCode(string str)
+        {
+            str = Regex.Replace(str, @"\bINSERT\s+(?!INTO\b)(?=[\[\w])", "INSERT INTO ", RegexOptions.IgnoreCase);
             str = Regex.Replace(str, @"\bDELETE\s+(?!FROM\b)(?=[\[\w])", "DELETE FROM ", RegexOptions.IgnoreCase);
             str = Regex.Replace(str, @"@@IDENTITY\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            str = Regex.Replace(str, @"(?<![\w.])(\d+)(?=(ORDER|AND|OR|GROUP|WHERE|UNION)\b)", "$1 ", RegexOptions.IgnoreCase);
             return str;
         }
 

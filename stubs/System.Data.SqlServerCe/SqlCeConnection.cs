@@ -71,7 +71,7 @@ namespace System.Data.SqlServerCe
             }
             try
             {
-                cnSqlite = new SqliteConnection("Data Source=" + strFile + ";Version=3;Pooling=False;");
+                cnSqlite = new SqliteConnection("Data Source=" + strFile + ";Version=3;Pooling=False;BinaryGUID=False;");
                 cnSqlite.Open();
             }
             catch (SqliteException ex)

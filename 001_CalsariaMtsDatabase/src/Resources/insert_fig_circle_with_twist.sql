@@ -1,0 +1,1 @@
+INSERT INTO measurement_figures (base_figure_id, figure_type, figure_number, figure_name, figure_template_name, id_figure_template_group, sort_order, version_key, is_first_figure, is_last_figure, radius, step_count_x, number_of_rotations, measure_twist) VALUES (34, 11, 1, 'Circle with twist', 'circle_with_twist', 3, 2, 1, 1, 1, 0.5, 12, 1, 1);

@@ -1,0 +1,1 @@
+INSERT INTO measurement_figures (base_figure_id, figure_type, figure_number, figure_name, figure_template_name, id_figure_template_group, sort_order, version_key, is_first_figure, is_last_figure, step_count_x, step_distance_x, step_density_x, object_length) VALUES (8, 25, 1, 'Guideway vertical single', 'guideway_vertical_single', 5, 2, 1, 1, 1, 10, 0.1, 1, 1.0);

@@ -1,0 +1,1 @@
+INSERT INTO measurement_figures (base_figure_id, figure_type, figure_number, figure_name, figure_template_name, id_figure_template_group, sort_order, version_key, is_first_figure, is_last_figure, step_count_x, step_distance_x, step_density_x, object_length, measure_twist) VALUES (4, 17, 1, 'Line with twist', 'line_with_twist', 1, 5, 1, 1, 1, 10, 0.1, 1, 1.0, 1);

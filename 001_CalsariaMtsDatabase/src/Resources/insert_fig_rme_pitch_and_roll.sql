@@ -1,0 +1,1 @@
+INSERT INTO measurement_figures (base_figure_id, figure_type, figure_number, figure_name, figure_template_name, id_figure_template_group, sort_order, version_key, is_first_figure, is_last_figure, step_count_x, step_distance_x, step_density_x, object_length) VALUES (49, 16, 1, 'Rme pitch and roll', 'rme_pitch_and_roll', 1, 11, 1, 1, 1, 10, 0.1, 1, 1.0);

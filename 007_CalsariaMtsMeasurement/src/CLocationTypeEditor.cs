@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Windows.Forms.Design;
+
+namespace Calsaria.Mts.Measurement
+{
+    /// <summary>
+    /// Drop-down editor of the location of the measuring object
+    /// </summary>
+    public class CLocationTypeEditor : CFigureTypeEditor
+    {
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.DropDown;
+        }
+
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            IWindowsFormsEditorService svc = provider == null ? null : provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+            CFigure fig = GetFigure(context);
+            if (svc == null || fig == null)
+                return value;
+
+            ULocation objLocation = new ULocation(fig, svc);
+            svc.DropDownControl(objLocation);
+            return objLocation.ObjectLocation;
+        }
+    }
+}

@@ -1,0 +1,251 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using System.Xml.Linq;
+using Calsaria.Mts.App;
+using Calsaria.Mts.Database;
+using Calsaria.Mts.Devices;
+using Calsaria.Mts.Measurement;
+using Microsoft.Reporting.WinForms;
+using System.Data;
+using Calsaria.Support.Licence;
+using Calsaria.Support.Units;
+using Xunit;
+
+namespace Calsaria.Tests
+{
+	/// <summary>
+	/// The App (006) below the screen. Runs with the device tests, which share the bus and the
+	/// devices configuration.
+	/// </summary>
+	[Collection("WYBUS_DEVICES")]
+	public class AppTests
+	{
+		private static string NewDirectory()
+		{
+			string strDirectory = Path.Combine(Path.GetTempPath(), "calsaria_app_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(strDirectory);
+			return strDirectory;
+		}
+
+		[Fact]
+		public void LicenceCheckTriesEveryProtectionAndStaysUnlicensed()
+		{
+			CLicence lic = new CLicence();
+			lic.DeviceManager(new CMeasurementDeviceManager());
+			bool blnChanged = false;
+			lic.LicenceChanged += (s, e) => blnChanged = true;
+
+			Assert.False(lic.CheckLicence(null, false));
+
+			Assert.False(lic.IsValid);
+			Assert.Empty(lic.LicencedFeatures);
+			Assert.False(lic.IsFeatureSet(enmFigureAndFunctionGroups.BASIC));
+			Assert.Equal(0u, lic.Features);
+			// no device licence, no dongle: the last protection asked is CopyMinder
+			Assert.IsType<CopyMinder>(lic.Licence);
+			Assert.False(string.IsNullOrEmpty(lic.Licence.StatusMessage));
+			Assert.Equal(ProtectionType.None, Calsaria.Mts.App.Config.GeneralSettings.ProtectionType);
+			Assert.True(blnChanged);
+		}
+
+		[Fact]
+		public void RestoreReplacesTheDatabaseByTheBackup()
+		{
+			string strDirectory = NewDirectory();
+			string strDatabase = Path.Combine(strDirectory, "database", "calsariaSPEC.sdf");
+			string strBackup = Path.Combine(strDirectory, "calsariaSPEC_20240131_141500.sdf");
+			Directory.CreateDirectory(Path.GetDirectoryName(strDatabase));
+			File.WriteAllText(strDatabase, "current");
+			File.WriteAllText(strBackup, "backup");
+
+			Assert.True(FRestoreDatabaseFromDrive.RestoreDatabase(strBackup, strDatabase));
+
+			Assert.Equal("backup", File.ReadAllText(strDatabase));
+			Assert.False(File.Exists(strDatabase + ".bak"));
+		}
+
+		[Fact]
+		public void RestoreRefusesAMissingBackupOrTheDatabaseItself()
+		{
+			string strDirectory = NewDirectory();
+			string strDatabase = Path.Combine(strDirectory, "calsariaSPEC.sdf");
+			File.WriteAllText(strDatabase, "current");
+
+			Assert.False(FRestoreDatabaseFromDrive.RestoreDatabase(Path.Combine(strDirectory, "missing.sdf"), strDatabase));
+			Assert.False(FRestoreDatabaseFromDrive.RestoreDatabase(strDatabase, strDatabase));
+			Assert.Equal("current", File.ReadAllText(strDatabase));
+		}
+	
+		[Fact]
+		public void SettingsAreSavedAndReadBack()
+		{
+			var general = Calsaria.Mts.App.Config.GeneralSettings;
+			string strLanguage = general.Language, strFont = general.ReportFont;
+			double dblScatter = Calsaria.Mts.Devices.Config.Measuring.ScatterLimit;
+			TimeSpan tsTimeout = Calsaria.Mts.Devices.Config.Measuring.AutodetectStableValueTimeOut;
+			var measurement = Calsaria.Mts.Measurement.Config.GeneralSettings;
+			var unitLength = measurement.LengthUnit; var unitCsv = measurement.CsvLengthUnit;
+			UnitFormatSettings fmtLength = measurement.LengthUnitFormat; enmFlatnessStandard norm = measurement.FlatnessStandard;
+			try
+			{
+				general.Language = "de";
+				general.ReportFont = "Arial";
+				Calsaria.Mts.App.Config.Save();
+				Calsaria.Mts.Devices.Config.Measuring.ScatterLimit = 0.0000042;
+				Calsaria.Mts.Devices.Config.Measuring.AutodetectStableValueTimeOut = TimeSpan.FromSeconds(7);
+				Calsaria.Mts.Devices.Config.Save();
+				measurement.LengthUnit = LengthUnit.Micrometer;
+				measurement.LengthUnitFormat = new UnitFormatSettings(1, 3);
+				measurement.CsvLengthUnit = LengthUnit.Millimeter;
+				measurement.FlatnessStandard = enmFlatnessStandard.DIN_876;
+				Calsaria.Mts.Measurement.Config.Save();
+
+				// the App's settings file holds the new values
+				string strFile = (string)typeof(Calsaria.Mts.App.Config).GetField("strConfigFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+				XElement xeGeneral = XDocument.Load(strFile).Root.Element("general_settings");
+				Assert.Equal("de", (string)xeGeneral.Attribute("language"));
+				Assert.Equal("Arial", (string)xeGeneral.Attribute("report_font"));
+
+				// the device settings come back from their file
+				Calsaria.Mts.Devices.Config.Load();
+				Assert.Equal(0.0000042, Calsaria.Mts.Devices.Config.Measuring.ScatterLimit, 12);
+				Assert.Equal(TimeSpan.FromSeconds(7), Calsaria.Mts.Devices.Config.Measuring.AutodetectStableValueTimeOut);
+				// so do units and formats, the CSV export unit and the quality norm
+				Calsaria.Mts.Measurement.Config.Load();
+				var measurementRead = Calsaria.Mts.Measurement.Config.GeneralSettings;
+				Assert.Equal(LengthUnit.Micrometer, measurementRead.LengthUnit);
+				Assert.Equal(3, measurementRead.LengthUnitFormat.TrailingDigits);
+				Assert.Equal(LengthUnit.Millimeter, measurementRead.CsvLengthUnit);
+				Assert.Equal(enmFlatnessStandard.DIN_876, measurementRead.FlatnessStandard);
+			}
+			finally
+			{
+				general.Language = strLanguage;
+				general.ReportFont = strFont;
+				Calsaria.Mts.App.Config.Save();
+				Calsaria.Mts.Devices.Config.Measuring.ScatterLimit = dblScatter;
+				Calsaria.Mts.Devices.Config.Measuring.AutodetectStableValueTimeOut = tsTimeout;
+				Calsaria.Mts.Devices.Config.Save();
+				measurement = Calsaria.Mts.Measurement.Config.GeneralSettings;
+				measurement.LengthUnit = unitLength; measurement.CsvLengthUnit = unitCsv;
+				measurement.LengthUnitFormat = fmtLength; measurement.FlatnessStandard = norm;
+				Calsaria.Mts.Measurement.Config.Save();
+			}
+		}
+	
+		[Fact]
+		public void BackupCopiesTheDatabaseUnderTheTimeOfTheBackup()
+		{
+			string strDirectory = NewDirectory();
+			string strDatabase = Path.Combine(strDirectory, "calsariaSPEC.sdf");
+			File.WriteAllText(strDatabase, "data");
+			string strTarget = Path.Combine(strDirectory, "backups");
+
+			string strBackup = FBackupDatabaseToDrive.BackupDatabase(strDatabase, strTarget, new DateTime(2024, 1, 31, 14, 15, 0));
+
+			Assert.Equal(Path.Combine(strTarget, "calsariaSPEC_20240131_141500.sdf"), strBackup);
+			Assert.Equal("data", File.ReadAllText(strBackup));
+			// a backup of the same second is not overwritten
+			Assert.Throws<IOException>(() => FBackupDatabaseToDrive.BackupDatabase(strDatabase, strTarget, new DateTime(2024, 1, 31, 14, 15, 0)));
+		}
+
+		[Fact]
+		public void ReportConfigsAreExportedAndImportedAsNewConfigs()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			CReportConfig rcStandard = CReportConfig.GetReportConfigs().First(rc => rc.IsBuiltIn);
+			string strFile = Path.Combine(NewDirectory(), "report_configs.xml");
+
+			FReportConfigImportExporter.ExportReportConfigs(new[] { rcStandard }, strFile);
+			var lstRead = FReportConfigImportExporter.ReadReportConfigs(strFile);
+			Assert.Single(lstRead);
+			Assert.Equal(new CReportConfig(rcStandard.ID.Value, true).ReportSections.Count, lstRead[0].ReportSections.Count);
+
+			Assert.Equal(1, FReportConfigImportExporter.ImportReportConfigs(lstRead));
+
+			// the copy is a new, editable config under a free name
+			CReportConfig rcImported = CReportConfig.GetReportConfigs().Single(rc => rc.ID == lstRead[0].ID);
+			Assert.NotEqual(rcStandard.ID, rcImported.ID);
+			Assert.StartsWith(rcStandard.Name + " (", rcImported.Name);
+			Assert.False(rcImported.IsBuiltIn);
+			// as the report designer deletes a config: on its own open connection
+			Assert.True(rcImported.OpenConnection());
+			Assert.True(rcImported.Delete());
+		}
+	
+		/// <summary>
+		/// The printer's own steps without the 3D view: the data set from the schema resource and
+		/// the layout of the report config filled for the measurement, loaded as the viewer loads it.
+		/// </summary>
+		[Fact]
+		public void ReportIsBuiltFromAMeasurement()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			CReportConfig rc = new CReportConfig(CReportConfig.GetReportConfigs().First(r => r.IsBuiltIn).ID.Value, true);
+			CMeasurement objMeasurement = new CMeasurement();
+			objMeasurement.Name = "Table 4";
+			CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, objMeasurement);
+			fig.StepCountX = 4;
+			fig.StepDistanceX = 0.1;
+			fig.CreateFigure();
+			objMeasurement.Figures.Add(fig);
+			objMeasurement.FocusFigure(fig);
+			fig.Assessments.Add(new CAssessment("straightness", enmAssessmentType.Straightness, null));
+			objMeasurement.ToAssessment(enmAssessmentMethod.Absolute, enmAssessmentMode.Line);
+
+			Type tPrinter = typeof(CReportConfig).Assembly.GetType("Calsaria.Mts.App.CReportPrinter");
+			object objPrinter = Activator.CreateInstance(tPrinter, rc, true);
+			BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
+			tPrinter.GetField("objMeasurement", bf).SetValue(objPrinter, objMeasurement);
+			DataSet ds = (DataSet)tPrinter.GetMethod("GetMeasurementReportData", bf).Invoke(objPrinter, new object[] { objMeasurement, new byte[0], new byte[0] });
+			string strDefinition = (string)tPrinter.GetMethod("GetReportDefinition", bf).Invoke(objPrinter, null);
+
+			Assert.Equal("Table 4", ds.Tables["measurement_description"].Rows[0]["measurement_name_text"]);
+			Assert.NotEmpty(ds.Tables["measurement_results"].Rows);
+			Assert.NotEmpty(ds.Tables["measurement_values"].Rows);
+			LocalReport report = new LocalReport();
+			report.LoadReportDefinition(new StringReader(strDefinition));
+			report.SetParameters(new ReportParameter("prmPrintMeasurementValues", "True"));
+			XElement xePage = report.ReportDefinition.Root.Elements().Single(e => e.Name.LocalName == "Page");
+			Assert.Equal(XmlConvert.ToString(rc.LeftMargin) + "mm", xePage.Elements().Single(e => e.Name.LocalName == "LeftMargin").Value);
+		}
+	
+		/// <summary>
+		/// The menu's export of measurement description templates writes them under the program
+		/// root; its import saves each one found there unless the same template exists.
+		/// </summary>
+		[Fact]
+		public void DescriptionTemplatesAreExportedAndImported()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			string strName = "tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			CMeasurementDescriptionTemplate tpl = new CMeasurementDescriptionTemplate { Name = strName, Company = "ACME", MachineType = "Lathe" };
+			Assert.True(tpl.Save());
+
+			CMeasurementDescriptionTemplate tplSaved = CMeasurementDescriptionTemplate.GetAllMeasurementDescriptionTemplates().Single(t => t.Name == strName);
+			StringWriter sw = new StringWriter();
+			using (XmlWriter xw = XmlWriter.Create(sw))
+			{
+				xw.WriteStartElement("calsariaSPEC");
+				xw.WriteStartElement("measurement_description_templates");
+				tplSaved.WriteXml(xw);
+				xw.WriteEndElement();
+				xw.WriteEndElement();
+			}
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(sw.ToString());
+			Assert.True(tplSaved.Delete(tplSaved.ID));
+
+			new CImportExport().ImportMeasurementDescriptionTemplates(doc);
+			// a template that is already there is not imported twice
+			new CImportExport().ImportMeasurementDescriptionTemplates(doc);
+
+			CMeasurementDescriptionTemplate tplImported = CMeasurementDescriptionTemplate.GetAllMeasurementDescriptionTemplates().Single(t => t.Name == strName);
+			Assert.Equal("Lathe", tplImported.MachineType);
+			Assert.Equal("ACME", tplImported.Company);
+		}
+	}
+}
