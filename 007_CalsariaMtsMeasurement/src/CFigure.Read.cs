@@ -48,7 +48,7 @@ namespace Calsaria.Mts.Measurement
             figure.ParentFigure = objParentFigure;
             // Tag holds the id attribute of this figure node.
             figure.Tag = XmlConvert.ToInt32(xn.Attributes["id"].Value);
-            figure.FigureTemplateGroupID = XmlConvert.ToInt16(xn["id_figure_template_group"].FirstChild.Value);            
+            figure.FigureTemplateGroupID = xn["id_figure_template_group"].FirstChild == null ? null : (short?)XmlConvert.ToInt16(xn["id_figure_template_group"].FirstChild.Value);            
             figure.BaseFigure = (enmBaseFigures)XmlConvert.ToInt16(xn["base_figure_id"].FirstChild.Value);
             figure.FigureNumber = XmlConvert.ToInt16(xn["figure_number"].FirstChild.Value);
             // An empty figure_name element has no child node, so the name becomes an empty string

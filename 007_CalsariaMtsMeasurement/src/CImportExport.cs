@@ -544,11 +544,11 @@ namespace Calsaria.Mts.Measurement
                                 measurement.User = user;
                                 measurement.Name = xmlMeasurementNode["name"]!.FirstChild!.Value;
                                 measurement.IsTemplate = blnIsMeasurementTemplate;
-                                measurement.Company = xmlMeasurementNode["company"]!.FirstChild!.Value;
+                                measurement.Company = xmlMeasurementNode["company"]!.InnerText;
                                 measurement.Customer = xmlMeasurementNode["customer"]!.FirstChild == null ? "" : xmlMeasurementNode["customer"]!.FirstChild!.Value;
-                                measurement.OrderNumber = xmlMeasurementNode["order_number"]!.FirstChild!.Value;
-                                measurement.MachineType = xmlMeasurementNode["machine_type"]!.FirstChild!.Value;
-                                measurement.SerialNumber = xmlMeasurementNode["serial_number"]!.FirstChild!.Value;
+                                measurement.OrderNumber = xmlMeasurementNode["order_number"]!.InnerText;
+                                measurement.MachineType = xmlMeasurementNode["machine_type"]!.InnerText;
+                                measurement.SerialNumber = xmlMeasurementNode["serial_number"]!.InnerText;
                                 // A blank serial number is stored as "-".
                                 measurement.SerialNumber = measurement.SerialNumber.Trim() == "" ? "-" : measurement.SerialNumber;
                                 measurement.Dimension = xmlMeasurementNode["dimension"] == null ? "" : xmlMeasurementNode["dimension"]!.InnerText;
@@ -557,17 +557,17 @@ namespace Calsaria.Mts.Measurement
                                 measurement.CostCentre = xmlMeasurementNode["cost_centre"] == null ? "" : xmlMeasurementNode["cost_centre"]!.InnerText;
                                 measurement.InstallationSite = xmlMeasurementNode["installation_site"] == null ? "" : xmlMeasurementNode["installation_site"]!.InnerText;
                                 measurement.CertificateNumber = xmlMeasurementNode["certificate_number"] == null ? "" : xmlMeasurementNode["certificate_number"]!.InnerText;
-                                measurement.Description = xmlMeasurementNode["description"]!.FirstChild!.Value;
+                                measurement.Description = xmlMeasurementNode["description"]!.InnerText;
                                 measurement.DateTimeBegin = XmlConvert.ToDateTime(xmlMeasurementNode["date_time_begin"]!.FirstChild!.Value, XmlDateTimeSerializationMode.Local);
                                 measurement.DateTimeEnd = XmlConvert.ToDateTime(xmlMeasurementNode["date_time_end"]!.FirstChild!.Value, XmlDateTimeSerializationMode.Local);
                                 measurement.ScatterLimit = xmlMeasurementNode["scatter_limit"] == null ? 0.0 : XmlConvert.ToDouble(xmlMeasurementNode["scatter_limit"]!.InnerText);
                                 measurement.ModificationTimeStamp = xmlMeasurementNode["modification_time_stamp"] == null ? 0 : XmlConvert.ToInt64(xmlMeasurementNode["modification_time_stamp"]!.FirstChild!.Value);
-                                measurement.TemperatureBegin = xmlMeasurementNode["temperature_begin"] == null ? "" : xmlMeasurementNode["temperature_begin"]!.FirstChild!.Value;
-                                measurement.TemperatureEnd = xmlMeasurementNode["temperature_end"] == null ? "" : xmlMeasurementNode["temperature_end"]!.FirstChild!.Value;
-                                measurement.TemperatureTopBegin = xmlMeasurementNode["temperature_top_begin"] == null ? "" : xmlMeasurementNode["temperature_top_begin"]!.FirstChild!.Value;
-                                measurement.TemperatureTopEnd = xmlMeasurementNode["temperature_top_end"] == null ? "" : xmlMeasurementNode["temperature_top_end"]!.FirstChild!.Value;
-                                measurement.TemperatureBottomBegin = xmlMeasurementNode["temperature_bottom_begin"] == null ? "" : xmlMeasurementNode["temperature_bottom_begin"]!.FirstChild!.Value;
-                                measurement.TemperatureBottomEnd = xmlMeasurementNode["temperature_bottom_end"] == null ? "" : xmlMeasurementNode["temperature_bottom_end"]!.FirstChild!.Value;
+                                measurement.TemperatureBegin = xmlMeasurementNode["temperature_begin"] == null ? "" : xmlMeasurementNode["temperature_begin"]!.InnerText;
+                                measurement.TemperatureEnd = xmlMeasurementNode["temperature_end"] == null ? "" : xmlMeasurementNode["temperature_end"]!.InnerText;
+                                measurement.TemperatureTopBegin = xmlMeasurementNode["temperature_top_begin"] == null ? "" : xmlMeasurementNode["temperature_top_begin"]!.InnerText;
+                                measurement.TemperatureTopEnd = xmlMeasurementNode["temperature_top_end"] == null ? "" : xmlMeasurementNode["temperature_top_end"]!.InnerText;
+                                measurement.TemperatureBottomBegin = xmlMeasurementNode["temperature_bottom_begin"] == null ? "" : xmlMeasurementNode["temperature_bottom_begin"]!.InnerText;
+                                measurement.TemperatureBottomEnd = xmlMeasurementNode["temperature_bottom_end"] == null ? "" : xmlMeasurementNode["temperature_bottom_end"]!.InnerText;
                                 measurement.Humidity = xmlMeasurementNode["humidity"] == null ? "" : xmlMeasurementNode["humidity"]!.InnerText;
                                 measurement.HumidityBegin = xmlMeasurementNode["humidity_begin"] == null ? "" : xmlMeasurementNode["humidity_begin"]!.InnerText;
                                 measurement.HumidityEnd = xmlMeasurementNode["humidity_end"] == null ? "" : xmlMeasurementNode["humidity_end"]!.InnerText;
@@ -587,16 +587,16 @@ namespace Calsaria.Mts.Measurement
                                 measurement.A7Label = xmlMeasurementNode["a7_label"] == null ? "A7" : xmlMeasurementNode["a7_label"]!.FirstChild!.Value;
                                 measurement.A8Label = xmlMeasurementNode["a8_label"] == null ? "A8" : xmlMeasurementNode["a8_label"]!.FirstChild!.Value;
                                 measurement.A9Label = xmlMeasurementNode["a9_label"] == null ? "A9" : xmlMeasurementNode["a9_label"]!.FirstChild!.Value;
-                                measurement.A1 = xmlMeasurementNode["a1"] == null ? "" : xmlMeasurementNode["a1"]!.FirstChild!.Value;
-                                measurement.A2 = xmlMeasurementNode["a2"] == null ? "" : xmlMeasurementNode["a2"]!.FirstChild!.Value;
-                                measurement.A3 = xmlMeasurementNode["a3"] == null ? "" : xmlMeasurementNode["a3"]!.FirstChild!.Value;
-                                measurement.A4 = xmlMeasurementNode["a4"] == null ? "" : xmlMeasurementNode["a4"]!.FirstChild!.Value;
-                                measurement.A5 = xmlMeasurementNode["a5"] == null ? "" : xmlMeasurementNode["a5"]!.FirstChild!.Value;
-                                measurement.A6 = xmlMeasurementNode["a6"] == null ? "" : xmlMeasurementNode["a6"]!.FirstChild!.Value;
-                                measurement.A7 = xmlMeasurementNode["a7"] == null ? "" : xmlMeasurementNode["a7"]!.FirstChild!.Value;
-                                measurement.A8 = xmlMeasurementNode["a8"] == null ? "" : xmlMeasurementNode["a8"]!.FirstChild!.Value;
-                                measurement.A9 = xmlMeasurementNode["a9"] == null ? "" : xmlMeasurementNode["a9"]!.FirstChild!.Value;
-                                measurement.SofwareVersionCurrentMeasurement = xmlMeasurementNode["software_version_current_measurement"] == null ? "" : xmlMeasurementNode["software_version_current_measurement"]!.FirstChild!.Value;
+                                measurement.A1 = xmlMeasurementNode["a1"] == null ? "" : xmlMeasurementNode["a1"]!.InnerText;
+                                measurement.A2 = xmlMeasurementNode["a2"] == null ? "" : xmlMeasurementNode["a2"]!.InnerText;
+                                measurement.A3 = xmlMeasurementNode["a3"] == null ? "" : xmlMeasurementNode["a3"]!.InnerText;
+                                measurement.A4 = xmlMeasurementNode["a4"] == null ? "" : xmlMeasurementNode["a4"]!.InnerText;
+                                measurement.A5 = xmlMeasurementNode["a5"] == null ? "" : xmlMeasurementNode["a5"]!.InnerText;
+                                measurement.A6 = xmlMeasurementNode["a6"] == null ? "" : xmlMeasurementNode["a6"]!.InnerText;
+                                measurement.A7 = xmlMeasurementNode["a7"] == null ? "" : xmlMeasurementNode["a7"]!.InnerText;
+                                measurement.A8 = xmlMeasurementNode["a8"] == null ? "" : xmlMeasurementNode["a8"]!.InnerText;
+                                measurement.A9 = xmlMeasurementNode["a9"] == null ? "" : xmlMeasurementNode["a9"]!.InnerText;
+                                measurement.SofwareVersionCurrentMeasurement = xmlMeasurementNode["software_version_current_measurement"] == null ? "" : xmlMeasurementNode["software_version_current_measurement"]!.InnerText;
 
                                 // Location, size and bounds are calculated before figures are
                                 // added, from the measurement properties alone.

@@ -2480,7 +2480,7 @@ namespace Calsaria.Mts.Measurement
 		}
 
 		/// <summary>
-		/// Unlike ToAssessment, this also handles Averaged.
+		/// Recalculates under the method already set.
 		/// </summary>
 		public void RefreshAssessment()
 		{
@@ -2504,10 +2504,6 @@ namespace Calsaria.Mts.Measurement
 			}
 		}
 
-		/// <summary>
-		/// Averaged is not handled here; only the fields are set, and nothing is recalculated for
-		/// it.
-		/// </summary>
 		public CMeasurement ToAssessment(enmAssessmentMethod assessmentMethod, enmAssessmentMode assessmentMode)
 		{
 			this.assessmentMethod = assessmentMethod;
@@ -2529,6 +2525,10 @@ namespace Calsaria.Mts.Measurement
 
 				case enmAssessmentMethod.ISO1101:
 					ToIso1101Assessment();
+					break;
+
+				case enmAssessmentMethod.Averaged:
+					ToAveragedAssessment();
 					break;
 			}
 

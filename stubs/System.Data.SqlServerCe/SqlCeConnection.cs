@@ -83,7 +83,14 @@ namespace System.Data.SqlServerCe
 
         public override void Close()
         {
-            if (trnCurrent != null) { trnCurrent.Dispose(); trnCurrent = null; }
+            // the outermost open transaction is rolled back, and the nested ones with it
+            if (trnCurrent != null)
+            {
+                SqlCeTransaction trnOuter = trnCurrent;
+                while (trnOuter.Parent != null) { trnOuter = trnOuter.Parent; }
+                trnOuter.Dispose();
+                trnCurrent = null;
+            }
             if (cnSqlite != null)
             {
                 cnSqlite.Close();
@@ -104,11 +111,15 @@ namespace System.Data.SqlServerCe
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
+            // like SQL Server Compact, a transaction begun while another one runs nests inside it
             if (trnCurrent != null && trnCurrent.IsActive)
             {
-                throw new InvalidOperationException("A transaction is already running on this connection.");
+                trnCurrent = new SqlCeTransaction(this, isolationLevel, trnCurrent);
             }
-            trnCurrent = new SqlCeTransaction(this, isolationLevel, Inner.BeginTransaction());
+            else
+            {
+                trnCurrent = new SqlCeTransaction(this, isolationLevel, Inner.BeginTransaction());
+            }
             return trnCurrent;
         }
 

@@ -1,4 +1,5 @@
-// Stand-in for SQL Server Compact (System.Data.SqlServerCe): SqlCeTransaction over a SQLite transaction.
+// Stand-in for SQL Server Compact (System.Data.SqlServerCe): SqlCeTransaction over a SQLite transaction;
+// a transaction begun inside another one on the same connection is a SQLite SAVEPOINT.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -10,6 +11,9 @@ namespace System.Data.SqlServerCe
     {
         private SqlCeConnection cn;
         private SqliteTransaction trnSqlite;
+        private SqlCeTransaction trnParent;
+        private string strSavepoint;
+        private bool blnEnded;
         private IsolationLevel isolationLevel;
 
         internal SqlCeTransaction(SqlCeConnection cn, IsolationLevel isolationLevel, SqliteTransaction trnSqlite)
@@ -19,9 +23,25 @@ namespace System.Data.SqlServerCe
             this.trnSqlite = trnSqlite;
         }
 
-        internal bool IsActive { get { return trnSqlite != null; } }
+        /// <summary>A nested transaction: a savepoint inside the enclosing one.</summary>
+        internal SqlCeTransaction(SqlCeConnection cn, IsolationLevel isolationLevel, SqlCeTransaction trnParent)
+        {
+            this.cn = cn;
+            this.isolationLevel = isolationLevel;
+            this.trnParent = trnParent;
+            strSavepoint = "sqlce_nested_" + Depth;
+            Execute("SAVEPOINT " + strSavepoint);
+        }
 
-        internal SqliteTransaction Inner { get { return trnSqlite; } }
+        internal SqlCeTransaction Parent { get { return trnParent; } }
+
+        private int Depth { get { return trnParent == null ? 0 : trnParent.Depth + 1; } }
+
+        /// <summary>Ending a transaction also ends the transactions nested in it.</summary>
+        internal bool IsActive { get { return !blnEnded && (trnParent == null || trnParent.IsActive); } }
+
+        /// <summary>The SQLite transaction the commands run in: the outermost one's.</summary>
+        internal SqliteTransaction Inner { get { return trnParent == null ? trnSqlite : trnParent.Inner; } }
 
         public new SqlCeConnection Connection { get { return cn; } }
 
@@ -34,35 +54,52 @@ namespace System.Data.SqlServerCe
             Commit(CommitMode.Deferred);
         }
 
-        /// <summary>SQLite writes every commit through to the file, whatever the mode.</summary>
+        /// <summary>SQLite writes every commit through to the file, whatever the mode; a nested commit releases its savepoint into the enclosing transaction.</summary>
         public void Commit(CommitMode mode)
         {
-            if (trnSqlite == null) { throw new InvalidOperationException("The transaction has already ended."); }
-            trnSqlite.Commit();
+            if (!IsActive) { throw new InvalidOperationException("The transaction has already ended."); }
+            if (trnParent == null) { trnSqlite.Commit(); }
+            else { Execute("RELEASE " + strSavepoint); }
             End();
         }
 
         public override void Rollback()
         {
-            if (trnSqlite == null) { throw new InvalidOperationException("The transaction has already ended."); }
-            trnSqlite.Rollback();
+            if (!IsActive) { throw new InvalidOperationException("The transaction has already ended."); }
+            if (trnParent == null) { trnSqlite.Rollback(); }
+            else { Execute("ROLLBACK TO " + strSavepoint + "; RELEASE " + strSavepoint); }
             End();
+        }
+
+        private void Execute(string strSql)
+        {
+            using (SqliteCommand cmd = new SqliteCommand(strSql, cn.Inner))
+            {
+                cmd.Transaction = Inner;
+                cmd.ExecuteNonQuery();
+            }
         }
 
         private void End()
         {
-            trnSqlite.Dispose();
-            trnSqlite = null;
-            if (cn != null && cn.trnCurrent == this) { cn.trnCurrent = null; }
+            blnEnded = true;
+            if (trnSqlite != null) { trnSqlite.Dispose(); trnSqlite = null; }
+            // the connection's current transaction goes back to the one enclosing this one
+            if (cn != null)
+            {
+                for (SqlCeTransaction trn = cn.trnCurrent; trn != null; trn = trn.trnParent)
+                {
+                    if (trn == this) { cn.trnCurrent = trnParent; break; }
+                }
+            }
         }
 
         protected override void Dispose(bool disposing)
         {
             // An open transaction that is disposed is rolled back.
-            if (disposing && trnSqlite != null)
+            if (disposing && IsActive)
             {
-                try { trnSqlite.Rollback(); } catch (Exception) { }
-                End();
+                try { Rollback(); } catch (Exception) { End(); }
             }
             base.Dispose(disposing);
         }

@@ -28,7 +28,7 @@ namespace Calsaria.Tests
 			fig.StepDistanceX = 0.1;
 			fig.CreateFigure();
 			objMeasurement.Figures.Add(fig);
-			fig.Assessments.Add(new CAssessment("straightness", enmAssessmentType.Straightness, null));
+			fig.Assessments.Add(new CAssessment("straightness", enmAssessmentType.Straightness, null) { ParentFigure = fig });
 
 			double[] adblRise = { 1e-6, 2e-6, -1e-6, 2e-6 };
 			CLine ln = fig.Lines[0];
@@ -95,21 +95,20 @@ namespace Calsaria.Tests
 		[Fact]
 		public void NewMeasurementTakesAFigureFromEachDeliveredTemplate()
 		{
-			Assert.True(new CDatabase().UpdateDatabase());
 			CMeasurement objMeasurement = new CMeasurement();
-			CDatabase db = new CDatabase();
+			// a database of its own, created with the delivered templates on opening
+			CDatabase db = new CDatabase(Path.Combine(Path.GetTempPath(), "templates_" + Guid.NewGuid().ToString("N") + ".sdf"));
 			Assert.True(db.OpenConnection());
 			// as the figure selector reads the templates and adds a copy of the chosen one
 			DataTable dt = db.GetDatabaseData("SELECT * FROM measurement_figures WHERE id_measurement IS NULL AND id_parent_figure IS NULL ORDER BY id_figure_template_group, sort_order", "templates");
 			List<enmFigureType> lstTypes = new List<enmFigureType>();
-			enmFigureType[] lstFamilies = { enmFigureType.Line, enmFigureType.LineWithTwist, enmFigureType.PitchAndRoll, enmFigureType.Grid, enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.AngleCalsariaSCS };
+			enmFigureType[] lstFamilies = { enmFigureType.Line, enmFigureType.LineWithTwist, enmFigureType.PitchAndRoll, enmFigureType.MeasuringBeamWithFixedSupportPoints, enmFigureType.Grid, enmFigureType.GridUnionJack,
+				enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.Squareness, enmFigureType.AngleCalsariaSCS, enmFigureType.GuideWay };
 			foreach (DataRow dr in dt.Rows)
 			{
 				enmFigureType figureType = (enmFigureType)Convert.ToInt16(dr["figure_type"]);
-				// the delivered rows of the measuring beam (reference steps), the union jack grid
-				// (diagonal steps), the squareness angles (reference line position), the guideways
-				// (guideway type) and the coplanarity figures do not yet carry what these figures need
-				if (!lstFamilies.Contains(figureType))
+				// a coplanarity figure does not build the steps of its child figures
+				if (figureType == enmFigureType.ComplexFigure)
 					continue;
 				enmReferenceLinePosition position = (enmReferenceLinePosition)Convert.ToInt16(dr["reference_line_position"]);
 				CFigure objTemplate = CFigure.Create(figureType, objMeasurement, dr, db.Connection, position);
@@ -128,12 +127,14 @@ namespace Calsaria.Tests
 		}
 	
 		/// <summary>
-		/// A measurement of the line with the description that saving asks for, saved
+		/// A measurement of the line with the description that saving asks for, saved as the
+		/// result window saves it, without its questions
 		/// </summary>
 		private static CMeasurement NewSavedMeasurement(string strName)
 		{
 			Assert.True(new CDatabase().UpdateDatabase());
-			CUser objUser = new CUser("Ada", "User" + Guid.NewGuid().ToString("N").Substring(0, 8), Guid.NewGuid().ToString());
+			// a new user as the user dialog adds one
+			CUser objUser = new CUser { FirstName = "Ada", LastName = "User" + Guid.NewGuid().ToString("N").Substring(0, 8) };
 			Assert.True(objUser.Save());
 			CMeasurement objMeasurement = new CMeasurement();
 			objMeasurement.User = objUser;
@@ -145,7 +146,7 @@ namespace Calsaria.Tests
 			return objMeasurement;
 		}
 
-		[Fact(Skip = "the SQL Server Compact stand-in refuses the nested transaction that saving a figure opens on the measurement's connection")]
+		[Fact]
 		public void MeasurementIsSavedLoadedAndDeleted()
 		{
 			CMeasurement objMeasurement = NewSavedMeasurement("saved line");
