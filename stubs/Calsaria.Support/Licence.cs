@@ -18,13 +18,11 @@ namespace Calsaria.Support.Licence
 	/// <summary>A protection that can be asked whether the program is licensed.</summary>
 	public abstract class LicenceBase
 	{
-		protected string strLicenceDirectory;
 		protected string strProductName;
 		protected string strStatusMessage = "";
 
 		protected LicenceBase(string strLicenceDirectory, string strProductName)
 		{
-			this.strLicenceDirectory = strLicenceDirectory;
 			this.strProductName = strProductName;
 		}
 
@@ -59,15 +57,11 @@ namespace Calsaria.Support.Licence
 	/// <summary>Licence held on a Dinkey Pro dongle.</summary>
 	public class DinkeyDonglePro : LicenceBase
 	{
-		private int intProductCode;
-		private string strCompany;
 		private string strModule;
 
 		public DinkeyDonglePro(string strLicenceDirectory, string strProductName, int intProductCode, string strCompany, string strModule)
 			: base(strLicenceDirectory, strProductName)
 		{
-			this.intProductCode = intProductCode;
-			this.strCompany = strCompany;
 			this.strModule = strModule;
 		}
 
@@ -82,13 +76,11 @@ namespace Calsaria.Support.Licence
 	/// <summary>Licence held by the CopyMinder protection in the licence directory.</summary>
 	public class CopyMinder : LicenceBase
 	{
-		private string strKeyPrefix;
 		private string strProductId;
 
 		public CopyMinder(string strLicenceDirectory, string strProductName, string strKeyPrefix, string strProductId)
 			: base(strLicenceDirectory, strProductName)
 		{
-			this.strKeyPrefix = strKeyPrefix;
 			this.strProductId = strProductId;
 		}
 

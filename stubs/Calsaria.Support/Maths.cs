@@ -162,17 +162,10 @@ namespace Calsaria.Support.Maths
 	/// Minimum zone reference after ISO 1101: the line (or plane) for which the band between the
 	/// highest and the lowest deviation is smallest, i.e. the straightness (flatness). The fit
 	/// starts from the coefficients of the least squares fit. The reference lies in the middle of
-	/// the zone, so the deviations run from -Zone/2 to +Zone/2.
+	/// the zone, so the deviations run from minus to plus half its width.
 	/// </summary>
 	public class CISO1101 : CReferenceGeometry
 	{
-		private double dblZone;
-
-		/// <summary>
-		/// Width of the minimum zone (straightness or flatness)
-		/// </summary>
-		public double Zone { get { return dblZone; } }
-
 		public CISO1101(double dblA, double dblB, double dblC) : base(dblA, dblB, dblC) { }
 
 		public CISO1101(double[] x, double[] y, int intCount, double dblStartA, double dblStartB)
@@ -194,7 +187,6 @@ namespace Calsaria.Support.Maths
 			dblB = b;
 			dblA = (dblMin + dblMax) / 2;
 			dblC = 0;
-			dblZone = dblMax - dblMin;
 		}
 
 		public CISO1101(double[] x, double[] y, double[] z, int intCount, double dblStartA, double dblStartB, double dblStartC)
@@ -221,7 +213,6 @@ namespace Calsaria.Support.Maths
 			dblA = (dblMin + dblMax) / 2;
 			dblB = qBest;
 			dblC = -pBest;
-			dblZone = dblMax - dblMin;
 		}
 
 		private static double Span(double[] v, int n)

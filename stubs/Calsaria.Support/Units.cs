@@ -18,8 +18,6 @@ namespace Calsaria.Support.Units
 
 		public static Angle FromDegrees(double dblDegrees) { return new Angle(dblDegrees * Math.PI / 180.0); }
 
-		public override string ToString() { return Value.ToString(CultureInfo.CurrentCulture); }
-
 		/// <summary>
 		/// Text of an angle given in radians, shown in unit. dblFactor multiplies the converted value,
 		/// blnForcePlusSign writes a '+' before positive values, blnKeepSign = false writes the
@@ -71,12 +69,12 @@ namespace Calsaria.Support.Units
 		Arcminute = 2,
 		Arcsecond = 3,
 		Gon = 4,
-		Milligon = 5,
+		mgon = 5,
 		MilliRadian = 6,
 		MicroRadian = 7,
 		MilliDegree = 8,
-		MicroDegree = 9,
-		NanoDegree = 10,
+		udeg = 9,
+		ndeg = 10,
 		MillimeterPerMeter = 11,
 		MicrometerPerMeter = 12,
 		/// <summary>Mil of 1/6000 turn.</summary>
@@ -106,7 +104,6 @@ namespace Calsaria.Support.Units
 		Second = Arcsecond,
 		RadianSeconds = Arcsecond,
 		gon = Gon,
-		mgon = Milligon,
 		Millirad = MilliRadian,
 		mrad = MilliRadian,
 		Mrad = MilliRadian,
@@ -115,8 +112,6 @@ namespace Calsaria.Support.Units
 		Microrad = MicroRadian,
 		urad = MicroRadian,
 		Urad = MicroRadian,
-		udeg = MicroDegree,
-		ndeg = NanoDegree,
 		MmPerM = MillimeterPerMeter,
 		UMeterPerM = MicrometerPerMeter,
 		MicroMeterPerMeter = MicrometerPerMeter,
@@ -125,7 +120,7 @@ namespace Calsaria.Support.Units
 	public static class AngleUnitExtensionMethods
 	{
 		/// <summary>Radians in one unit.</summary>
-		public static double GetFactor(this AngleUnit unit)
+		private static double GetFactor(this AngleUnit unit)
 		{
 			switch (unit)
 			{
@@ -135,12 +130,12 @@ namespace Calsaria.Support.Units
 				case AngleUnit.Arcminute: return Math.PI / 180.0 / 60.0;
 				case AngleUnit.Arcsecond: return Math.PI / 180.0 / 3600.0;
 				case AngleUnit.Gon: return Math.PI / 200.0;
-				case AngleUnit.Milligon: return Math.PI / 200.0 / 1000.0;
+				case AngleUnit.mgon: return Math.PI / 200.0 / 1000.0;
 				case AngleUnit.MilliRadian: return 1e-3;
 				case AngleUnit.MicroRadian: return 1e-6;
 				case AngleUnit.MilliDegree: return Math.PI / 180.0 * 1e-3;
-				case AngleUnit.MicroDegree: return Math.PI / 180.0 * 1e-6;
-				case AngleUnit.NanoDegree: return Math.PI / 180.0 * 1e-9;
+				case AngleUnit.udeg: return Math.PI / 180.0 * 1e-6;
+				case AngleUnit.ndeg: return Math.PI / 180.0 * 1e-9;
 				case AngleUnit.MillimeterPerMeter: return 1e-3;
 				case AngleUnit.MicrometerPerMeter: return 1e-6;
 				case AngleUnit.Mil: return 2.0 * Math.PI / 6000.0;
@@ -184,12 +179,12 @@ namespace Calsaria.Support.Units
 				case AngleUnit.Arcminute: return "'";
 				case AngleUnit.Arcsecond: return "\"";
 				case AngleUnit.Gon: return "gon";
-				case AngleUnit.Milligon: return "mgon";
+				case AngleUnit.mgon: return "mgon";
 				case AngleUnit.MilliRadian: return "mrad";
 				case AngleUnit.MicroRadian: return "µrad";
 				case AngleUnit.MilliDegree: return "m°";
-				case AngleUnit.MicroDegree: return "µ°";
-				case AngleUnit.NanoDegree: return "n°";
+				case AngleUnit.udeg: return "µ°";
+				case AngleUnit.ndeg: return "n°";
 				case AngleUnit.MillimeterPerMeter: return "mm/m";
 				case AngleUnit.MicrometerPerMeter: return "µm/m";
 				case AngleUnit.Mil: return "mil";
@@ -208,7 +203,7 @@ namespace Calsaria.Support.Units
 		Centimeter = 1,
 		Millimeter = 2,
 		Micrometer = 3,
-		Nanometer = 4,
+		nm = 4,
 		Inch = 5,
 		ThousandthOfAnInch = 6,
 		/// <summary>Ten-thousandth of an inch.</summary>
@@ -222,7 +217,6 @@ namespace Calsaria.Support.Units
 		mm = Millimeter,
 		um = Micrometer,
 		ThousandthOfAMillimeter = Micrometer,
-		nm = Nanometer,
 		inch = Inch,
 		USInch = Inch,
 		Mil = ThousandthOfAnInch,
@@ -232,7 +226,7 @@ namespace Calsaria.Support.Units
 	public static class LengthUnitExtensionMethods
 	{
 		/// <summary>Meters in one unit.</summary>
-		public static double GetFactor(this LengthUnit unit)
+		private static double GetFactor(this LengthUnit unit)
 		{
 			switch (unit)
 			{
@@ -240,7 +234,7 @@ namespace Calsaria.Support.Units
 				case LengthUnit.Centimeter: return 1e-2;
 				case LengthUnit.Millimeter: return 1e-3;
 				case LengthUnit.Micrometer: return 1e-6;
-				case LengthUnit.Nanometer: return 1e-9;
+				case LengthUnit.nm: return 1e-9;
 				case LengthUnit.Inch: return 0.0254;
 				case LengthUnit.ThousandthOfAnInch: return 0.0254e-3;
 				case LengthUnit.Millidot: return 0.0254e-4;
@@ -269,7 +263,7 @@ namespace Calsaria.Support.Units
 				case LengthUnit.Centimeter: return "cm";
 				case LengthUnit.Millimeter: return "mm";
 				case LengthUnit.Micrometer: return "µm";
-				case LengthUnit.Nanometer: return "nm";
+				case LengthUnit.nm: return "nm";
 				case LengthUnit.Inch: return "in";
 				case LengthUnit.ThousandthOfAnInch: return "mil";
 				case LengthUnit.Millidot: return "tenth";
@@ -298,7 +292,7 @@ namespace Calsaria.Support.Units
 			{
 				bool blnFound = false;
 				foreach (LengthUnit candidate in new[] { LengthUnit.Meter, LengthUnit.Centimeter, LengthUnit.Millimeter,
-					LengthUnit.Micrometer, LengthUnit.Nanometer, LengthUnit.Inch, LengthUnit.ThousandthOfAnInch,
+					LengthUnit.Micrometer, LengthUnit.nm, LengthUnit.Inch, LengthUnit.ThousandthOfAnInch,
 					LengthUnit.Millidot, LengthUnit.MillionthOfAnInch })
 				{
 					if (candidate.GetPostfix() == strPostfix || (strPostfix == "um" && candidate == LengthUnit.Micrometer))
@@ -393,11 +387,11 @@ namespace Calsaria.Support.Units
 
 		public UnitFormatSettings(FormatMode mode, int intTrailingDigits) : this(1, intTrailingDigits, true) { }
 
-		public int LeadingDigits { get; set; }
+		private int LeadingDigits { get; set; }
 
 		public int TrailingDigits { get; set; }
 
-		public bool ShowTrailingZeros { get; set; }
+		private bool ShowTrailingZeros { get; set; }
 
 		/// <summary>The .NET number format, e.g. "0.000" for 1;3;true.</summary>
 		public string FormatString

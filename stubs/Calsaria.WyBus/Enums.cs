@@ -8,7 +8,6 @@ namespace Calsaria.WyBus
 	public enum WyBusLogLevel
 	{
 		Trace,
-		Debug,
 		Info,
 		Warning,
 		Error
@@ -17,8 +16,7 @@ namespace Calsaria.WyBus
 	/// <summary>How the bus finds its interfaces.</summary>
 	public enum PortDetectionType
 	{
-		Auto,
-		Manual
+		Auto
 	}
 
 	/// <summary>Protocol spoken in a scan range.</summary>
@@ -67,8 +65,6 @@ namespace Calsaria.WyBus
 	/// <summary>Key pressed on a device of the bus.</summary>
 	public enum WyBusKeyType
 	{
-		Zapper,
-		Function
 	}
 
 	/// <summary>Values that a sampling collects.</summary>
@@ -82,8 +78,7 @@ namespace Calsaria.WyBus
 	/// <summary>State of a licence stored on a bus device.</summary>
 	public enum WyBusLicenseState
 	{
-		CL_NOT_LICENSED,
-		CL_EXPIRED,
-		CL_OK
+		// not 0: a licence state that was never read is not CL_OK
+		CL_OK = 2
 	}
 }

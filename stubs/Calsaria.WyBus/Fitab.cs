@@ -1,24 +1,21 @@
 // Stand-in for the device bus library (Calsaria.WyBus, hardware not served): Fitab, the
-// straight line y = A + B x fitted to points by least squares.
+// slope B of the straight line fitted to points by least squares.
 using System;
 
 namespace Calsaria.WyBus
 {
 	public class Fitab
 	{
-		/// <summary>Intercept.</summary>
-		public double A { get; private set; }
 		/// <summary>Slope; NaN when fewer than two distinct x values are given.</summary>
 		public double B { get; private set; }
 
 		public Fitab(double[] dblX, double[] dblY)
 		{
 			int n = Math.Min(dblX.Length, dblY.Length);
-			double sx = 0, sy = 0;
+			double sx = 0;
 			for (int i = 0; i < n; i++)
 			{
 				sx += dblX[i];
-				sy += dblY[i];
 			}
 			double mx = sx / n;
 			double st2 = 0, b = 0;
@@ -29,7 +26,6 @@ namespace Calsaria.WyBus
 				b += t * dblY[i];
 			}
 			B = st2 > 0 ? b / st2 : double.NaN;
-			A = (sy - sx * B) / n;
 		}
 	}
 }

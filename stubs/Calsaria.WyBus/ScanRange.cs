@@ -10,10 +10,10 @@ namespace Calsaria.WyBus
 	/// </summary>
 	public class ScanRange
 	{
-		public byte MinAddress { get; private set; }
-		public byte MaxAddress { get; private set; }
-		public WyBusProtocolType Protocol { get; private set; }
-		public string[] URLs { get; private set; }
+		private readonly byte MinAddress;
+		private readonly byte MaxAddress;
+		private readonly WyBusProtocolType Protocol;
+		private readonly string[] URLs;
 
 		public ScanRange(byte bytMinAddress, byte bytMaxAddress, WyBusProtocolType enmProtocol, params string[] strURLs)
 		{

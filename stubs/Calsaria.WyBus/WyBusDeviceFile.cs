@@ -18,9 +18,6 @@ namespace Calsaria.WyBus
 {
 	public static class WyBusDeviceFile
 	{
-		public const string C_SETTING_NAME = "WYBUS_DEVICES";
-		public const string C_DEFAULT_INTERFACE = "usb://1";
-
 		/// <summary>Device type codes of the bus; display devices carry a true.</summary>
 		private static readonly Dictionary<string, KeyValuePair<int, bool>> dicDeviceTypes =
 			new Dictionary<string, KeyValuePair<int, bool>>(StringComparer.OrdinalIgnoreCase)
@@ -48,7 +45,7 @@ namespace Calsaria.WyBus
 		{
 			get
 			{
-				string strFile = Environment.GetEnvironmentVariable(C_SETTING_NAME);
+				string strFile = Environment.GetEnvironmentVariable("WYBUS_DEVICES");
 				return string.IsNullOrEmpty(strFile) ? null : strFile;
 			}
 		}
@@ -107,7 +104,7 @@ namespace Calsaria.WyBus
 					foreach (string strValue in strFields[3].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
 						lstReadings.Add(double.Parse(strValue, NumberStyles.Float, CultureInfo.InvariantCulture));
 
-					string strURL = strFields.Length > 4 && strFields[4].Trim().Length > 0 ? strFields[4].Trim() : C_DEFAULT_INTERFACE;
+					string strURL = strFields.Length > 4 && strFields[4].Trim().Length > 0 ? strFields[4].Trim() : "usb://1";
 					WyBusInterface objInterface;
 					if (!dicInterfaces.TryGetValue(strURL, out objInterface))
 						dicInterfaces[strURL] = objInterface = new WyBusInterface(strURL);

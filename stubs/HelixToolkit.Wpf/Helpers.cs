@@ -53,7 +53,7 @@ namespace HelixToolkit.Wpf
     /// <summary>Attached name of 3D objects.</summary>
     public static class AttachedProperties
     {
-        public static readonly DependencyProperty NameProperty = DependencyProperty.RegisterAttached("Name", typeof(string), typeof(AttachedProperties), new PropertyMetadata(null));
+        private static readonly DependencyProperty NameProperty = DependencyProperty.RegisterAttached("Name", typeof(string), typeof(AttachedProperties), new PropertyMetadata(null));
 
         public static void SetName(this DependencyObject objTarget, string strName)
         {

@@ -22,75 +22,54 @@ namespace HelixToolkit.Wpf
     /// <summary>Visual drawn in screen space (lines, points); keeps its points, colour and thickness.</summary>
     public abstract class ScreenSpaceVisual3D : RenderingModelVisual3D
     {
-        public static readonly DependencyProperty ColorProperty = Dp.Register<ScreenSpaceVisual3D, Color>("Color", Colors.Black);
-        public static readonly DependencyProperty DepthOffsetProperty = Dp.Register<ScreenSpaceVisual3D, double>("DepthOffset", 0.0);
-        public static readonly DependencyProperty PointsProperty = Dp.Register<ScreenSpaceVisual3D, Point3DCollection>("Points", null);
-
         protected ScreenSpaceVisual3D()
         {
+            this.Color = Colors.Black;
             this.Points = new Point3DCollection();
         }
 
-        public Color Color
-        {
-            get { return (Color)this.GetValue(ColorProperty); }
-            set { this.SetValue(ColorProperty, value); }
-        }
+        public Color Color { get; set; }
 
-        public double DepthOffset
-        {
-            get { return (double)this.GetValue(DepthOffsetProperty); }
-            set { this.SetValue(DepthOffsetProperty, value); }
-        }
+        public double DepthOffset { get; set; }
 
-        public Point3DCollection Points
-        {
-            get { return (Point3DCollection)this.GetValue(PointsProperty); }
-            set { this.SetValue(PointsProperty, value); }
-        }
+        public Point3DCollection Points { get; set; }
     }
 
     /// <summary>Visual built from a mesh with front and back material; the mesh is left empty.</summary>
     public abstract class MeshElement3D : ModelVisual3D
     {
-        public static readonly DependencyProperty MaterialProperty = Dp.Register<MeshElement3D, Material>("Material", null);
-        public static readonly DependencyProperty BackMaterialProperty = Dp.Register<MeshElement3D, Material>("BackMaterial", null);
-        public static readonly DependencyProperty FillProperty = Dp.Register<MeshElement3D, Brush>("Fill", null);
-        public static readonly DependencyProperty VisibleProperty = Dp.Register<MeshElement3D, bool>("Visible", true);
+        private Brush bshFill;
 
         protected MeshElement3D()
         {
             this.Content = new GeometryModel3D(new MeshGeometry3D(), null);
+            this.Visible = true;
         }
 
         public Material Material
         {
-            get { return (Material)this.GetValue(MaterialProperty); }
-            set { this.SetValue(MaterialProperty, value); this.Model.Material = value; }
+            get { return this.Model.Material; }
+            set { this.Model.Material = value; }
         }
 
         public Material BackMaterial
         {
-            get { return (Material)this.GetValue(BackMaterialProperty); }
-            set { this.SetValue(BackMaterialProperty, value); this.Model.BackMaterial = value; }
+            get { return this.Model.BackMaterial; }
+            set { this.Model.BackMaterial = value; }
         }
 
         /// <summary>Setting the fill sets the material to a diffuse material of that brush.</summary>
         public Brush Fill
         {
-            get { return (Brush)this.GetValue(FillProperty); }
+            get { return this.bshFill; }
             set
             {
-                this.SetValue(FillProperty, value);
+                this.bshFill = value;
                 this.Material = value == null ? null : new DiffuseMaterial(value);
             }
         }
 
-        public bool Visible
-        {
-            get { return (bool)this.GetValue(VisibleProperty); }
-            set { this.SetValue(VisibleProperty, value); }
-        }
+        public bool Visible { get; set; }
 
         private GeometryModel3D Model
         {

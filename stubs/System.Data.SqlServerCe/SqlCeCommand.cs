@@ -15,13 +15,6 @@ namespace System.Data.SqlServerCe
         private SqlCeTransaction trn;
         private readonly SqlCeParameterCollection prms = new SqlCeParameterCollection();
 
-        public SqlCeCommand() { }
-
-        public SqlCeCommand(string strCommandText)
-        {
-            this.strCommandText = strCommandText;
-        }
-
         public SqlCeCommand(string strCommandText, SqlCeConnection cn)
         {
             this.strCommandText = strCommandText;
@@ -53,8 +46,7 @@ namespace System.Data.SqlServerCe
         public override void Cancel() { }
         public override void Prepare() { }
 
-        public new SqlCeParameter CreateParameter() { return new SqlCeParameter(); }
-        protected override DbParameter CreateDbParameter() { return CreateParameter(); }
+        protected override DbParameter CreateDbParameter() { return new SqlCeParameter(); }
 
         /// <summary>The SQLite text of the command: a table name for TableDirect, else the rewritten T-SQL.</summary>
         internal string SqliteText
@@ -139,26 +131,16 @@ namespace System.Data.SqlServerCe
 
         public override object ExecuteScalar()
         {
-            using (SqlCeDataReader dr = ExecuteReader())
+            using (SqlCeDataReader dr = new SqlCeDataReader(SqlCeData.Load(this, false)))
             {
                 if (dr.Read() && dr.FieldCount > 0) { return dr.GetValue(0); }
                 return null;
             }
         }
 
-        public new SqlCeDataReader ExecuteReader()
-        {
-            return ExecuteReader(CommandBehavior.Default);
-        }
-
-        public new SqlCeDataReader ExecuteReader(CommandBehavior behavior)
-        {
-            return new SqlCeDataReader(SqlCeData.Load(this, false));
-        }
-
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            return ExecuteReader(behavior);
+            return new SqlCeDataReader(SqlCeData.Load(this, false));
         }
 
         /// <summary>Opens a result set; an updatable one writes back to the table the command reads.</summary>

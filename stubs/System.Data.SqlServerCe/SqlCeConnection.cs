@@ -13,8 +13,6 @@ namespace System.Data.SqlServerCe
         private SqliteConnection cnSqlite;
         internal SqlCeTransaction trnCurrent;
 
-        public SqlCeConnection() { }
-
         public SqlCeConnection(string strConnectionString)
         {
             this.strConnectionString = strConnectionString;
@@ -123,14 +121,9 @@ namespace System.Data.SqlServerCe
             return trnCurrent;
         }
 
-        public new SqlCeCommand CreateCommand()
-        {
-            return new SqlCeCommand("", this);
-        }
-
         protected override DbCommand CreateDbCommand()
         {
-            return CreateCommand();
+            return new SqlCeCommand("", this);
         }
 
         protected override void Dispose(bool disposing)

@@ -7,22 +7,9 @@ namespace System.Data.SqlServerCe
 {
     public sealed class SqlCeDataAdapter : DbDataAdapter
     {
-        public SqlCeDataAdapter() { }
-
         public SqlCeDataAdapter(SqlCeCommand cmSelect)
         {
             SelectCommand = cmSelect;
-        }
-
-        public SqlCeDataAdapter(string strSelect, SqlCeConnection cn)
-        {
-            SelectCommand = new SqlCeCommand(strSelect, cn);
-        }
-
-        public new SqlCeCommand SelectCommand
-        {
-            get { return (SqlCeCommand)base.SelectCommand; }
-            set { base.SelectCommand = value; }
         }
     }
 }

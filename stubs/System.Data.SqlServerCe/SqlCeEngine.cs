@@ -7,19 +7,17 @@ namespace System.Data.SqlServerCe
 {
     public class SqlCeEngine : IDisposable
     {
-        public SqlCeEngine() { }
+        private readonly string strConnectionString;
 
         public SqlCeEngine(string strConnectionString)
         {
-            LocalConnectionString = strConnectionString;
+            this.strConnectionString = strConnectionString;
         }
-
-        public string LocalConnectionString { get; set; }
 
         /// <summary>Creates an empty database file; fails if the file is already there.</summary>
         public void CreateDatabase()
         {
-            string strFile = SqlCeConnection.GetDataSource(LocalConnectionString);
+            string strFile = SqlCeConnection.GetDataSource(strConnectionString);
             if (string.IsNullOrEmpty(strFile)) { throw new SqlCeException("The connection string names no data source."); }
             if (File.Exists(strFile)) { throw new SqlCeException("The database file already exists: " + strFile); }
             try

@@ -18,12 +18,6 @@ namespace System.Data.SqlServerCe
 
         public SqlCeParameter() { }
 
-        public SqlCeParameter(string strName, object objValue)
-        {
-            this.strName = strName;
-            this.objValue = objValue;
-        }
-
         public SqlCeParameter(string strName, SqlDbType sqlDbType)
         {
             this.strName = strName;
@@ -33,11 +27,6 @@ namespace System.Data.SqlServerCe
         public SqlCeParameter(string strName, SqlDbType sqlDbType, int intSize) : this(strName, sqlDbType)
         {
             this.intSize = intSize;
-        }
-
-        public SqlCeParameter(string strName, SqlDbType sqlDbType, int intSize, string strSourceColumn) : this(strName, sqlDbType, intSize)
-        {
-            SourceColumn = strSourceColumn;
         }
 
         public SqlDbType SqlDbType
@@ -153,33 +142,6 @@ namespace System.Data.SqlServerCe
         {
             lst.Add(prm);
             return prm;
-        }
-
-        public SqlCeParameter Add(string strName, SqlDbType sqlDbType)
-        {
-            return Add(new SqlCeParameter(strName, sqlDbType));
-        }
-
-        public SqlCeParameter Add(string strName, SqlDbType sqlDbType, int intSize)
-        {
-            return Add(new SqlCeParameter(strName, sqlDbType, intSize));
-        }
-
-        public SqlCeParameter AddWithValue(string strName, object objValue)
-        {
-            return Add(new SqlCeParameter(strName, objValue));
-        }
-
-        public new SqlCeParameter this[int index]
-        {
-            get { return lst[index]; }
-            set { lst[index] = value; }
-        }
-
-        public new SqlCeParameter this[string strName]
-        {
-            get { return lst[IndexOf(strName)]; }
-            set { lst[IndexOf(strName)] = value; }
         }
 
         public override int Add(object value)

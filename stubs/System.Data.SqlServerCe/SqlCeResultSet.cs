@@ -56,9 +56,7 @@ namespace System.Data.SqlServerCe
 
         public override bool HasRows { get { return blnRowsLoaded ? dt.Rows.Count > 0 : blnHasRows; } }
 
-        public bool Updatable { get { return (options & ResultSetOptions.Updatable) != 0; } }
-
-        public bool Scrollable { get { return (options & ResultSetOptions.Scrollable) != 0; } }
+        private bool Updatable { get { return (options & ResultSetOptions.Updatable) != 0; } }
 
         public override bool Read()
         {
@@ -73,14 +71,6 @@ namespace System.Data.SqlServerCe
             setChanged.Clear();
             intRow = 0;
             return dt.Rows.Count > 0;
-        }
-
-        public bool ReadLast()
-        {
-            EnsureRows();
-            setChanged.Clear();
-            intRow = dt.Rows.Count - 1;
-            return intRow >= 0;
         }
 
         #region write the current row
@@ -106,8 +96,6 @@ namespace System.Data.SqlServerCe
         public void SetDecimal(int ordinal, decimal value) { SetValue(ordinal, value); }
         public void SetString(int ordinal, string value) { SetValue(ordinal, value); }
         public void SetDateTime(int ordinal, DateTime value) { SetValue(ordinal, value); }
-        public void SetGuid(int ordinal, Guid value) { SetValue(ordinal, value); }
-        public void SetDBNull(int ordinal) { SetValue(ordinal, DBNull.Value); }
 
         public void SetBytes(int ordinal, long fieldOffset, byte[] buffer, int bufferOffset, int length)
         {
@@ -154,11 +142,6 @@ namespace System.Data.SqlServerCe
         public SqlCeUpdatableRecord CreateRecord()
         {
             return new SqlCeUpdatableRecord(dt);
-        }
-
-        public void Insert(SqlCeUpdatableRecord record)
-        {
-            Insert(record, DbInsertOptions.PositionOnInsertedRow);
         }
 
         /// <summary>
@@ -255,8 +238,6 @@ namespace System.Data.SqlServerCe
             set { SetValue(GetOrdinal(name), value); }
         }
 
-        public object GetValue(int ordinal) { return aValues[ordinal]; }
-
         public void SetValue(int ordinal, object value)
         {
             aValues[ordinal] = SqlCeData.ToType(value, dt.Columns[ordinal].DataType);
@@ -267,19 +248,9 @@ namespace System.Data.SqlServerCe
         public void SetByte(int ordinal, byte value) { SetValue(ordinal, value); }
         public void SetInt16(int ordinal, short value) { SetValue(ordinal, value); }
         public void SetInt32(int ordinal, int value) { SetValue(ordinal, value); }
-        public void SetInt64(int ordinal, long value) { SetValue(ordinal, value); }
         public void SetDouble(int ordinal, double value) { SetValue(ordinal, value); }
         public void SetDecimal(int ordinal, decimal value) { SetValue(ordinal, value); }
         public void SetString(int ordinal, string value) { SetValue(ordinal, value); }
         public void SetDateTime(int ordinal, DateTime value) { SetValue(ordinal, value); }
-        public void SetGuid(int ordinal, Guid value) { SetValue(ordinal, value); }
-        public void SetDBNull(int ordinal) { SetValue(ordinal, DBNull.Value); }
-
-        public void SetBytes(int ordinal, long fieldOffset, byte[] buffer, int bufferOffset, int length)
-        {
-            byte[] a = new byte[fieldOffset + length];
-            if (buffer != null) { Array.Copy(buffer, bufferOffset, a, fieldOffset, length); }
-            SetValue(ordinal, a);
-        }
     }
 }

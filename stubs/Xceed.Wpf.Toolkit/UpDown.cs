@@ -1,7 +1,6 @@
 // Stand-in for Xceed.Wpf.Toolkit (WPF controls, not served): the numeric up-down controls that
 // the App's XAML and code use (IntegerUpDown, DoubleUpDown), with only the members they call.
 using System;
-using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -55,21 +54,6 @@ namespace Xceed.Wpf.Toolkit.Primitives
 			}
 		}
 
-		/// <summary>The value as text in FormatString.</summary>
-		public string Text
-		{
-			get { return value.HasValue ? ((IFormattable)value.Value).ToString(FormatString, CultureInfo.CurrentCulture) : ""; }
-		}
-
-		/// <summary>Steps the value up by Increment; an empty value starts at Minimum or zero.</summary>
-		public void StepUp() { Value = Add(value ?? minimum ?? default(T), Increment ?? One, 1); }
-
-		public void StepDown() { Value = Add(value ?? minimum ?? default(T), Increment ?? One, -1); }
-
-		protected abstract T One { get; }
-
-		protected abstract T Add(T a, T b, int intSign);
-
 		private T? Clamp(T? v)
 		{
 			if (!v.HasValue) return v;
@@ -87,13 +71,9 @@ namespace Xceed.Wpf.Toolkit
 
 	public class IntegerUpDown : UpDownBase<int>
 	{
-		protected override int One { get { return 1; } }
-		protected override int Add(int a, int b, int intSign) { return a + intSign * b; }
 	}
 
 	public class DoubleUpDown : UpDownBase<double>
 	{
-		protected override double One { get { return 1; } }
-		protected override double Add(double a, double b, int intSign) { return a + intSign * b; }
 	}
 }
