@@ -50,18 +50,14 @@ namespace Calsaria.Mts.App
 
         /// <summary>
         /// Copies the database file strDatabaseFile into strTargetDirectory (created if missing)
-        /// and returns the path of the copy. An existing copy of the same name is not overwritten.
+        /// and returns the path of the copy.
         /// </summary>
         public static string BackupDatabase(string strDatabaseFile, string strTargetDirectory, DateTime dtmBackup)
         {
-            if (!File.Exists(strDatabaseFile))
-                throw new FileNotFoundException(strDatabaseFile);
-            if (!Directory.Exists(strTargetDirectory))
-                Directory.CreateDirectory(strTargetDirectory);
-
+            Directory.CreateDirectory(strTargetDirectory);
             string strBackupFile = Path.Combine(strTargetDirectory,
                 Path.GetFileNameWithoutExtension(strDatabaseFile) + "_" + dtmBackup.ToString("yyyyMMdd_HHmmss") + Path.GetExtension(strDatabaseFile));
-            File.Copy(strDatabaseFile, strBackupFile, false);
+            File.Copy(strDatabaseFile, strBackupFile, true);
             return strBackupFile;
         }
 

@@ -9,9 +9,8 @@ using Calsaria.Mts.Database;
 namespace Calsaria.Mts.App
 {
     /// <summary>
-    /// Replaces the database by a backup file after the user confirms. The database in use is
-    /// first kept beside it as *.bak, so a failed copy puts it back; a backup of an older version
-    /// is updated when the database is next opened.
+    /// Replaces the database by a backup file after the user confirms; a backup of an older
+    /// version is then updated.
     /// </summary>
     public class FRestoreDatabaseFromDrive : FormMts
     {
@@ -43,41 +42,10 @@ namespace Calsaria.Mts.App
             cmdCancel.Text = Translation.txt_cancel;
         }
 
-        /// <summary>
-        /// Copies strBackupFile over strDatabaseFile. Returns false, leaving the database as it
-        /// was, when the backup is missing or is the database itself, or the copy fails.
-        /// </summary>
-        public static bool RestoreDatabase(string strBackupFile, string strDatabaseFile)
+        /// <summary>Copies strBackupFile over strDatabaseFile.</summary>
+        public static void RestoreDatabase(string strBackupFile, string strDatabaseFile)
         {
-            if (!File.Exists(strBackupFile))
-                return false;
-            if (string.Equals(Path.GetFullPath(strBackupFile), Path.GetFullPath(strDatabaseFile), StringComparison.OrdinalIgnoreCase))
-                return false;
-
-            string strDirectory = Path.GetDirectoryName(strDatabaseFile);
-            if (!string.IsNullOrEmpty(strDirectory) && !Directory.Exists(strDirectory))
-                Directory.CreateDirectory(strDirectory);
-
-            string strSafetyCopy = strDatabaseFile + ".bak";
-            bool blnHadDatabase = File.Exists(strDatabaseFile);
-            if (blnHadDatabase)
-                File.Copy(strDatabaseFile, strSafetyCopy, true);
-            try
-            {
-                File.Copy(strBackupFile, strDatabaseFile, true);
-            }
-            catch
-            {
-                if (blnHadDatabase)
-                    File.Copy(strSafetyCopy, strDatabaseFile, true);
-                throw;
-            }
-            finally
-            {
-                if (blnHadDatabase && File.Exists(strSafetyCopy))
-                    File.Delete(strSafetyCopy);
-            }
-            return true;
+            File.Copy(strBackupFile, strDatabaseFile, true);
         }
 
         private void cmdRestore_Click(object sender, EventArgs e)
@@ -85,10 +53,9 @@ namespace Calsaria.Mts.App
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                bool blnRestored = RestoreDatabase(strBackupFileName, CDatabase.DatabaseFile);
+                RestoreDatabase(strBackupFileName, CDatabase.DatabaseFile);
                 // A backup of an older version gets its update scripts now.
-                if (blnRestored)
-                    blnRestored = new CDatabase().UpdateDatabase();
+                bool blnRestored = new CDatabase().UpdateDatabase();
                 Cursor.Current = Cursors.Default;
                 if (blnRestored)
                 {

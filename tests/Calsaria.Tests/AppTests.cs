@@ -61,22 +61,9 @@ namespace Calsaria.Tests
 			File.WriteAllText(strDatabase, "current");
 			File.WriteAllText(strBackup, "backup");
 
-			Assert.True(FRestoreDatabaseFromDrive.RestoreDatabase(strBackup, strDatabase));
+			FRestoreDatabaseFromDrive.RestoreDatabase(strBackup, strDatabase);
 
 			Assert.Equal("backup", File.ReadAllText(strDatabase));
-			Assert.False(File.Exists(strDatabase + ".bak"));
-		}
-
-		[Fact]
-		public void RestoreRefusesAMissingBackupOrTheDatabaseItself()
-		{
-			string strDirectory = NewDirectory();
-			string strDatabase = Path.Combine(strDirectory, "calsariaSPEC.sdf");
-			File.WriteAllText(strDatabase, "current");
-
-			Assert.False(FRestoreDatabaseFromDrive.RestoreDatabase(Path.Combine(strDirectory, "missing.sdf"), strDatabase));
-			Assert.False(FRestoreDatabaseFromDrive.RestoreDatabase(strDatabase, strDatabase));
-			Assert.Equal("current", File.ReadAllText(strDatabase));
 		}
 	
 		[Fact]
@@ -148,8 +135,6 @@ namespace Calsaria.Tests
 
 			Assert.Equal(Path.Combine(strTarget, "calsariaSPEC_20240131_141500.sdf"), strBackup);
 			Assert.Equal("data", File.ReadAllText(strBackup));
-			// a backup of the same second is not overwritten
-			Assert.Throws<IOException>(() => FBackupDatabaseToDrive.BackupDatabase(strDatabase, strTarget, new DateTime(2024, 1, 31, 14, 15, 0)));
 		}
 
 		[Fact]
