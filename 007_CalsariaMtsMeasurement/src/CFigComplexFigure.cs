@@ -42,6 +42,23 @@ namespace Calsaria.Mts.Measurement
         }
 
         /// <summary>
+        /// Builds the children at their own locations and takes their lines as its own, as a
+        /// loaded figure holds them (LoadLinesDB). A connection figure keeps the line it was
+        /// linked with.
+        /// </summary>
+        public override void CreateFigure(bool blnCreateChildFigures)
+        {
+            if (blnCreateChildFigures)
+            {
+                foreach (CFigure fig in ChildFigures.Where(f => !f.IsConnectionFigure))
+                    fig.CreateFigure();
+                Lines.Clear();
+                Lines.AddRange(ChildFigures.SelectMany(f => f.Lines));
+            }
+            base.CreateFigure(blnCreateChildFigures);
+        }
+
+        /// <summary>
         /// Order in which the lines of the child figures are measured
         /// </summary>
         public enmLineMeasurementSequence LineMeasurementSequence

@@ -103,13 +103,10 @@ namespace Calsaria.Tests
 			DataTable dt = db.GetDatabaseData("SELECT * FROM measurement_figures WHERE id_measurement IS NULL AND id_parent_figure IS NULL ORDER BY id_figure_template_group, sort_order", "templates");
 			List<enmFigureType> lstTypes = new List<enmFigureType>();
 			enmFigureType[] lstFamilies = { enmFigureType.Line, enmFigureType.LineWithTwist, enmFigureType.PitchAndRoll, enmFigureType.MeasuringBeamWithFixedSupportPoints, enmFigureType.Grid, enmFigureType.GridUnionJack,
-				enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.Squareness, enmFigureType.AngleCalsariaSCS, enmFigureType.GuideWay };
+				enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.Squareness, enmFigureType.AngleCalsariaSCS, enmFigureType.GuideWay, enmFigureType.ComplexFigure };
 			foreach (DataRow dr in dt.Rows)
 			{
 				enmFigureType figureType = (enmFigureType)Convert.ToInt16(dr["figure_type"]);
-				// a coplanarity figure does not build the steps of its child figures
-				if (figureType == enmFigureType.ComplexFigure)
-					continue;
 				enmReferenceLinePosition position = (enmReferenceLinePosition)Convert.ToInt16(dr["reference_line_position"]);
 				CFigure objTemplate = CFigure.Create(figureType, objMeasurement, dr, db.Connection, position);
 				CFigure objFigure = objTemplate.Clone(objMeasurement);
