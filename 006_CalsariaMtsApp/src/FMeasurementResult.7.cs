@@ -30,8 +30,14 @@ namespace Calsaria.Mts.App
       // measurement's bound and pair lines could not be told apart from the first's.
       this.SetLineTypeForSecondFigure();
       this.objSecondMeasurement.FirstFigure.IsSecondFigure = true;
+      // Section tells the manual fit which of the two merged figures a line came from.
+      foreach (CLine objLine in this.objMeasurement.FirstFigure.Lines)
+        objLine.Section = 1;
       foreach (CLine objLine in this.objSecondMeasurement.FirstFigure.Lines)
+      {
         objLine.IsSecondFigureLine = true;
+        objLine.Section = 2;
+      }
       // Each assessment gets the device set of the figure it came from, since after the merge it
       // sits in the first figure's list.
       foreach (CAssessment objAssessment in this.objSecondMeasurement.FirstFigure.Assessments)

@@ -1585,7 +1585,8 @@ namespace Calsaria.Mts.Measurement
         public enmLineType LineType { get; set; }
 
         /// <summary>
-        /// Section (1 or 2) the line belongs to in a figure measured in two sections; 0 for none
+        /// Which of two merged figures the line came from (1 the first, 2 the second; set by the
+        /// result's merge of two measurements, which is not saved); 0 for none
         /// </summary>
         public int Section { get; set; }
 

@@ -949,6 +949,7 @@ public class ULayout2D : Panel
                 }
 
             case enmRubberBandAction.Assessment:
+            case enmRubberBandAction.AddAssessment:
                 {
                     Cursor = Cursors.Default;
                     break;

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Measurement;
@@ -90,6 +92,56 @@ namespace Calsaria.Tests
 
 			double dblFlatness = fig.Assessments.Single(a => a.AssessmentType == enmAssessmentType.Flatness).AssessmentValues.Single().AssessmentValue;
 			Assert.Equal(dblExpectedMicrometre * 1e-6, dblFlatness, 9);
+		}
+
+		/// <summary>
+		/// The measurement overview driven through its own mouse handlers, as the screen drives it
+		/// </summary>
+		private class Overview : UMeasurementLayout2D
+		{
+			public void Drag(Point ptFrom, Point ptTo)
+			{
+				OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, ptFrom.X, ptFrom.Y, 0));
+				OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, ptTo.X, ptTo.Y, 0));
+				OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, ptTo.X, ptTo.Y, 0));
+			}
+		}
+
+		[Fact]
+		public void FiguresMergedWithTheOverviewsRubberBandGiveOneComplexFigureWithSteps()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			foreach (double dblY in new[] { 0.0, 0.2 })
+			{
+				CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, objMeasurement);
+				fig.StepCountX = 4;
+				fig.StepDistanceX = 0.1;
+				fig.ObjectLocation.Y = dblY;
+				fig.CreateFigure();
+				objMeasurement.Figures.Add(fig);
+			}
+			using (Overview objOverview = new Overview { Margin = new Padding(80, 50, 10, 55), Size = new Size(600, 400) })
+			{
+				// what FMeasurementLayout waits for: the figures chosen, then the end of linking
+				int intFiguresChosen = 0;
+				bool blnCompleted = false;
+				objOverview.FigureLinkChanged += (s, band) => { if (band != null) intFiguresChosen = band.Figures.Count; };
+				objOverview.FigureLinkingCompleted += (s, e) => blnCompleted = true;
+				objOverview.SetMeasurement(objMeasurement);
+				objOverview.GetImage().Dispose();
+				// the layout menu's Merge, then a band drawn over both figures
+				objOverview.FigureLinkAction = enmRubberBandAction.MergeFigures;
+				objOverview.Drag(new Point(1, 1), new Point(599, 399));
+
+				Assert.Equal(2, intFiguresChosen);
+				Assert.True(blnCompleted);
+			}
+			CFigure figComplex = objMeasurement.Figures.Single();
+			Assert.Equal(enmFigureType.ComplexFigure, figComplex.FigureType);
+			Assert.Equal(2, figComplex.ChildFigures.Count);
+			Assert.All(figComplex.ChildFigures, c => Assert.Equal(4, c.Lines.SelectMany(l => l.Steps).Count()));
+			// the complex figure is measured through the lines of its children
+			Assert.Equal(8, figComplex.Lines.SelectMany(l => l.Steps).Count());
 		}
 
 		[Fact]
