@@ -614,7 +614,7 @@ namespace Calsaria.Mts.Measurement
             {
                 Devices.Config.WyBus.SerialPorts.Add(serialPort.URL);
             }
-            Config.Save();
+            Devices.Config.Save();
         }//SaveConfiguration
         /// <summary>
         /// Closes the Form
