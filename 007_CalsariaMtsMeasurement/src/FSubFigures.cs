@@ -65,9 +65,12 @@ namespace Calsaria.Mts.Measurement
             pgFigure.Refresh();
         }
 
+        /// <summary>
+        /// The layouts call it after a child figure was removed, so the list is read again
+        /// </summary>
         public override void Refresh()
         {
-            pgFigure.Refresh();
+            RefreshGrid();
             base.Refresh();
         }
     }
