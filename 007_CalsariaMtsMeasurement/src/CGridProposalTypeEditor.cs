@@ -7,7 +7,8 @@ namespace Calsaria.Mts.Measurement
 {
     /// <summary>
     /// Opens the proposal dialog of the figure (ShowProposalForm). The dialog sets the steps of
-    /// the figure itself; afterwards the layouts the application registered here are redrawn.
+    /// the figure itself; afterwards the layouts the application registered here are redrawn and
+    /// the property grid commits, so its PropertyValueChanged reaches the layout.
     /// </summary>
     public class CGridProposalTypeEditor : CFigureTypeEditor
     {
@@ -36,7 +37,9 @@ namespace Calsaria.Mts.Measurement
             if (FigureLayout2D != null) FigureLayout2D.Invalidate();
             if (MeasurementLayout2D != null) MeasurementLayout2D.Invalidate();
 
-            return value;
+            // the grid commits only a value other than the one it handed over: a new instance of
+            // the same text makes it set the property and report the change
+            return string.Copy((string)value ?? "");
         }
     }
 }

@@ -99,6 +99,13 @@ namespace Calsaria.Mts.Measurement
                 objFigure.StepCountY = Convert.ToInt16(drv[0]);
                 objFigure.StepDistanceY = Convert.ToDouble(drv[1]);
             }
+            // rebuilt as the U-Jack proposal commits: the margins follow the object size, and a
+            // child figure is rebuilt through its parent
+            objFigure.UpdateFigure = true;
+            if (objFigure.ParentFigure != null)
+                objFigure.ParentFigure.CreateFigure();
+            else
+                objFigure.CreateFigure();
             DialogResult = DialogResult.OK;
         }
     }

@@ -7,8 +7,8 @@ namespace Calsaria.Mts.Measurement
     /// Proposes how a line over a plate is stepped: every step count whose step length, rounded
     /// down to the round step, lies in the range of the measurement base. The feet of the base
     /// stay on the plate (a border of the contact length) unless HasBorder is off.
-    /// Table rows: step count (int), step length, measured length (count * length), offset of
-    /// the first point from the plate edge so the grid is centred.
+    /// Table rows: NrSteps (int), StepLength, Gridsize (count * length), BorderToGrid (offset of
+    /// the first point from the plate edge so the grid is centred).
     /// </summary>
     internal class GridProposal
     {
@@ -46,10 +46,10 @@ namespace Calsaria.Mts.Measurement
             if (dtGridProposal == null || !blnAppend)
             {
                 dtGridProposal = new DataTable("GridProposal");
-                dtGridProposal.Columns.Add("step_count", typeof(int));
-                dtGridProposal.Columns.Add("step_length", typeof(double));
-                dtGridProposal.Columns.Add("distance", typeof(double));
-                dtGridProposal.Columns.Add("first", typeof(double));
+                dtGridProposal.Columns.Add("NrSteps", typeof(int));
+                dtGridProposal.Columns.Add("StepLength", typeof(double));
+                dtGridProposal.Columns.Add("Gridsize", typeof(double));
+                dtGridProposal.Columns.Add("BorderToGrid", typeof(double));
             }
 
             double dblMax = BaselengthMax;
