@@ -6,8 +6,9 @@ using Calsaria.Mts.Controls;
 namespace Calsaria.Mts.Measurement
 {
     /// <summary>
-    /// Dialog to add a user, empty or with a proposed name. OK saves the user as a new one; a
-    /// name that a user has already is refused (CUser.Save tells so).
+    /// Dialog to add a user, empty or with a proposed name, or to edit a saved one. OK saves the
+    /// user, a new one or the edited one; a name that a user has already is refused (CUser.Save
+    /// tells so).
     /// </summary>
     public class FUserNewEdit : FormMts
     {
@@ -80,6 +81,9 @@ namespace Calsaria.Mts.Measurement
             if (strFirstName.Length == 0 && strLastName.Length == 0)
                 return;
 
+            // an edited user is written under its new name (CUser.Save updates a user that has an
+            // id); an unchanged name needs no writing
+            bool blnIsNameChanged = objUser.FirstName != strFirstName || objUser.LastName != strLastName;
             objUser.FirstName = strFirstName;
             objUser.LastName = strLastName;
             if (!objUser.Exists && objUser.Save())
@@ -87,7 +91,7 @@ namespace Calsaria.Mts.Measurement
                 blnIsUserAdded = true;
                 DialogResult = DialogResult.OK;
             }
-            else if (objUser.Exists)
+            else if (objUser.Exists && (!blnIsNameChanged || objUser.Save()))
             {
                 DialogResult = DialogResult.OK;
             }
