@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,6 +13,7 @@ using Microsoft.Reporting.WinForms;
 using System.Data;
 using Calsaria.Support.Licence;
 using Calsaria.Support.Units;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Calsaria.Tests
@@ -246,6 +248,78 @@ namespace Calsaria.Tests
 			CMeasurementDescriptionTemplate tplImported = CMeasurementDescriptionTemplate.GetAllMeasurementDescriptionTemplates().Single(t => t.Name == strName);
 			Assert.Equal("Lathe", tplImported.MachineType);
 			Assert.Equal("ACME", tplImported.Company);
+		}
+
+		/// <summary>The figure the property grid edits, as its grid entry hands it to an editor</summary>
+		private class CFigureContext : ITypeDescriptorContext
+		{
+			public CFigure Figure;
+			public object Instance { get { return Figure; } }
+			public IContainer Container { get { return null; } }
+			public PropertyDescriptor PropertyDescriptor { get { return TypeDescriptor.GetProperties(Figure)["ShowGridProposal"]; } }
+			public bool OnComponentChanging() { return true; }
+			public void OnComponentChanged() { }
+			public object GetService(Type t) { return null; }
+		}
+
+		/// <summary>
+		/// The layout's property grid opens the grid proposal of a grid of 1 m x 0.6 m measured in
+		/// 10 x 6 steps of 0.1 m; the longest proposals, 12 and 7 steps, are chosen and confirmed.
+		/// </summary>
+		[Fact]
+		public void GridProposalRebuildsTheFigureWithTheChosenSteps()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = CFigure.Create(enmFigureType.Grid, enmMeasurementDirection.PosZ, objMeasurement);
+			fig.StepCountX = 10; fig.StepCountY = 6;
+			fig.StepDistanceX = fig.StepDistanceY = 0.1;
+			fig.ObjectLength = 1.0; fig.ObjectWidth = 0.6;
+			fig.CreateFigure();
+			objMeasurement.Figures.Add(fig);
+			string strValue = fig.ShowGridProposal;
+
+			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			tmr.Tick += (s, e) =>
+			{
+				FGridProposal frm = Application.OpenForms.OfType<FGridProposal>().FirstOrDefault();
+				if (frm == null) return;
+				tmr.Stop();
+				foreach (DataGridView dgv in frm.Controls.OfType<DataGridView>())
+					dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[0];
+				frm.AcceptButton.PerformClick();
+			};
+			tmr.Start();
+			object objValue = new CGridProposalTypeEditor().EditValue(new CFigureContext { Figure = fig }, null, strValue);
+			tmr.Dispose();
+
+			// 8 lines of 12 steps along X, 13 lines of 7 steps along Y
+			Assert.Equal(8, fig.Lines.Count(l => l.StepCount == 12));
+			Assert.Equal(13, fig.Lines.Count(l => l.StepCount == 7));
+			Assert.Equal(21, fig.Lines.Count);
+			// the grid commits only a value that is not the one it handed over
+			Assert.NotSame(strValue, objValue);
+		}
+
+		/// <summary>The description window's edit button hands the chosen user to the user dialog.</summary>
+		[Fact]
+		public void EditedUserIsReadBackWithItsNewName()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			string strLastName = "User" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			CUser objUser = new CUser { FirstName = "Ada", LastName = strLastName };
+			Assert.True(objUser.Save());
+
+			using (FUserNewEdit frm = new FUserNewEdit(new CUser(objUser.ID.Value)))
+			{
+				frm.Show();
+				frm.Controls.OfType<TextBox>().First().Text = "Grace";
+				frm.AcceptButton.PerformClick();
+				Assert.Equal(DialogResult.OK, frm.DialogResult);
+			}
+
+			CUser objRead = new CUser(objUser.ID.Value);
+			Assert.Equal("Grace", objRead.FirstName);
+			Assert.Equal(strLastName, objRead.LastName);
 		}
 	}
 }
