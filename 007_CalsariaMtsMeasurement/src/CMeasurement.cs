@@ -2157,7 +2157,7 @@ namespace Calsaria.Mts.Measurement
 									//user confirmed to change angle unit
 									Config.GeneralSettings.AngleUnit = SUnit.AngleUnit.Degree;
 									//save the setting to database
-									Config.Save();
+									Devices.Config.Save();
 								}
 							}
 						}

@@ -802,19 +802,17 @@ namespace Calsaria.Mts.Measurement
 
     #region AngleUnit
 
-    [ConfigurationPropertyAttribute("angle_unit", DefaultValue = "MilliMeterPerMeter", IsRequired = false)]
+    // the one global angle unit is a setting of the devices part, which the program reads
     public AngleUnit AngleUnit
     {
-      get { return (AngleUnit)this["angle_unit"]; }
-      set { this["angle_unit"] = value; }
+      get { return Devices.Config.GeneralSettings.AngleUnit; }
+      set { Devices.Config.GeneralSettings.AngleUnit = value; }
     }
 
-    [ConfigurationPropertyAttribute("angle_unit_format", DefaultValue = "1;3;true", IsRequired = false)]
-    [TypeConverter(typeof(UnitFormatTypeConverter))]
     public UnitFormatSettings AngleUnitFormat
     {
-      get { return (UnitFormatSettings)this["angle_unit_format"]; }
-      set { this["angle_unit_format"] = value; }
+      get { return Devices.Config.GeneralSettings.AngleUnitFormat; }
+      set { Devices.Config.GeneralSettings.AngleUnitFormat = value; }
     }
 
     [ConfigurationPropertyAttribute("csv_measurement_direction_unit", DefaultValue = "Radian", IsRequired = false)]
