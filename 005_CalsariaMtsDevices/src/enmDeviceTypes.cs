@@ -12,20 +12,17 @@ namespace Calsaria.Mts.Devices
         Unspecified,
         Inclinometer,
         Laser,
-        AutoCollimator,
-        TerminalInput,
+        TerminalInput = 4,     // the numbers of the created kinds stand as saved with the figure devices
         Idle,
         Autocollimator,
         AutoCollimationTelescope,
         AngleTransducerHDA,
         AXES3,
-        BubbleLevel,
         CalsariaLEVEL,
         Criterion,
         CrossLaser,
         EPSU,
         LaserMSR,
-        Ls,
         MeasurementCardReader,
         MeasuringBeam,
         OptiSurface,
@@ -40,11 +37,17 @@ namespace Calsaria.Mts.Devices
         SE50M,
         SE50MS,
         SEXXXM,
-        Simulator,
         TCP_IP,
-        TERMINAL_INPUT,
-        Virtual,
-        WBUSMS
+        WBUSMS,
+
+        // further names the code gives the kinds the devices are created as: a laser, the
+        // inclinometers (which need the reversal measurement) and the typed-in values
+        AutoCollimator = Autocollimator,
+        Ls = Laser,
+        BubbleLevel = Inclinometer,
+        Simulator = TerminalInput,
+        Virtual = TerminalInput,
+        TERMINAL_INPUT = TerminalInput
     }
 
     /// <summary>
@@ -153,8 +156,9 @@ namespace Calsaria.Mts.Devices
         Confirming,
         Confirmed,
         Canceled,
-        BESTIMMUNG_GESTARTET,
-        RM_MEASUREMENT_CANCELLED
+        // further names the processing window gives these states
+        BESTIMMUNG_GESTARTET = Started,
+        RM_MEASUREMENT_CANCELLED = Canceled
     }
 
     /// <summary>
@@ -179,13 +183,15 @@ namespace Calsaria.Mts.Devices
         RepeatMeasurement,
         CancelMeasurement,
         AcceptValue,
-        ChangeScatterLimit,
         IncreaseScatterLimit,
-        Continue,
-        ContinueMeasurement,
-        Ignore,
-        RepeatStep,
-        Retry
+        // further names the measurement processor and the swap-reference dialog give the answers
+        // of the failure dialogs; no answer chosen (the dialog closed) goes on measuring
+        RepeatStep = RepeatMeasurement,
+        Retry = RepeatMeasurement,
+        ChangeScatterLimit = IncreaseScatterLimit,
+        Ignore = AcceptValue,
+        ContinueMeasurement = None,
+        Continue = None
     }
 
     /// <summary>
@@ -201,13 +207,14 @@ namespace Calsaria.Mts.Devices
         Connecting,
         DeviceConnected,
         DeviceError,
-        Disconnecting,
         MeasurementDeviceSelected,
-        Measuring,
         Refreshing,
         Sampling,
-        ScanningForMeasurementDevices,
-        Searching
+        // further names the device dialogs give the states the device manager sets
+        Searching = SearchingDevices,
+        ScanningForMeasurementDevices = SearchingDevices,
+        Disconnecting = DisconnectingDevices,
+        Measuring = Sampling
     }
 
     /// <summary>
@@ -220,8 +227,9 @@ namespace Calsaria.Mts.Devices
         WaitingForStableValue,
         StableValue,
         ScatterLimitExceeded,
-        Stable,
-        ValueOK
+        // further names the swap-reference dialog and the measurement processor give it
+        Stable = StableValue,
+        ValueOK = StableValue
     }
 
     /// <summary>

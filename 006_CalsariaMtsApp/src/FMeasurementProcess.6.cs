@@ -15,7 +15,7 @@ namespace Calsaria.Mts.App
             enmReversalMeasurementStep step,
             string strStateInfo)
         {
-            OnReversalMeasurementStateChanged(enmReversalMeasurementState.BESTIMMUNG_GESTARTET);
+            OnReversalMeasurementStateChanged(reversalMeasurementState);
         }
 
         private void objMeasurementProcessor_CurrentMeasuringFigureChanged(

@@ -202,6 +202,10 @@ namespace Calsaria.Mts.Measurement
                 foreach (CMeasurementDevice d in objMeasurement.DeviceManager.MeasurementDevices.FindAll(md => md.MeasurementDeviceType == enmMeasurementDeviceType.Ls))
                     d.LaserError += objDevice_LaserError;
 
+                //  register for reversal measurement state event; Dispose detaches it again
+                foreach (CMeasurementDevice d in objMeasurement.DeviceManager.MeasurementDevices)
+                    d.ReversalMeasurementStateChanged += objDevice_ReversalMeasurementStateChanged;
+
                 // A LastStepLength of zero is what CheckReversalMeasurement reads as a device that
                 // has not measured yet in this run. That branch prompts for a device change
                 // reversal.
@@ -355,7 +359,7 @@ namespace Calsaria.Mts.Measurement
                         WaitForStableValue(currentFigureDevices);
 
                         //  Prüfen, ob ein Gerät zwar ein Ergebnis, die Standardabweichung aber grösser als die Scatter-Grenze ist
-                        deviceErrorState = currentFigureDevices.FindAll(d => d.Device.StableValueState != enmStableValueState.StableValue);
+                        deviceErrorState = currentFigureDevices.FindAll(d => d.Device.StableValueState != enmStableValueState.ValueOK);
                         if (deviceErrorState.Count > 0)
                         {
                             //  Prüfen, ob eines der Geräte nichts gemessen hat

@@ -5,35 +5,67 @@ namespace Calsaria.Mts.Measurement
 
     public enum enmAssessmentMethod
     {
+        [LocalizedDescription("txt_none")]
         None,
+        [LocalizedDescription("txt_unknown")]
         Undefined,
+        [LocalizedDescription("txt_absolut")]
         Absolute,
+        [LocalizedDescription("txt_iso_1101")]
         ISO1101,
+        [LocalizedDescription("txt_end_points")]
         Endpoint,
+        [LocalizedDescription("txt_linear_regression")]
         LinearRegression,
+        [LocalizedDescription("txt_averaged")]
         Averaged,
+        [LocalizedDescription("txt_manual_fit")]
         Manual,
+        [LocalizedDescription("txt_vector")]
         Vector,
-        EndPoint,
-        Absolut,
-        EndPoints,
-        AbsolutCalculation,
-        Iso1101,
-        Endpoints,
+        [LocalizedDescription("txt_chebychev_plus_angularity")]
         ChebychevPlusAngularity,
+        [LocalizedDescription("txt_minimum_zone")]
         MinimumZone,
+        [LocalizedDescription("txt_smallest_circumscribed_envelope")]
         SmallestCircumscribedEnvelope,
+        [LocalizedDescription("txt_least_squares_fitting")]
         LeastSquaresFitting,
+        [LocalizedDescription("txt_ring_segment_max_15")]
         RingSegmentMax_15,
+        [LocalizedDescription("txt_least_circumscribed_circle")]
         LeastCircumscribedCircle,
+        [LocalizedDescription("txt_minimum_zone_circle")]
         MinimumZoneCircle,
+        [LocalizedDescription("txt_least_squares")]
         LeastSquares,
+        [LocalizedDescription("txt_figure_to_plane")]
         FigureToPlane,
-        EndPointsLine,
-        AbsoluteAssessment,
-        EndPointsAssessment,
-        Isosetting1101,
-        Regression
+
+        // further names the code gives the same methods; the description stands on each name
+        // because the member looked up is the one ToString() gives
+        [LocalizedDescription("txt_absolut")]
+        Absolut = Absolute,
+        [LocalizedDescription("txt_absolut")]
+        AbsolutCalculation = Absolute,
+        [LocalizedDescription("txt_absolut")]
+        AbsoluteAssessment = Absolute,
+        [LocalizedDescription("txt_iso_1101")]
+        Iso1101 = ISO1101,
+        [LocalizedDescription("txt_iso_1101")]
+        Isosetting1101 = ISO1101,
+        [LocalizedDescription("txt_end_points")]
+        EndPoint = Endpoint,
+        [LocalizedDescription("txt_end_points")]
+        EndPoints = Endpoint,
+        [LocalizedDescription("txt_end_points")]
+        Endpoints = Endpoint,
+        [LocalizedDescription("txt_end_points")]
+        EndPointsLine = Endpoint,
+        [LocalizedDescription("txt_end_points")]
+        EndPointsAssessment = Endpoint,
+        [LocalizedDescription("txt_linear_regression")]
+        Regression = LinearRegression
     }
 
     public enum enmMeasurementBaseType : byte
@@ -201,28 +233,29 @@ namespace Calsaria.Mts.Measurement
         SweepCalculatorHelpFigure,
         Sweep,
         Flatness,
-        kMeasureObject,
-        kLine,
-        kLineWithTwist,
-        kLineWithTwist2D,
-        kCircle,
-        kCircleWithTwist,
-        kRotaryPlateGraph,
-        kCalsariaGrid,
-        kUJack,
-        kGuideWay,
-        kSquareness,
-        kNormalAngle,
-        kNormalAngleWithTiwst,
-        kPitchAndRoll,
-        kLevelling,
-        kWorkPlateGraph,
-        kRotaryPlateTest,
-        kWobble,
-        kComplexFigure,
-        kMeasuringBeam,
-        kMeasuringBeamWithTiwst,
-        Cylinder,
+        kMeasureObject = 50,
+        kRotaryPlateGraph = 56,
+        kNormalAngle = 61,
+        kNormalAngleWithTiwst = 62,
+        kLevelling = 64,
+        kMeasuringBeamWithTiwst = 70,
+        // the figure selector's names of the figure types above
+        kLine = Line,
+        kLineWithTwist = LineWithTwist,
+        kLineWithTwist2D = LineWithTwist2d,
+        kCircle = Circle,
+        kCircleWithTwist = CircleWithTwist,
+        kCalsariaGrid = Grid,
+        kUJack = GridUnionJack,
+        kGuideWay = GuideWay,
+        kSquareness = Squareness,
+        kPitchAndRoll = PitchAndRoll,
+        kWorkPlateGraph = WorkPlate,
+        kRotaryPlateTest = RotaryPlate,
+        kWobble = Wobble,
+        kComplexFigure = ComplexFigure,
+        kMeasuringBeam = MeasuringBeam,
+        Cylinder = 71,
         Hemisphere,
         Angle,
         ReferenceSystem,
@@ -294,17 +327,17 @@ namespace Calsaria.Mts.Measurement
         LowestPoint,
         Quality,
         Journal,
-        FlatnesQuality,
-        HeightDifferenceSupportPoints,
+        FlatnesQuality = FlatnessQuality,
+        HeightDifferenceSupportPoints = 21,
         RelativeDeviationLength,
         ParallelismOfLines,
         FlatnessFit,
         CoplanarityAssessment,
-        Corrective,
-        RelativeDeviationAngle,
-        Highest,
-        Lowest,
-        Inclination,
+        Corrective = CorrectionIndex,
+        RelativeDeviationAngle = 27,
+        Highest = HighestPoint,
+        Lowest = LowestPoint,
+        Inclination = 30,
         TCP_TransformationMode,
         FigureDeviation,
         FigureInclination,
@@ -312,8 +345,8 @@ namespace Calsaria.Mts.Measurement
         FigureAngle,
         Circularity,
         Angular,
-        Flatness_Quality,
-        HighestLowestPoint,
+        Flatness_Quality = FlatnessQuality,
+        HighestLowestPoint = 39,
         MinMaxLowestPoint,
         MaximumInclination,
         NormalDeviationSingleRegion
@@ -363,13 +396,14 @@ namespace Calsaria.Mts.Measurement
         Diagonal3DRolledOutCompare,
         Diagonal3DRolledOut,
         Diagonal3D,
-        GeometricalApproximation,
-        Lollipop,
-        Graphic_LineTwist,
-        Schematic,
-        LineTwist,
-        Lollipops,
-        Blocks
+        // the result menu's names of the pitch and roll views
+        GeometricalApproximation = PitchAndRollGeoApprox,
+        Lollipop = PitchAndRollLollipops,
+        Graphic_LineTwist = PitchAndRollLineWithTwist,
+        Schematic = PitchAndRollBlocks,
+        LineTwist = PitchAndRollLineWithTwist,
+        Lollipops = PitchAndRollLollipops,
+        Blocks = PitchAndRollBlocks
     }
 
     public enum enmRubberBandAction
@@ -463,32 +497,36 @@ namespace Calsaria.Mts.Measurement
 
     public enum enmFlatnessStandard
     {
-        none,
-        NotSet,
-        DIN_876,
-        BS_817,
-        ISO_8512,
-        JIS,
-        GGG_P4_63,
-        ASME_B89_3_7,
-        NotValid,
-        DIN_ISO,
-        DIN876,
-        ASME,
-        ISO,
-        BS817,
-        MinimumZone,
-        LeastSquares,
-        MultipointSplineCurvedArc,
-        MultipointSplineCurvedArcCNC,
+        // the norms as the main menu stores them
         DIN876_1979,
         GB_T22380_2008,
         JISB7513_1992,
         ISO_8512_1_1990,
         ASME_B89_3_7_2013,
-        JISB7513,
-        ISO8512,
-        ASMEB89
+        GGG_P4_63,
+        NotValid,
+        MinimumZone,
+        LeastSquares,
+        MultipointSplineCurvedArc,
+        MultipointSplineCurvedArcCNC,
+        // no norm chosen
+        none = 255,
+
+        // further names of the same norms: the result menu, the grading and the assessment list
+        DIN876 = DIN876_1979,
+        DIN_876 = DIN876_1979,
+        DIN_ISO = DIN876_1979,
+        BS817 = GB_T22380_2008,
+        BS_817 = GB_T22380_2008,
+        JISB7513 = JISB7513_1992,
+        JIS = JISB7513_1992,
+        ISO8512 = ISO_8512_1_1990,
+        ISO_8512 = ISO_8512_1_1990,
+        ISO = ISO_8512_1_1990,
+        ASMEB89 = ASME_B89_3_7_2013,
+        ASME_B89_3_7 = ASME_B89_3_7_2013,
+        ASME = ASME_B89_3_7_2013,
+        NotSet = none
     }
 
     public enum enmMovingToolOrPiece
@@ -554,18 +592,19 @@ namespace Calsaria.Mts.Measurement
         MeasureReferenceSurface,
         SetMeasuringBeamOnReference,
         RotateMeasuringBeam,
-        NoUserAction,
-        CompleteFigureOrContinue,
-        MakeReversalMeasurement,
         DisplayInfo,
         Move_Support_And_Measure,
         Move_Support_And_Measure_2,
         MoveEquipmentToL1AndMeasure,
         MoveEquipmentToL2AndMeasure,
-        MoveSupportToF1AndMeasure,
-        MoveSupportToF2AndMeasure,
-        MoveEquipmentFromL1ToL2AndMeasure,
-        MoveEquipmentFromL2ToL1AndMeasure
+        // further names the processing window gives the actions the figures set
+        NoUserAction = None,
+        CompleteFigureOrContinue = ConfirmUncompleteMeasurement,
+        MakeReversalMeasurement = PerformReversalMeasurement,
+        MoveSupportToF1AndMeasure = MeasureSupportF1,
+        MoveSupportToF2AndMeasure = MeasureSupportF2,
+        MoveEquipmentFromL1ToL2AndMeasure = MeasureL1ToL2,
+        MoveEquipmentFromL2ToL1AndMeasure = PlaceAngleOnItsHeightSideAndMeasureL2ToL1
     }
 
     public enum enmMeasurementValueVisibility
@@ -580,15 +619,16 @@ namespace Calsaria.Mts.Measurement
         CircleLines,
         RadialLines,
         Everywhere,
-        RelativeAndAbsoluted,
         Relative,
         Absolute,
-        Hidden,
         RelativeAndAbsolutedHorizontal,
         RelativeAndAbsolutedVertical,
         AllValues,
         AllValuesWithoutCurvature,
-        Levels
+        Levels,
+        // the result window's names: all values shown, none shown
+        RelativeAndAbsoluted = All,
+        Hidden = None
     }
 
     public enum enmBaseFigures
@@ -705,31 +745,32 @@ namespace Calsaria.Mts.Measurement
         GuideBedInclinationWiderangeUpTo90,
         SingleHoleEvaluation,
         FlatnessMeasurement,
-        bfSpindleToWorkPlate,
-        bfTwoParallelLines,
-        bfThreeParallelLines,
-        bfFourParallelLines,
-        bfTwoParallelLinesWithTwist,
-        bfThreeParallelLinesWithTwist,
-        bfFourParallelLinesWithTwist,
-        bfTwoParallelLinesWithTwist2D,
-        bfThreeParallelLinesWithTwist2D,
-        bfFourParallelLinesWithTwist2D,
-        bfTwoParallelVerticalLinesOpposedCentralLine,
-        bfTwoParallelVerticalLinesAlignedCentralLine,
-        bfHorizontalGuideWay,
-        bfVerticalGuideWay,
-        bfTwoVerticalGuideWays,
-        bfSpindleToRotaryPlate,
-        bfTwoGrids,
-        bfThreeGrids,
-        bfFourGrids,
-        bfFiveGrids,
-        bfSixGrids,
-        bfConcentricCircles,
-        bfOppositeHorizontalGuideWays,
-        bfSymetricalHorizontalGuideWays,
-        PRISM_FULL,
+        bfHorizontalGuideWay = 124,
+        bfVerticalGuideWay = 125,
+        bfTwoVerticalGuideWays = 126,
+        bfOppositeHorizontalGuideWays = 134,
+        // the figure selector's names of the base figures above
+        bfSpindleToWorkPlate = SpindleToWorkPlate,
+        bfTwoParallelLines = ParallelsTwoLines,
+        bfThreeParallelLines = ParallelsThreeLines,
+        bfFourParallelLines = ParallelsFourLines,
+        bfTwoParallelLinesWithTwist = ParallelsWithTwistTwoLines,
+        bfThreeParallelLinesWithTwist = ParallelsWithTwistThreeLines,
+        bfFourParallelLinesWithTwist = ParallelsWithTwistFourLines,
+        bfTwoParallelLinesWithTwist2D = ParallelsWithTwist2dTwoLines,
+        bfThreeParallelLinesWithTwist2D = ParallelsWithTwist2dThreeLines,
+        bfFourParallelLinesWithTwist2D = ParallelsWithTwist2dFourLines,
+        bfTwoParallelVerticalLinesOpposedCentralLine = ParallelsVerticalOppInner,
+        bfTwoParallelVerticalLinesAlignedCentralLine = ParallelsVerticalSideBySide,
+        bfSpindleToRotaryPlate = SpindleToRotaryPlate,
+        bfTwoGrids = CoplanarityTwoGrids,
+        bfThreeGrids = CoplanarityThreeGrids,
+        bfFourGrids = CoplanarityFourGrids,
+        bfFiveGrids = CoplanarityFiveGrids,
+        bfSixGrids = CoplanaritySixGrids,
+        bfConcentricCircles = CoplanarityTwoCircles,
+        bfSymetricalHorizontalGuideWays = GuidewayVerticalOneAboveOther,
+        PRISM_FULL = 136,
         PRISM_DOUBLE_L,
         YOKE,
         SURFACE_TABLE,
@@ -815,21 +856,22 @@ namespace Calsaria.Mts.Measurement
         Profile,
         CircleFixedCenter,
         FixedCenter,
-        LineWithTwist2D,
-        ParallelsWithTwistTwoLines2D,
-        ParallelsWithTwistThreeLines2D,
-        ParallelsWithTwistFourLines2D,
-        MeasurementBeam,
-        MeasurementBeamFixedSupportPoints,
-        ParallelsVerSideBySide,
-        ParallelsVerInclInnerVertical,
-        Grid,
-        GuidewayHorSingle,
-        GuidewayVerSingle,
-        GuidewayVerInclX,
-        GuidewayVerInclOppInner,
-        GuidewayVerOneAboveOther,
-        ComplexFigures
+        // the template filter's names of the base figures above
+        LineWithTwist2D = LineWithTwist2d,
+        ParallelsWithTwistTwoLines2D = ParallelsWithTwist2dTwoLines,
+        ParallelsWithTwistThreeLines2D = ParallelsWithTwist2dThreeLines,
+        ParallelsWithTwistFourLines2D = ParallelsWithTwist2dFourLines,
+        MeasurementBeam = MeasuringBeamBessel,
+        MeasurementBeamFixedSupportPoints = MeasuringBeamFixedSupportPoints,
+        ParallelsVerSideBySide = ParallelsVerticalSideBySide,
+        ParallelsVerInclInnerVertical = ParallelsVerticalOppInner,
+        Grid = GridCalsaria,
+        GuidewayHorSingle = GuidewayHorizontalSingle,
+        GuidewayVerSingle = GuidewayVerticalSingle,
+        GuidewayVerInclX = GuidewayVerticalInclX,
+        GuidewayVerInclOppInner = GuidewayVerticalInclOppInner,
+        GuidewayVerOneAboveOther = GuidewayVerticalOneAboveOther,
+        ComplexFigures = ComplexFigure
     }
 
     public enum enmIncompleteMeasurementAction
@@ -838,9 +880,10 @@ namespace Calsaria.Mts.Measurement
         ConfirmMeasurement,
         ConfirmUncompletedMeasurement,
         CancelMeasurement,
-        CancelAll,
-        ContinueAtPreviousLocation,
-        Continue
+        Continue,
+        // the processing window's names of the preview's answers
+        CancelAll = CancelMeasurement,
+        ContinueAtPreviousLocation = ContinueMeasurement
     }
 
     public enum enmMeasurementState
@@ -854,19 +897,20 @@ namespace Calsaria.Mts.Measurement
         StepReadyForMeasuring,
         Completed,
         MovingReference2D,
-        Starting,
         MeasurementStarted,
-        Waiting_VerifyDeviceReferencesConfirmation,
-        Measuring_Started,
-        Figure_Completed,
-        Ready_for_Measurement,
-        Measurement_Completed,
-        MeasureStep,
-        CommitStep,
-        ConfirmStep,
-        DetectedFigure,
         Created,
-        Measuring
+        // further names the processing window gives the states the processor sets
+        Starting = MeasurementStarted,
+        Measuring_Started = Started,
+        Ready_for_Measurement = StepReadyForMeasuring,
+        MeasureStep = StepReadyForMeasuring,
+        DetectedFigure = StepReadyForMeasuring,
+        Waiting_VerifyDeviceReferencesConfirmation = StepMeasured,
+        ConfirmStep = StepMeasured,
+        CommitStep = StepMeasured,
+        Measuring = StepMeasured,
+        Figure_Completed = StepCommited,
+        Measurement_Completed = Completed
     }
 
     public enum enmRotateDevice : byte

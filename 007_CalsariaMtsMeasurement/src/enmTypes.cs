@@ -134,7 +134,7 @@ namespace Calsaria.Mts.Measurement
         Center = 27,
         Hypothenuse = 28,
         Undefined = 29,
-        Unkown = 30,
+        Unkown = Unknown,
         Height = 31,
         Horizontal = 32,
         WeatherStation = 33,
