@@ -47,12 +47,13 @@ namespace Calsaria.Tests
 		// absolute: 4 - 0; end points (line 0 -> 4): residuals 0, 0, 1, -1, 0;
 		// least squares: slope 9 µm/m, intercept 0.2 µm, residuals -0.2, -0.1, 1, -0.9, 0.2;
 		// ISO 1101 minimum zone: slope 20/3 µm/m (through 0 and 2 at 0.3 m), residuals 0, 1/3, 5/3, 0, 4/3.
+		// The result window reassesses a selected child figure under its own names of the methods.
 		[Theory]
-		[InlineData(enmAssessmentMethod.Absolute, 4.0)]
-		[InlineData(enmAssessmentMethod.Endpoint, 2.0)]
-		[InlineData(enmAssessmentMethod.LinearRegression, 1.9)]
-		[InlineData(enmAssessmentMethod.ISO1101, 5.0 / 3.0)]
-		public void StraightnessOfALineUnderEachAssessmentMethod(enmAssessmentMethod method, double dblExpectedMicrometre)
+		[InlineData(enmAssessmentMethod.Absolute, 4.0, enmAssessmentMethod.AbsoluteAssessment)]
+		[InlineData(enmAssessmentMethod.Endpoint, 2.0, enmAssessmentMethod.EndPointsAssessment)]
+		[InlineData(enmAssessmentMethod.LinearRegression, 1.9, enmAssessmentMethod.LinearRegression)]
+		[InlineData(enmAssessmentMethod.ISO1101, 5.0 / 3.0, enmAssessmentMethod.Isosetting1101)]
+		public void StraightnessOfALineUnderEachAssessmentMethod(enmAssessmentMethod method, double dblExpectedMicrometre, enmAssessmentMethod resultWindowMethod)
 		{
 			CMeasurement objMeasurement = new CMeasurement();
 			CFigure fig = NewLine(objMeasurement);
@@ -60,13 +61,21 @@ namespace Calsaria.Tests
 			objMeasurement.ToAssessment(method, enmAssessmentMode.Line);
 
 			Assert.Equal(dblExpectedMicrometre * 1e-6, Straightness(fig), 9);
+
+			// merged with another figure as the layout merges them, the line is a child figure;
+			// selected in the result window, it is assessed again on its own
+			new CFigComplexFigure(objMeasurement, new List<CFigure> { fig });
+			Assert.True(fig.IsChildFigure);
+			fig.CalculateAssessments(resultWindowMethod);
+			Assert.Equal(dblExpectedMicrometre * 1e-6, Straightness(fig), 9);
 		}
 
 		// A grid of 2 x 2 steps of 0.1 m over a surface that rises 10 µm/m in X and has a bump
 		// of 1 µm in its centre: absolute, the heights run from 0 to 2 µm (the far edge and the
 		// bump); every fitted plane takes the rise away and leaves the bump, 1 µm (least squares
 		// included: the tilt is exactly the rise and the centre lies 8/9 µm above, the border
-		// 1/9 µm below the fitted plane).
+		// 1/9 µm below the fitted plane). Under the norm that the main menu stores for DIN 876,
+		// the flatness quality grades 1 µm over 0.2 m as "00"; absolute gives no grade.
 		[Theory]
 		[InlineData(enmAssessmentMethod.Absolute, 2.0)]
 		[InlineData(enmAssessmentMethod.Endpoint, 1.0)]
@@ -81,15 +90,30 @@ namespace Calsaria.Tests
 			fig.CreateFigure();
 			objMeasurement.Figures.Add(fig);
 			fig.Assessments.Add(new CAssessment("flatness", enmAssessmentType.Flatness, null));
+			fig.Assessments.Add(new CAssessment("quality", enmAssessmentType.FlatnessQuality, null));
 			Func<double, double, double> fnSurface = (x, y) => 10e-6 * x + (Math.Abs(x - 0.1) < 1e-9 && Math.Abs(y - 0.1) < 1e-9 ? 1e-6 : 0);
 			foreach (CStep stp in fig.Lines.SelectMany(l => l.Steps))
 				foreach (CStepAngle sa in stp.StepAngles.Where(a => a.InclinationDirection == enmMeasurementDirection.PosZ))
 					sa.MeasuredAngle = Math.Atan((fnSurface(stp.Point2.X, stp.Point2.Y) - fnSurface(stp.Point1.X, stp.Point1.Y)) / stp.StepLength);
 
-			objMeasurement.ToAssessment(method, enmAssessmentMode.Surface);
+			// the DE entry of the main menu's quality norms, as the result window takes it over
+			CMeasurement.FlatnessStandard = enmFlatnessStandard.DIN876_1979;
+			try
+			{
+				objMeasurement.ToAssessment(method, enmAssessmentMode.Surface);
+			}
+			finally
+			{
+				CMeasurement.FlatnessStandard = enmFlatnessStandard.NotValid;
+			}
 
 			double dblFlatness = fig.Assessments.Single(a => a.AssessmentType == enmAssessmentType.Flatness).AssessmentValues.Single().AssessmentValue;
 			Assert.Equal(dblExpectedMicrometre * 1e-6, dblFlatness, 9);
+			List<CAssessmentValue> lstQuality = fig.Assessments.Single(a => a.AssessmentType == enmAssessmentType.FlatnessQuality).AssessmentValues;
+			if (method == enmAssessmentMethod.Absolute)
+				Assert.Empty(lstQuality);
+			else
+				Assert.Equal("00", lstQuality.Single().Tag);
 		}
 
 		[Fact]

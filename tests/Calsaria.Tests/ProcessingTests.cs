@@ -59,6 +59,29 @@ namespace Calsaria.Tests
 				try
 				{
 					Assert.True(objProcessor.StartMeasurement());
+
+					// the device falls silent: no value within the wait, so the failure dialog asks;
+					// "Repeat" reconnects the devices and has the step measured again
+					DevicesConfig.Measuring.AutodetectStableValueTimeOut = TimeSpan.FromSeconds(3);
+					objManager.StopSampling();
+					int intAsked = 0;
+					using (System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 })
+					{
+						tmr.Tick += (s, e) =>
+						{
+							foreach (FMeasurementFailed frmFailed in Application.OpenForms.OfType<FMeasurementFailed>().Where(f => f.Visible).ToList())
+							{
+								intAsked++;
+								((Button)frmFailed.Controls.Find("cmdRepeat", true).Single()).PerformClick();
+							}
+						};
+						tmr.Start();
+						objProcessor.MeasureStep();
+					}
+					Assert.Equal(1, intAsked);
+					Assert.Equal(enmMeasurementState.StepReadyForMeasuring, objMeasurement.MeasurementState);
+					Assert.True(objManager.IsSampling);
+
 					// as the Return key does in the process window: measure, then commit
 					int intSteps = 0;
 					while (!objMeasurement.IsCompleted && intSteps++ < 10)
