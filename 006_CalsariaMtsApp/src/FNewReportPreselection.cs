@@ -97,6 +97,7 @@ namespace Calsaria.Mts.App
                     // Copies the chosen template so the caller edits a new one and the stored
                     // template stays unchanged.
                     rc = new CReportConfig(id).Clone();
+                    rc.ResetIDs();
                 }
 
             }

@@ -13,7 +13,7 @@ namespace Calsaria.Mts.App
     /// <summary>
     /// Exports the checked report configurations, with their sections and elements, to an XML
     /// file, or imports the configurations of such a file. An imported configuration is never
-    /// built in, and gets " (2)", " (3)", ... added when its name is taken.
+    /// built in nor read-only, and gets " (2)", " (3)", ... added when its name is taken.
     /// </summary>
     public class FReportConfigImportExporter : FormMts
     {
@@ -102,6 +102,7 @@ namespace Calsaria.Mts.App
             {
                 rc.ResetIDs();
                 rc.IsBuiltIn = false;
+                rc.IsReadOnly = false;
                 string strName = rc.Name;
                 for (int i = 2; rc.NameExists(); i++)
                     rc.Name = strName + " (" + i.ToString() + ")";

@@ -171,6 +171,7 @@ namespace Calsaria.Tests
 			Assert.NotEqual(rcStandard.ID, rcImported.ID);
 			Assert.StartsWith(rcStandard.Name + " (", rcImported.Name);
 			Assert.False(rcImported.IsBuiltIn);
+			Assert.False(rcImported.IsReadOnly);
 			// as the report designer deletes a config: on its own open connection
 			Assert.True(rcImported.OpenConnection());
 			Assert.True(rcImported.Delete());
@@ -178,13 +179,42 @@ namespace Calsaria.Tests
 	
 		/// <summary>
 		/// The printer's own steps without the 3D view: the data set from the schema resource and
-		/// the layout of the report config filled for the measurement, loaded as the viewer loads it.
+		/// the layout of the report config filled for the measurement, loaded as the viewer loads it;
+		/// for the built-in config of a database as delivered and for a config saved by the designer.
 		/// </summary>
 		[Fact]
 		public void ReportIsBuiltFromAMeasurement()
 		{
-			Assert.True(new CDatabase().UpdateDatabase());
-			CReportConfig rc = new CReportConfig(CReportConfig.GetReportConfigs().First(r => r.IsBuiltIn).ID.Value, true);
+			string strFile = Path.Combine(NewDirectory(), "calsariaSPEC.sdf");
+			CDatabase db = new CDatabase(strFile);
+			Assert.True(db.UpdateDatabase());
+			Assert.True(db.OpenConnection());
+			int intBuiltIn = db.GetScalarInt("SELECT id FROM report_configs WHERE is_built_in = 1").Value;
+			db.Dispose();
+			CReportConfig rcBuiltIn = new CReportConfig { DatabasePath = strFile };
+			Assert.True(rcBuiltIn.Load(intBuiltIn));
+
+			// as the designer names, places (1 px = 1 mm) and saves its elements
+			CReportConfig rcDesigned = new CReportConfig { DatabasePath = strFile, Name = "Designed", Orientation = System.Windows.Forms.Orientation.Vertical };
+			rcDesigned.ReportName = "measurement_result_portrait";
+			Func<UReportControl, string, int, int, CReportElement> place = (ctl, strName, intY, intHeight) =>
+			{
+				ctl.ReportElement = new CReportElement(1, ctl, 1);
+				ctl.ScaleFactor = 1;
+				ctl.Location = new System.Drawing.Point(0, intY);
+				ctl.Size = new System.Drawing.Size(170, intHeight);
+				ctl.ElementName = strName;
+				return ctl.ReportElement;
+			};
+			CReportElement reDirection = place(new UReportPictureLabel(), "ReportLabel1", 2, 6);
+			reDirection.TextContentType = enmReportTextContentType.UserDefinedValuesTexts;
+			reDirection.TextPredefinedValue = enmReportPredefinedValue.MeasurementDirection;
+			rcDesigned.ReportHeader.ReportElements.Add(reDirection);
+			rcDesigned.ReportBody.ReportElements.Add(place(new UReportMeasurementValues(), "MeasurementValues1", 0, 20));
+			Assert.True(rcDesigned.Save());
+			CReportConfig rcSaved = new CReportConfig { DatabasePath = strFile };
+			Assert.True(rcSaved.Load(rcDesigned.ID.Value));
+
 			CMeasurement objMeasurement = new CMeasurement();
 			objMeasurement.Name = "Table 4";
 			CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, objMeasurement);
@@ -196,21 +226,34 @@ namespace Calsaria.Tests
 			fig.Assessments.Add(new CAssessment("straightness", enmAssessmentType.Straightness, null));
 			objMeasurement.ToAssessment(enmAssessmentMethod.Absolute, enmAssessmentMode.Line);
 
-			Type tPrinter = typeof(CReportConfig).Assembly.GetType("Calsaria.Mts.App.CReportPrinter");
-			object objPrinter = Activator.CreateInstance(tPrinter, rc, true);
-			BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
-			tPrinter.GetField("objMeasurement", bf).SetValue(objPrinter, objMeasurement);
-			DataSet ds = (DataSet)tPrinter.GetMethod("GetMeasurementReportData", bf).Invoke(objPrinter, new object[] { objMeasurement, new byte[0], new byte[0] });
-			string strDefinition = (string)tPrinter.GetMethod("GetReportDefinition", bf).Invoke(objPrinter, null);
+			foreach (CReportConfig rc in new[] { rcBuiltIn, rcSaved })
+			{
+				Type tPrinter = typeof(CReportConfig).Assembly.GetType("Calsaria.Mts.App.CReportPrinter");
+				object objPrinter = Activator.CreateInstance(tPrinter, rc, true);
+				BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
+				tPrinter.GetField("objMeasurement", bf).SetValue(objPrinter, objMeasurement);
+				DataSet ds = (DataSet)tPrinter.GetMethod("GetMeasurementReportData", bf).Invoke(objPrinter, new object[] { objMeasurement, new byte[0], new byte[0] });
+				string strDefinition = (string)tPrinter.GetMethod("GetReportDefinition", bf).Invoke(objPrinter, null);
 
-			Assert.Equal("Table 4", ds.Tables["measurement_description"].Rows[0]["measurement_name_text"]);
-			Assert.NotEmpty(ds.Tables["measurement_results"].Rows);
-			Assert.NotEmpty(ds.Tables["measurement_values"].Rows);
-			LocalReport report = new LocalReport();
-			report.LoadReportDefinition(new StringReader(strDefinition));
-			report.SetParameters(new ReportParameter("prmPrintMeasurementValues", "True"));
-			XElement xePage = report.ReportDefinition.Root.Elements().Single(e => e.Name.LocalName == "Page");
-			Assert.Equal(XmlConvert.ToString(rc.LeftMargin) + "mm", xePage.Elements().Single(e => e.Name.LocalName == "LeftMargin").Value);
+				Assert.Equal("Table 4", ds.Tables["measurement_description"].Rows[0]["measurement_name_text"]);
+				Assert.NotEmpty(ds.Tables["measurement_results"].Rows);
+				Assert.NotEmpty(ds.Tables["measurement_values"].Rows);
+				XElement xeReport = XDocument.Parse(strDefinition).Root;
+				XNamespace ns = xeReport.Name.Namespace;
+				// the body holds the table of the measurement's values
+				Assert.Contains(xeReport.Element(ns + "Body").Descendants(ns + "DataSetName"), e => e.Value == "measurement_values");
+				// every field the definition reads is declared in it and filled by the data set
+				var lstFields = xeReport.Descendants(ns + "Field").Select(e => (string)e.Attribute("Name")).ToList();
+				foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(strDefinition, @"Fields!(\w+)\.Value"))
+				{
+					Assert.Contains(m.Groups[1].Value, lstFields);
+					Assert.Contains(ds.Tables.Cast<DataTable>(), t => t.Columns.Contains(m.Groups[1].Value));
+				}
+				Assert.Equal(XmlConvert.ToString(rc.LeftMargin) + "mm", xeReport.Element(ns + "Page").Element(ns + "LeftMargin").Value);
+				LocalReport report = new LocalReport();
+				report.LoadReportDefinition(new StringReader(strDefinition));
+				report.SetParameters(new ReportParameter("prmPrintMeasurementValues", "True"));
+			}
 		}
 	
 		/// <summary>

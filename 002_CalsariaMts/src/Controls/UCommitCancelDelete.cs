@@ -6,7 +6,8 @@ namespace Calsaria.Mts.Controls
 {
 	/// <summary>
 	/// WPF command bar of the edit dialogs. OK, Cancel and Delete raise Commit, Cancel and Delete;
-	/// Add, Edit, Print, Import and Export are hidden until a dialog shows them and hooks their Click.
+	/// Import and Export are shown for the dialogs to hook their Click; Add, Edit and Print are hidden
+	/// until a dialog shows them.
 	/// </summary>
 	public class UCommitCancelDelete : UserControl
 	{
@@ -29,8 +30,8 @@ namespace Calsaria.Mts.Controls
 			cmdAdd = AddButton(pnlButtons, Translation.txt_add, Visibility.Collapsed);
 			cmdEdit = AddButton(pnlButtons, Translation.txt_edit, Visibility.Collapsed);
 			cmdDelete = AddButton(pnlButtons, Translation.txt_delete, Visibility.Visible);
-			cmdImport = AddButton(pnlButtons, Translation.txt_import, Visibility.Collapsed);
-			cmdExport = AddButton(pnlButtons, Translation.txt_export, Visibility.Collapsed);
+			cmdImport = AddButton(pnlButtons, Translation.txt_import, Visibility.Visible);
+			cmdExport = AddButton(pnlButtons, Translation.txt_export, Visibility.Visible);
 			cmdPrint = AddButton(pnlButtons, Translation.txt_print, Visibility.Collapsed);
 			cmdOK = AddButton(pnlButtons, Translation.txt_ok, Visibility.Visible);
 			cmdCancel = AddButton(pnlButtons, Translation.txt_cancel, Visibility.Visible);
