@@ -593,9 +593,8 @@ namespace Calsaria.Mts.App
 
         private void nudAutodetectingValueTimeout_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
         {
-            // This value is not saved here; it reaches disk only when another setting calls
-            // devices.Config.Save.
             devices.Config.Measuring.AutodetectStableValueTimeOut = TimeSpan.FromSeconds((int)this.nudAutodetectingValueTimeout.Value);
+            devices.Config.Save();
         }
 
         private void nudScatterLimit_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
