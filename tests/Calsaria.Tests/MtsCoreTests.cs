@@ -7,6 +7,10 @@ using System.Windows.Forms;
 using Calsaria.Mts;
 using Xunit;
 
+// the parts keep their database connection and settings in static members, as the program (one
+// user, one window at a time) does: the tests run one after another
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Calsaria.Tests
 {
 	public class MtsCoreTests
