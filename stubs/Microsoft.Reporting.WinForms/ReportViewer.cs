@@ -70,9 +70,6 @@ namespace Microsoft.Reporting.WinForms
 
 		public Collection<ReportDataSource> DataSources { get { return dataSources; } }
 
-		/// <summary>The report definition read last; null before LoadReportDefinition.</summary>
-		public XDocument ReportDefinition { get { return definition; } }
-
 		/// <summary>Reads a report definition; it must be well formed XML.</summary>
 		public void LoadReportDefinition(TextReader reader)
 		{
