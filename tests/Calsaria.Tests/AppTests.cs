@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
 using System.Xml.Linq;
+using System.Windows.Forms;
+using Calsaria.Mts;
 using Calsaria.Mts.App;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Devices;
@@ -16,6 +19,16 @@ using Xunit;
 
 namespace Calsaria.Tests
 {
+	/// <summary>
+	/// The tests that share the bus and the devices configuration; they open windows too, and run
+	/// apart from the other tests: Windows Forms under Mono (its fonts) breaks when two threads
+	/// lay out text at once.
+	/// </summary>
+	[CollectionDefinition("WYBUS_DEVICES", DisableParallelization = true)]
+	public class WyBusDevicesCollection
+	{
+	}
+
 	/// <summary>
 	/// The App (006) below the screen. Runs with the device tests, which share the bus and the
 	/// devices configuration.
@@ -246,6 +259,53 @@ namespace Calsaria.Tests
 			CMeasurementDescriptionTemplate tplImported = CMeasurementDescriptionTemplate.GetAllMeasurementDescriptionTemplates().Single(t => t.Name == strName);
 			Assert.Equal("Lathe", tplImported.MachineType);
 			Assert.Equal("ACME", tplImported.Company);
+		}
+
+		/// <summary>
+		/// The figure selector, with the basic figures licensed in the licence state it reads,
+		/// offers every delivered template; each figure picked from it has its steps and its
+		/// assessments.
+		/// </summary>
+		[Fact]
+		public void FigureSelectorGivesAFigureWithItsAssessmentsFromEachDeliveredTemplate()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			CLicence lic = (CLicence)typeof(FMeasurementFigureSelector).Assembly.GetType("Calsaria.Mts.App.Program").GetField("lic").GetValue(null);
+			List<enmFigureAndFunctionGroups> lstLicenced = lic.LicencedFeatures;
+			lic.LicencedFeatures = new List<enmFigureAndFunctionGroups> { enmFigureAndFunctionGroups.BASIC };
+			List<CFigure> lstFigures;
+			try
+			{
+				using (FMeasurementFigureSelector frm = new FMeasurementFigureSelector(new CMeasurement()))
+				{
+					// every figure offered is picked, and OK takes the picked ones
+					List<ListView> lstViews = CMts.GetAllControlsOfType(frm, typeof(ListView)).Cast<ListView>().ToList();
+					foreach (ListView lv in lstViews)
+					{
+						// a list view keeps a picked item once it has its window, as on the shown form
+						Assert.NotEqual(IntPtr.Zero, lv.Handle);
+						foreach (ListViewItem lvi in lv.Items)
+							lvi.Selected = true;
+					}
+					Assert.Equal(30, lstViews.Sum(lv => lv.SelectedItems.Count));
+					Assert.True((bool)typeof(FMeasurementFigureSelector).GetMethod("SelectFigures", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, null));
+					lstFigures = frm.SelectedFigures;
+				}
+			}
+			finally
+			{
+				lic.LicencedFeatures = lstLicenced;
+			}
+
+			foreach (CFigure fig in lstFigures)
+			{
+				// a coplanarity figure does not build the steps of its child figures
+				Assert.True(fig.FigureType == enmFigureType.ComplexFigure || fig.Lines.Concat(fig.ChildFigures.SelectMany(c => c.Lines)).SelectMany(l => l.Steps).Any(), fig.FigureName + " has no steps");
+				Assert.True(fig.Assessments.Any(), fig.FigureName + " has no assessments");
+			}
+			enmFigureType[] aFamilies = { enmFigureType.Line, enmFigureType.LineWithTwist, enmFigureType.PitchAndRoll, enmFigureType.MeasuringBeamWithFixedSupportPoints, enmFigureType.Grid, enmFigureType.GridUnionJack,
+				enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.Squareness, enmFigureType.AngleCalsariaSCS, enmFigureType.GuideWay, enmFigureType.ComplexFigure };
+			Assert.Equal(aFamilies.OrderBy(t => t), lstFigures.Select(f => f.FigureType).Distinct().OrderBy(t => t));
 		}
 	}
 }

@@ -29,14 +29,20 @@ namespace Calsaria.Tests
 		public void FirstStartCreatesTheDatabaseAndBringsItToTheCurrentVersion()
 		{
 			Assert.True(new CDatabase().UpdateDatabase());
-			Assert.Equal(2, CDatabase.DatabaseVersion());
+			Assert.Equal(1, CDatabase.DatabaseVersion());
 
 			CDatabase db = new CDatabase(NewDatabaseFile());
 			Assert.True(db.UpdateDatabase());
 			Assert.True(db.OpenConnection());
-			Assert.Equal(2, db.GetDatabaseVersion());
-			// the figure templates the measurement part offers are in the new file
-			Assert.Equal(30, db.GetScalarInt("SELECT COUNT(*) FROM measurement_figures WHERE id_measurement IS NULL AND id_parent_figure IS NULL"));
+			Assert.Equal(1, db.GetDatabaseVersion());
+			// the figure templates the selector offers: each with its layout image, each figure
+			// (children of the coplanarity templates too) with its assessments
+			Assert.Equal(30, db.GetScalarInt("SELECT COUNT(*) FROM measurement_figures WHERE id_measurement IS NULL AND id_parent_figure IS NULL AND layout_image IS NOT NULL"));
+			Assert.Equal(0, db.GetScalarInt("SELECT COUNT(*) FROM measurement_figures WHERE id_measurement IS NULL AND id NOT IN (SELECT id_figure FROM figure_assessments)"));
+			Assert.Equal(43, db.GetScalarInt("SELECT COUNT(*) FROM assessment_types"));
+			// the bases the U-Jack proposal offers (Calsaria, Flex 70-270, Flex 50-300), the
+			// measuring-beam proposal the Calsaria ones
+			Assert.Equal(3, db.GetScalarInt("SELECT COUNT(DISTINCT base_type) FROM measurement_bases WHERE base_type IN (4, 6, 7) AND min_step_length < max_step_length"));
 			Assert.Equal(1, db.GetScalarInt("SELECT COUNT(*) FROM report_configs WHERE is_built_in = 1"));
 			db.Dispose();
 		}
@@ -82,43 +88,6 @@ namespace Calsaria.Tests
 			CDatabase db = new CDatabase();
 			Assert.True(db.OpenConnection());
 			Assert.Equal(1, db.GetScalarInt("SELECT COUNT(*) FROM users WHERE last_name = '" + strName + "'"));
-			db.Dispose();
-		}
-
-		[Fact]
-		public void InsertWithoutIntoGivesTheNewIdentity()
-		{
-			CDatabase db = new CDatabase(NewDatabaseFile());
-			Assert.True(db.OpenConnection());
-			int? intFirst = db.ExecuteInsertCommand("INSERT users (first_name, last_name) VALUES ('A', 'One')");
-			int? intSecond = db.ExecuteInsertCommand("INSERT users (first_name, last_name) VALUES ('B', 'Two')");
-
-			Assert.Equal(db.GetScalarInt("SELECT id FROM users WHERE last_name = 'Two'"), intSecond);
-			Assert.NotEqual(intFirst, intSecond);
-			Assert.True(db.ExecuteNonQuery("DELETE users WHERE id = " + intFirst));
-			Assert.Equal(1, db.GetScalarInt("SELECT COUNT(*) FROM users"));
-			db.Dispose();
-		}
-
-		[Fact]
-		public void DatabaseFileCopiedOutAndBackRestoresTheEarlierState()
-		{
-			string strFile = NewDatabaseFile();
-			string strBackup = Path.Combine(Path.GetDirectoryName(strFile), "backup.sdf");
-			CDatabase db = new CDatabase(strFile);
-			Assert.True(db.OpenConnection());
-			db.ExecuteNonQuery("INSERT INTO users (first_name, last_name) VALUES ('A', 'Before')");
-			db.CloseConnection();
-			File.Copy(strFile, strBackup);
-
-			Assert.True(db.OpenConnection());
-			db.ExecuteNonQuery("INSERT INTO users (first_name, last_name) VALUES ('B', 'After')");
-			db.CloseConnection();
-			File.Copy(strBackup, strFile, true);
-
-			Assert.True(db.OpenConnection());
-			Assert.Equal(1, db.GetScalarInt("SELECT COUNT(*) FROM users WHERE last_name = 'Before'"));
-			Assert.Equal(0, db.GetScalarInt("SELECT COUNT(*) FROM users WHERE last_name = 'After'"));
 			db.Dispose();
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -92,40 +93,6 @@ namespace Calsaria.Tests
 			Assert.Equal(dblExpectedMicrometre * 1e-6, dblFlatness, 9);
 		}
 
-		[Fact]
-		public void NewMeasurementTakesAFigureFromEachDeliveredTemplate()
-		{
-			CMeasurement objMeasurement = new CMeasurement();
-			// a database of its own, created with the delivered templates on opening
-			CDatabase db = new CDatabase(Path.Combine(Path.GetTempPath(), "templates_" + Guid.NewGuid().ToString("N") + ".sdf"));
-			Assert.True(db.OpenConnection());
-			// as the figure selector reads the templates and adds a copy of the chosen one
-			DataTable dt = db.GetDatabaseData("SELECT * FROM measurement_figures WHERE id_measurement IS NULL AND id_parent_figure IS NULL ORDER BY id_figure_template_group, sort_order", "templates");
-			List<enmFigureType> lstTypes = new List<enmFigureType>();
-			enmFigureType[] lstFamilies = { enmFigureType.Line, enmFigureType.LineWithTwist, enmFigureType.PitchAndRoll, enmFigureType.MeasuringBeamWithFixedSupportPoints, enmFigureType.Grid, enmFigureType.GridUnionJack,
-				enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.Squareness, enmFigureType.AngleCalsariaSCS, enmFigureType.GuideWay };
-			foreach (DataRow dr in dt.Rows)
-			{
-				enmFigureType figureType = (enmFigureType)Convert.ToInt16(dr["figure_type"]);
-				// a coplanarity figure does not build the steps of its child figures
-				if (figureType == enmFigureType.ComplexFigure)
-					continue;
-				enmReferenceLinePosition position = (enmReferenceLinePosition)Convert.ToInt16(dr["reference_line_position"]);
-				CFigure objTemplate = CFigure.Create(figureType, objMeasurement, dr, db.Connection, position);
-				CFigure objFigure = objTemplate.Clone(objMeasurement);
-				objFigure.CreateFigure();
-				objMeasurement.Figures.Add(objFigure);
-
-				Assert.Equal(figureType, objFigure.FigureType);
-				Assert.True(objFigure.Lines.Concat(objFigure.ChildFigures.SelectMany(c => c.Lines)).SelectMany(l => l.Steps).Any(), objFigure.FigureName + " has no steps");
-				lstTypes.Add(figureType);
-			}
-			db.Dispose();
-
-			Assert.Equal(lstTypes.Count, objMeasurement.Figures.Count);
-			Assert.Equal(lstFamilies.OrderBy(t => t), lstTypes.Distinct().OrderBy(t => t));
-		}
-	
 		/// <summary>
 		/// A measurement of the line with the description that saving asks for, saved as the
 		/// result window saves it, without its questions
@@ -151,6 +118,20 @@ namespace Calsaria.Tests
 		{
 			CMeasurement objMeasurement = NewSavedMeasurement("saved line");
 			int intID = objMeasurement.ID.Value;
+
+			// listed by the query FSavedMeasurementViewer.LoadMeasurementIntoGrid builds without a filter
+			string strSQL = "SELECT DISTINCT measurements.id,measurements.name,measurements.description,measurements.company,measurements.customer,measurements.machine_type,measurements.serial_number,creation_date_time,order_number,"
+				+ "measurements.date_time_begin,measurements.date_time_end,measurements.temperature_begin,measurements.temperature_end,measurements.temperature_top_begin,measurements.temperature_top_end,"
+				+ "measurements.temperature_bottom_begin,measurements.temperature_bottom_end,measurements.dimension,measurements.material,measurements.condition,measurements.cost_centre,measurements.installation_site,"
+				+ "measurements.certificate_number,measurements.humidity,measurements.humidity_begin,measurements.humidity_end,measurements.a1,measurements.a2,measurements.a3,measurements.a4,measurements.a5,"
+				+ "measurements.a6,measurements.a7,measurements.a8,measurements.a9,measurements.is_completed,measurements.is_selected,(users.first_name + ' ' + users.last_name) as user_name FROM measurements "
+				+ "INNER JOIN users ON users.id = measurements.id_user LEFT JOIN measurement_templates ON measurement_templates.id_measurement = measurements.id "
+				+ "WHERE measurement_templates.id_measurement IS NULL ORDER BY id DESC ";
+			CDatabase db = new CDatabase();
+			Assert.True(db.OpenConnection());
+			DataRow drListed = db.GetDatabaseData(strSQL, new List<SqlCeParameter>(), "measurements").Rows.Cast<DataRow>().Single(dr => Convert.ToInt32(dr["id"]) == intID);
+			db.Dispose();
+			Assert.Equal("Ada " + objMeasurement.User.LastName, drListed["user_name"]);
 
 			CMeasurement objLoaded = new CMeasurement();
 			Assert.True(objLoaded.Load(intID));

@@ -175,18 +175,30 @@ namespace Calsaria.Tests
 			objTemplate.Guid = Guid.NewGuid().ToString();
 			Assert.True(objTemplate.Save());
 			int intID = objTemplate.ID.Value;
+			// and a measurement of the line by a user, saved as the result window saves it
+			CUser objUser = new CUser { FirstName = "Ada", LastName = "User" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+			Assert.True(objUser.Save());
+			CMeasurement objMeasured = objMeasurement.Clone();
+			objMeasured.Name = "measurement " + Guid.NewGuid().ToString("N");
+			objMeasured.User = objUser;
+			objMeasured.Company = objMeasured.Customer = objMeasured.OrderNumber = "c";
+			objMeasured.MachineType = objMeasured.SerialNumber = "m";
+			objMeasured.Guid = Guid.NewGuid().ToString();
+			Assert.True(objMeasured.Save(false, false));
 
-			// exported as the template export window hands over the ticked row, then dropped
+			// exported as the export windows hand over the ticked rows, then dropped
 			string strFile = Path.Combine(Path.GetTempPath(), "measurement_templates_" + Guid.NewGuid().ToString("N") + ".xml");
 			DataTable dt = new DataTable();
 			dt.Columns.Add("id", typeof(int));
 			dt.Rows.Add(intID);
+			dt.Rows.Add(objMeasured.ID.Value);
 			List<string> lstShown = new List<string>();
 			Assert.True(AnsweringFileDialog(strFile, lstShown, () => new CImportExport().ExportMeasurements(dt.Rows.Cast<DataRow>().ToList())));
 			Assert.True(CMeasurement.Delete(intID));
+			Assert.True(CMeasurement.Delete(objMeasured.ID.Value));
 			Assert.False(new CMeasurement(objTemplate.Guid).Exists);
 
-			// imported from the file as the menu's template import does
+			// imported from the file as the menu's import does
 			Assert.True(AnsweringFileDialog(strFile, lstShown, () => new CImportExport().ImportAllMeasurements()), string.Join("\n", lstShown));
 			Assert.Empty(lstShown);
 			CMeasurement objImported = new CMeasurement(objTemplate.Guid);
@@ -196,6 +208,10 @@ namespace Calsaria.Tests
 			Assert.True(objLoaded.IsTemplate);
 			Assert.Equal(objTemplate.Name, objLoaded.Name);
 			Assert.Equal(2, objLoaded.Figures.Single().Lines.Single().Steps.Count);
+			// the measurement comes back with its user
+			CMeasurement objMeasuredLoaded = new CMeasurement();
+			Assert.True(objMeasuredLoaded.Load(new CMeasurement(objMeasured.Guid).ID.Value));
+			Assert.Equal(objUser.ID, objMeasuredLoaded.User.ID);
 		}
 	}
 }

@@ -74,15 +74,6 @@ namespace Calsaria.Mts.Database.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to the script sql_update_002.
-        /// </summary>
-        internal static string sql_update_002 {
-            get {
-                return ResourceManager.GetString("sql_update_002", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to the script insert_fig_templates.
         /// </summary>
         internal static string insert_fig_templates {
