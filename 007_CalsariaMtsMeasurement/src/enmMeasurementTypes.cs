@@ -266,8 +266,8 @@ namespace Calsaria.Mts.Measurement
         Bearing_ReferenceValue,
         LMS,
         Ring,
-        CYLINDER,
-        CONE,
+        CYLINDER = Cylinder,
+        CONE = 83,
         ELLIPSE,
         MultiAxisMeasurementProof,
         SimpleLevelProof,
@@ -409,14 +409,15 @@ namespace Calsaria.Mts.Measurement
     public enum enmRubberBandAction
     {
         None,
-        NONE,
         MergeFigures,
         Assessment,
         MeasurementLink,
         MoveFigure,
         EnableDisableSteps,
         CreateFigure,
-        AddAssessment
+        AddAssessment,
+        // the process window's name of no action
+        NONE = None
     }
 
     public enum enmReferenceLinePosition : byte
@@ -449,9 +450,10 @@ namespace Calsaria.Mts.Measurement
         DefMeasurementChildFigures,
         First,
         ctgContent,
-        Content,
         BEFORE_EQUIPMENT,
-        content
+        // further names of the content category (an order above 13 would make no category text)
+        Content = ctgContent,
+        content = ctgContent
     }
 
     public enum enmPropertyVisibility
@@ -473,14 +475,15 @@ namespace Calsaria.Mts.Measurement
     public enum enmJigType : byte
     {
         Unknown,
-        None,
-        NONE,
-        JigTriangleRefLeft,
+        JigTriangleRefLeft = 3,
         JigTriangleRefCenter,
         JigTriangleRefRight,
         Table,
         MeasuringBeam,
-        JigAngularDevice
+        JigAngularDevice,
+        // the drawing's and the validator's names of no jig, which the figures set as Unknown
+        None = Unknown,
+        NONE = Unknown
     }
 
     public enum enmGuideWayType : byte

@@ -167,6 +167,18 @@ namespace Calsaria.Tests
 		}
 	
 		/// <summary>
+		/// The designer's property grid sorts the categories of each report element by their order,
+		/// which must give a category text.
+		/// </summary>
+		[Fact]
+		public void ReportElementPropertiesHaveTheirCategories()
+		{
+			foreach (Type t in new[] { typeof(UReportPictureLabel), typeof(UReportMeasurementGraphic), typeof(UReportMeasurementSettings), typeof(UReportMeasurementAssessments), typeof(UReportMeasurementDevices), typeof(UReportMeasurementValues) })
+				foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(t))
+					Assert.NotNull(pd.Category);
+		}
+
+		/// <summary>
 		/// The printer's own steps without the 3D view: the data set from the schema resource and
 		/// the layout of the report config filled for the measurement, loaded as the viewer loads it;
 		/// for the built-in config of a database as delivered and for a config saved by the designer.
