@@ -16,7 +16,7 @@ namespace Calsaria.Tests
 {
 	/// <summary>
 	/// The measurement process (007 CMeasurementProcessor) with a device of the bus stand-in, the
-	/// CSV export, the averaged assessment of pitch and roll, and the template exchange file.
+	/// averaged assessment of pitch and roll, and the exchange file of templates and measurements.
 	/// </summary>
 	[Collection("WYBUS_DEVICES")]
 	public class ProcessingTests
