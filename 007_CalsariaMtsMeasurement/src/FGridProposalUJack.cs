@@ -157,9 +157,9 @@ namespace Calsaria.Mts.Measurement
             gp.BaseAreaLongY = objLengthUnit.FromMeters((double)mbY.ContactAreaLength);
             gp.BaseAreaTransY = objLengthUnit.FromMeters((double)mbY.ContactAreaWidth);
             gp.CalculateGridProposal();
+            this.grdProposalD.DataSource = new BindingSource(gp.dtGridProposalDiagonal, null);
             this.grdProposalX.DataSource = new BindingSource(gp.dtGridProposalX, null);
             this.grdProposalY.DataSource = new BindingSource(gp.dtGridProposalY, null);
-            this.grdProposalD.DataSource = new BindingSource(gp.dtGridProposalDiagonal, null);
             if (this.grdProposalX.Rows.Count > 0)
             {
                 // The cell-enter handler is called by hand with row 0 so the X margin and step

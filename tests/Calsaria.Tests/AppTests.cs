@@ -342,6 +342,38 @@ namespace Calsaria.Tests
 			Assert.NotSame(strValue, objValue);
 		}
 
+		/// <summary>
+		/// The property grid opens the U-Jack grid proposal of a 1 m x 0.805 m plate on the Flex
+		/// 70-270 base; the window stays open with its rows, and its OK builds the chosen grid.
+		/// </summary>
+		[Fact]
+		public void UJackProposalOnTheFlexBaseBuildsTheChosenGrid()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = CFigure.Create(enmFigureType.GridUnionJack, enmMeasurementDirection.PosZ, objMeasurement);
+			fig.MeasurementBaseType = enmMeasurementBaseType.Flex_70_270;
+			fig.ObjectLength = 1.0; fig.ObjectWidth = 0.805;
+			fig.CreateFigure();
+			objMeasurement.Figures.Add(fig);
+
+			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			tmr.Tick += (s, e) =>
+			{
+				FGridProposalUjack frm = Application.OpenForms.OfType<FGridProposalUjack>().FirstOrDefault();
+				if (frm == null) return;
+				tmr.Stop();
+				frm.Controls.Find("cmdOK", true).OfType<Button>().Single().PerformClick();
+			};
+			tmr.Start();
+			new CGridProposalTypeEditor().EditValue(new CFigureContext { Figure = fig }, null, fig.ShowGridProposal);
+			tmr.Dispose();
+
+			// the last rows are chosen: 14 steps along X, 10 along Y, 16 on each diagonal
+			Assert.Equal(new[] { 14, 10, 16 }, new int[] { fig.StepCountX, fig.StepCountY, fig.StepCountDiagonal });
+			Assert.Equal(8, fig.Lines.Count);
+		}
+
 		/// <summary>The description window's edit button hands the chosen user to the user dialog.</summary>
 		[Fact]
 		public void EditedUserIsReadBackWithItsNewName()
