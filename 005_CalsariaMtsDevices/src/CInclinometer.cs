@@ -822,8 +822,9 @@ namespace Calsaria.Mts.Devices
 					_dStableValue = anglesGew / gewichtSum;
 					// Scatter is the unweighted sample standard deviation with n - 1 in the
 					// denominator, computed from running sums; e.g. values 1, 2, 3 give sqrt((3*14
-					// - 36) / 6) = 1.
-					_dScatter = Math.Sqrt((n * angleSumSqr - angleSum * angleSum) / (n * (n - 1)));
+					// - 36) / 6) = 1. Rounding can leave the radicand of identical values just
+					// below 0; it is taken as 0, their scatter.
+					_dScatter = Math.Sqrt(Math.Max(0, (n * angleSumSqr - angleSum * angleSum) / (n * (n - 1))));
 
 					// Abweichung kleiner als der eingestellte Grenzwert
 					boRetVal = (_dScatter < _dScatterlimit);

@@ -151,6 +151,34 @@ namespace Calsaria.Tests
 		}
 
 		[Fact]
+		public void SteadyInclinometerGivesAStableValue()
+		{
+			// one reading over and over, whose running sums leave the scatter radicand slightly below
+			// 0 for every sample count of the wait: its scatter is 0, so the wait the measurement
+			// processor makes (no failure messages) ends with a stable value, not in the scatter limit
+			CMeasurementDevice objDevice = WithDeviceFile("5 ; Zeromatic21 ; 67890-002 ; 0.000413 ; usb://1\n", () =>
+			{
+				CMeasurementDeviceManager objManager = SearchDevices();
+				CMeasurementDevice objFound = objManager.AvailableMeasurementDevices.Single();
+				objManager.SelectDevices(new List<CMeasurementDevice> { objFound }, new List<string>());
+				Assert.True(objManager.StartSampling());
+				try
+				{
+					objFound.WaitUntilValueIsStable(true, false);
+					return objFound;
+				}
+				finally
+				{
+					objManager.StopSampling();
+				}
+			});
+
+			Assert.Equal(enmStableValueState.StableValue, objDevice.StableValueState);
+			Assert.Equal(0.000413, objDevice.StableAngle, 12);
+			Assert.Equal(0, objDevice.Scattering);
+		}
+
+		[Fact]
 		public void ReversalMeasurementGivesTheOffsetOfItsTwoReadings()
 		{
 			// reading in position A and in the reversed position B: the device offset is their mean
