@@ -146,7 +146,8 @@ namespace Calsaria.Mts.Devices
             objSelectedReversalValues = new CReversalValues(objMeasurementDevice.AngleError);
             // Measuring starts before the form is built, so the initial state event fires before
             // the form can subscribe to it. ShowDialog blocks, which means the constructor returns
-            // only after the dialog is closed.
+            // only after the dialog is closed; the device is joined first, so it hears every state.
+            ReversalMeasurementStateChanged += objMeasurementDevice.OnReversalMeasurementStateChanged;
             StartMeasuring();
             objReversalMeasurement = new FReversalMeasurement(this, blnShowNavigationButtons);
             objReversalMeasurement.ShowDialog(Form.ActiveForm);
@@ -156,6 +157,7 @@ namespace Calsaria.Mts.Devices
         {
             this.objMeasurementDevice = objMeasurementDevice;
             this.reversalMeasurementType = reversalMeasurementType;
+            ReversalMeasurementStateChanged += objMeasurementDevice.OnReversalMeasurementStateChanged;
             StartMeasuring();
             objReversalMeasurement = new FReversalMeasurement(this, false);
             objReversalMeasurement.ShowDialog(Form.ActiveForm);

@@ -1220,7 +1220,7 @@ namespace Calsaria.Mts.Devices
             return action;
         }
 
-        protected void OnReversalMeasurementStateChanged(object sender, enmReversalMeasurementState state, enmReversalMeasurementStep step, string strStateInfo)
+        protected internal void OnReversalMeasurementStateChanged(object sender, enmReversalMeasurementState state, enmReversalMeasurementStep step, string strStateInfo)
         {
             if (ReversalMeasurementStateChanged != null)
                 ReversalMeasurementStateChanged(sender, state, step, strStateInfo);
