@@ -47,7 +47,6 @@ namespace Calsaria.Mts.Measurement
             this.grdCircleSteps.TabIndex = 0;
             this.grdCircleSteps.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdCircleSteps_CellDoubleClick);
             this.grdCircleSteps.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.grdCircleSteps_CellFormatting);
-            this.grdCircleSteps.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdCircleSteps_RowEnter);
             this.grdCircleSteps.DataSourceChanged += new System.EventHandler(this.grdCircleSteps_DataSourceChanged);
             this.grdCircleSteps.KeyDown += new System.Windows.Forms.KeyEventHandler(this.grdCircleSteps_KeyDown);
             // 

@@ -36,6 +36,9 @@ namespace Calsaria.Mts.Measurement
             // Must run after the fields are set, because the table is built from dblRadius and the
             // preselected row from shtStepCount.
             ShowPossibleSteps();
+            // Joined after the binding: binding enters the first row at once, and its RowEnter
+            // would overwrite shtStepCount before DataSourceChanged selects the row for it.
+            this.grdCircleSteps.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdCircleSteps_RowEnter);
         }
 
         #region [public members]

@@ -1471,10 +1471,10 @@ namespace Calsaria.Mts.Measurement
             {
                 objTabPage = new TabPageMts(objFigure.FigureName);
                 objTabPage.AutoSize = true;
-                tcMeasurement.TabPages.Add(objTabPage);
                 // The tag is read by OnSelectedIndexChanged to report the selected figure, so
-                // every page needs one.
+                // every page needs one before it is added: adding the first page selects it.
                 objTabPage.Tag = objFigure;
+                tcMeasurement.TabPages.Add(objTabPage);
                 return objTabPage;
             }
             else

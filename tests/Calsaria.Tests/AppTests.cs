@@ -342,6 +342,24 @@ namespace Calsaria.Tests
 			Assert.NotSame(strValue, objValue);
 		}
 
+		/// <summary>The property grid's drop-down, closed again at once</summary>
+		private class CDropDown : IServiceProvider, System.Windows.Forms.Design.IWindowsFormsEditorService
+		{
+			public object GetService(Type t) { return this; }
+			public void DropDownControl(Control ctl) { }
+			public void CloseDropDown() { }
+			public DialogResult ShowDialog(Form frm) { return DialogResult.None; }
+		}
+
+		/// <summary>The step count drop-down of a circle of 12 steps opens on 12 and, closed, keeps it.</summary>
+		[Fact]
+		public void CircleStepsDropDownKeepsTheStepCount()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.Circle, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.StepCountX = 12;
+			Assert.Equal((short)12, new CCircleStepsTypeEditor().EditValue(new CFigureContext { Figure = fig }, new CDropDown(), fig.StepCountX));
+		}
+
 		/// <summary>The description window's edit button hands the chosen user to the user dialog.</summary>
 		[Fact]
 		public void EditedUserIsReadBackWithItsNewName()

@@ -73,6 +73,29 @@ namespace Calsaria.Tests
 			Assert.Equal(dblExpectedMicrometre * 1e-6, Straightness(fig), 9);
 		}
 
+		/// <summary>
+		/// The result window hands its assessments the measurement once it is shown; their first
+		/// page, added then, reports its measured line as the selected figure.
+		/// </summary>
+		[Fact]
+		public void AssessmentsGivenTheMeasurementWhenShownReportTheFirstFigure()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = NewLine(objMeasurement);
+			objMeasurement.ToAssessment(enmAssessmentMethod.LinearRegression, enmAssessmentMode.Line);
+			fig.IsMeasured = true;
+			CFigure figSelected = null;
+			using (Form frm = new Form())
+			{
+				UMeasurementAssessment objAssessments = new UMeasurementAssessment();
+				objAssessments.SelectedFigureChanged += (s, f) => figSelected = f;
+				frm.Controls.Add(objAssessments);
+				frm.Show();
+				objAssessments.Measurement = objMeasurement;
+			}
+			Assert.Same(fig, figSelected);
+		}
+
 		// A grid of 2 x 2 steps of 0.1 m over a surface that rises 10 µm/m in X and has a bump
 		// of 1 µm in its centre: absolute, the heights run from 0 to 2 µm (the far edge and the
 		// bump); every fitted plane takes the rise away and leaves the bump, 1 µm (least squares
