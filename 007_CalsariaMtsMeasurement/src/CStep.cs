@@ -371,7 +371,8 @@ namespace Calsaria.Mts.Measurement
             SqlCeResultSet objResultSet = (ID != null) ? GetSqlCeResultSet("SELECT * FROM line_steps WHERE id = " + ID.ToString(), CommandType.Text, "PK_step_id")
                                                        : GetSqlCeResultSet("line_steps", CommandType.TableDirect, "PK_step_id");
 
-            // A new step is inserted even into an empty table, which has no rows yet.
+            // A step without a row (new, or its row deleted with its figure's lines) is inserted anew.
+            if (!objResultSet.HasRows) ID = null;
             if (objResultSet.HasRows || ID == null)
             {
                 if (ID != null)

@@ -194,6 +194,21 @@ namespace Calsaria.Tests
 		{
 			CMeasurement objMeasurement = NewSavedMeasurement("saved line");
 			int intID = objMeasurement.ID.Value;
+			CDatabase db = new CDatabase();
+			Assert.True(db.OpenConnection());
+
+			// a Coplanarity 3 grids from the delivered templates, as the figure selector takes it,
+			// written twice as the description dialog's OK and then Save write it
+			DataRow drTemplate = db.GetDatabaseData("SELECT * FROM measurement_figures WHERE figure_template_name = @name AND id_measurement IS NULL AND id_parent_figure IS NULL",
+				new List<SqlCeParameter> { new SqlCeParameter("@name", SqlDbType.NVarChar) { Value = "coplanarity_3_grids" } }, "measurement_figures").Rows[0];
+			CFigure figCoplanarity = CFigure.Create(enmFigureType.ComplexFigure, objMeasurement, drTemplate, db.Connection).Clone(objMeasurement);
+			figCoplanarity.CreateFigure();
+			objMeasurement.Figures.Add(figCoplanarity);
+			for (int i = 0; i < 2; i++)
+			{
+				objMeasurement.IsSaved = false;
+				Assert.True(objMeasurement.Save(false, false));
+			}
 
 			// listed by the query FSavedMeasurementViewer.LoadMeasurementIntoGrid builds without a filter
 			string strSQL = "SELECT DISTINCT measurements.id,measurements.name,measurements.description,measurements.company,measurements.customer,measurements.machine_type,measurements.serial_number,creation_date_time,order_number,"
@@ -203,8 +218,6 @@ namespace Calsaria.Tests
 				+ "measurements.a6,measurements.a7,measurements.a8,measurements.a9,measurements.is_completed,measurements.is_selected,(users.first_name + ' ' + users.last_name) as user_name FROM measurements "
 				+ "INNER JOIN users ON users.id = measurements.id_user LEFT JOIN measurement_templates ON measurement_templates.id_measurement = measurements.id "
 				+ "WHERE measurement_templates.id_measurement IS NULL ORDER BY id DESC ";
-			CDatabase db = new CDatabase();
-			Assert.True(db.OpenConnection());
 			DataRow drListed = db.GetDatabaseData(strSQL, new List<SqlCeParameter>(), "measurements").Rows.Cast<DataRow>().Single(dr => Convert.ToInt32(dr["id"]) == intID);
 			db.Dispose();
 			Assert.Equal("Ada " + objMeasurement.User.LastName, drListed["user_name"]);
@@ -212,7 +225,9 @@ namespace Calsaria.Tests
 			CMeasurement objLoaded = new CMeasurement();
 			Assert.True(objLoaded.Load(intID));
 			Assert.Equal("saved line", objLoaded.Name);
-			Assert.Equal(4, objLoaded.Figures.Single().Lines.Single().Steps.Count);
+			Assert.Equal(4, objLoaded.Figures.Single(f => f.FigureType == enmFigureType.Line).Lines.Single().Steps.Count);
+			Func<CFigure, int[]> fnCounts = f => new[] { f.ChildFigures.Count, f.ChildFigures.SelectMany(c => c.Lines).Count(), f.ChildFigures.SelectMany(c => c.Lines).SelectMany(l => l.Steps).Count() };
+			Assert.Equal(fnCounts(figCoplanarity), fnCounts(objLoaded.Figures.Single(f => f.FigureType == enmFigureType.ComplexFigure)));
 
 			Assert.True(CMeasurement.Delete(intID));
 			Assert.False(new CMeasurement().Load(intID));
