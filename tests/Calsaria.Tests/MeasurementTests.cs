@@ -215,6 +215,11 @@ namespace Calsaria.Tests
 		[Fact]
 		public void MeasurementIsSavedLoadedAndDeleted()
 		{
+			// an error box of a save or load is closed and noted, so the test fails instead of waiting
+			List<string> lstErrorBoxes = new List<string>();
+			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 500 };
+			tmr.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(frm => { lstErrorBoxes.Add(frm.Text); frm.Close(); });
+			tmr.Start();
 			CMeasurement objMeasurement = NewSavedMeasurement("saved line");
 			int intID = objMeasurement.ID.Value;
 			CDatabase db = new CDatabase();
@@ -254,6 +259,8 @@ namespace Calsaria.Tests
 
 			Assert.True(CMeasurement.Delete(intID));
 			Assert.False(new CMeasurement().Load(intID));
+			tmr.Dispose();
+			Assert.Empty(lstErrorBoxes);
 		}
 
 		[Fact]
