@@ -7,6 +7,17 @@ namespace Calsaria.Tests
 {
 	public class DatabaseTests
 	{
+		/// <summary>
+		/// Before any test: the test host's database, which an earlier run may have left under
+		/// CommonApplicationData, is removed, so the suite creates it anew from the current scripts.
+		/// </summary>
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void RemoveTheDatabaseOfAnEarlierRun()
+		{
+			if (File.Exists(CDatabase.DatabaseFile))
+				File.Delete(CDatabase.DatabaseFile);
+		}
+
 		private static string NewDatabaseFile()
 		{
 			string strDirectory = Path.Combine(Path.GetTempPath(), "calsaria_db_" + Guid.NewGuid().ToString("N"));
@@ -91,4 +102,11 @@ namespace Calsaria.Tests
 			db.Dispose();
 		}
 	}
+}
+
+namespace System.Runtime.CompilerServices
+{
+	// the compiler's module initializer attribute, which .NET Framework 4.8 does not hold
+	[AttributeUsage(AttributeTargets.Method, Inherited = false)]
+	internal sealed class ModuleInitializerAttribute : Attribute { }
 }

@@ -217,7 +217,7 @@ namespace Calsaria.Tests
 		{
 			// an error box of a save or load is closed and noted, so the test fails instead of waiting
 			List<string> lstErrorBoxes = new List<string>();
-			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 500 };
+			using System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 500 };
 			tmr.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(frm => { lstErrorBoxes.Add(frm.Text); frm.Close(); });
 			tmr.Start();
 			CMeasurement objMeasurement = NewSavedMeasurement("saved line");
@@ -259,7 +259,6 @@ namespace Calsaria.Tests
 
 			Assert.True(CMeasurement.Delete(intID));
 			Assert.False(new CMeasurement().Load(intID));
-			tmr.Dispose();
 			Assert.Empty(lstErrorBoxes);
 		}
 
