@@ -179,7 +179,7 @@ namespace Calsaria.Mts.Measurement
                             pt1.X - ((stp.IsFirstLineStep) ? (fltPenWidth / 2f) : 0f),
                             pt1.Y,
                             pt2.X - pt1.X + ((stp.IsFirstLineStep || stp.IsLastLineStep) ? (fltPenWidth / 2f) : 0f),
-                            pt2.Y
+                            fltPenWidth
                         ),
                         Color.White, Color.White, LinearGradientMode.Horizontal);
                     break;

@@ -343,8 +343,9 @@ namespace Calsaria.Tests
 		}
 
 		/// <summary>
-		/// The property grid opens the U-Jack grid proposal of a 1 m x 0.805 m plate on the Flex
-		/// 70-270 base; the window stays open with its rows, and its OK builds the chosen grid.
+		/// The property grid opens the U-Jack grid proposal of a 1 m x 0.8 m plate; the Flex 70-270
+		/// base is chosen in the window, whose preview then lies on its edge and is drawn with no
+		/// error box; the window stays open with its rows, and its OK builds the chosen grid.
 		/// </summary>
 		[Fact]
 		public void UJackProposalOnTheFlexBaseBuildsTheChosenGrid()
@@ -352,23 +353,29 @@ namespace Calsaria.Tests
 			Assert.True(new CDatabase().UpdateDatabase());
 			CMeasurement objMeasurement = new CMeasurement();
 			CFigure fig = CFigure.Create(enmFigureType.GridUnionJack, enmMeasurementDirection.PosZ, objMeasurement);
-			fig.MeasurementBaseType = enmMeasurementBaseType.Flex_70_270;
-			fig.ObjectLength = 1.0; fig.ObjectWidth = 0.805;
+			fig.ObjectLength = 1.0; fig.ObjectWidth = 0.8;
 			fig.CreateFigure();
 			objMeasurement.Figures.Add(fig);
 
-			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			// the base is chosen in the window; its preview is drawn, and an error box of its paint is noted and closed
+			List<string> lstErrorBoxes = new List<string>();
+			int intTicks = 0;
+			using System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
 			tmr.Tick += (s, e) =>
 			{
+				Application.OpenForms.OfType<FException>().ToList().ForEach(frmBox => { lstErrorBoxes.Add(frmBox.Text); frmBox.Close(); });
 				FGridProposalUjack frm = Application.OpenForms.OfType<FGridProposalUjack>().FirstOrDefault();
 				if (frm == null) return;
-				tmr.Stop();
-				frm.Controls.Find("cmdOK", true).OfType<Button>().Single().PerformClick();
+				if (intTicks++ == 0)
+					frm.BeginInvoke(new Action(() => frm.Controls.Find("cmdBaseFlex_70_270", true).OfType<RadioButton>().Single().Checked = true));
+				else if (intTicks == 5)
+					frm.Controls.Find("cmdOK", true).OfType<Button>().Single().PerformClick();
 			};
 			tmr.Start();
 			new CGridProposalTypeEditor().EditValue(new CFigureContext { Figure = fig }, null, fig.ShowGridProposal);
-			tmr.Dispose();
 
+			Assert.Empty(lstErrorBoxes);
+			Assert.Equal(enmMeasurementBaseType.Flex_70_270, fig.MeasurementBaseType);
 			// the last rows are chosen: 14 steps along X, 10 along Y, 16 on each diagonal
 			Assert.Equal(new[] { 14, 10, 16 }, new int[] { fig.StepCountX, fig.StepCountY, fig.StepCountDiagonal });
 			Assert.Equal(8, fig.Lines.Count);
