@@ -72,7 +72,19 @@ namespace Calsaria.Mts.Database
                 // if it is something we are interested in
                 if (strSourceFilename.StartsWith("sql_update"))
                 {
-                    string strScript = System.IO.File.ReadAllText(strFullPath);
+                    string strScript = null;
+                    while (strScript == null)
+                    {
+                        try
+                        {
+                            strScript = System.IO.File.ReadAllText(strFullPath);
+                        }
+                        catch (System.IO.IOException) when (System.IO.File.Exists(strFullPath))
+                        {
+                            // the file is still being written, wait and try again
+                            Thread.Sleep(1000);
+                        }
+                    }
                     CUpdateScriptProcessor cusp = new CUpdateScriptProcessor();
                     cusp.ProcessScript(strScript);
                     cusp.Dispose();
