@@ -41,10 +41,9 @@ namespace Calsaria.Mts.Database
                 // get all database sql nodes
                 XmlNodeList lstDatabaseCommands = xDoc.SelectNodes("calsaria_spec_update//database_command");
                 // process database commands
-                ProcessDatabaseCommands(lstDatabaseCommands);
-                // True means the XML parsed; ProcessDatabaseCommands' result is discarded here, so
-                // a failed SQL command does not cause a rollback.
-                return true;
+                // ProcessDatabaseCommands' result is returned here, so a failed SQL command causes
+                // a rollback.
+                return ProcessDatabaseCommands(lstDatabaseCommands);
                 
             }
             catch (Exception ex) 
@@ -151,9 +150,9 @@ namespace Calsaria.Mts.Database
                         if (strSqlCommand != null)
                         {
                             CTrace.TraceInformation("Processing SQL :" + strSqlCommand);
-                            // Only the last executed command decides the result; an earlier
-                            // failure is overwritten by a later success.
-                            blnResult = db.ExecuteNonQuery(strSqlCommand);
+                            // Any failed command makes the result false, even when later
+                            // commands succeed.
+                            if (!db.ExecuteNonQuery(strSqlCommand)) blnResult = false;
                         }
                     }
                 }
