@@ -169,6 +169,11 @@ namespace Calsaria.Mts.Database
                 for (int i = 0; i < lstVersions.Count; i++)
                 {
                     string[] strVersionSplit = lstVersions[i].Split('.');
+                    if (strVersionSplit.Any(s => { int iPart; return !int.TryParse(s, out iPart); }))
+                    {
+                        // not a version number, ignore this file
+                        continue;
+                    }
                     string[] strReturnSplit = strReturn.Split('.');
 
                     for (int j = 0; j < Math.Min(strVersionSplit.Length, strReturnSplit.Length); j++)
