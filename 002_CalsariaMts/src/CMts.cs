@@ -141,8 +141,12 @@ namespace Calsaria.Mts
          try
          {
             MemoryStream stream = new MemoryStream(bytArrImage);
-            // Image.FromStream reads from the stream; other code may rely on it staying open.
-            Image returnImage = Image.FromStream(stream);
+            // Image.FromStream reads from the stream; the pixels are copied so the stream can be closed.
+            Image returnImage;
+            using (Image imgFromStream = Image.FromStream(stream))
+            {
+               returnImage = new Bitmap(imgFromStream);
+            }
             stream.Close();
             stream.Dispose();
             return returnImage;
@@ -368,7 +372,7 @@ namespace Calsaria.Mts
          string strDecSep = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator;
 
          // Round to least significant digit
-         string[] strParts = (dblVariance.ToString("R")).Split(new string[] { strDecSep, ",", "." }, StringSplitOptions.None);
+         string[] strParts = (dblVariance.ToString("0.###############", System.Globalization.CultureInfo.InvariantCulture)).Split(new string[] { strDecSep, ",", "." }, StringSplitOptions.None);
          // Example: a variance of 0.001 gives "001", so the difference is rounded to 3 digits; at
          // most 15 digits are used.
          var nDigits = strParts.Length > 1 ? Math.Min(strParts[1].Length, 15) : 0;
