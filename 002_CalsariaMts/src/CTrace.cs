@@ -117,11 +117,14 @@ namespace Calsaria.Mts
                 // lines are not written.
                 if (blnTraceEndMethod)
                 {
-                    if (htProcessingTime[strMethodName] == null)
+                    lock (htProcessingTime)
                     {
-                        // bei der ersten TraceStartMethod wird in die Hash der aktuelle Zeitstempel abgespeichert
-                        // es wird dabei darauf geachtet, dass keine doppelten Einträge vorkommen
-                        htProcessingTime.Add(strMethodName, DateTime.Now);
+                        if (htProcessingTime[strMethodName] == null)
+                        {
+                            // bei der ersten TraceStartMethod wird in die Hash der aktuelle Zeitstempel abgespeichert
+                            // es wird dabei darauf geachtet, dass keine doppelten Einträge vorkommen
+                            htProcessingTime.Add(strMethodName, DateTime.Now);
+                        }
                     }
                 }
 
@@ -187,13 +190,16 @@ namespace Calsaria.Mts
 
 
                 // Without a saved start, the elapsed time shows as zero.
-                if (htProcessingTime[strMethodName] == null)
+                lock (htProcessingTime)
                 {
-                    dt = DateTime.Now;
-                }
-                else
-                {
-                    dt = Convert.ToDateTime(htProcessingTime[strMethodName]);
+                    if (htProcessingTime[strMethodName] == null)
+                    {
+                        dt = DateTime.Now;
+                    }
+                    else
+                    {
+                        dt = Convert.ToDateTime(htProcessingTime[strMethodName]);
+                    }
                 }
 
 
@@ -215,7 +221,10 @@ namespace Calsaria.Mts
 
                 WriteToTraceFile(strLine);
                 // Removed so the next call of this method starts a new timing.
-                htProcessingTime.Remove(strMethodName);
+                lock (htProcessingTime)
+                {
+                    htProcessingTime.Remove(strMethodName);
+                }
             }
             catch
             {
@@ -302,8 +311,8 @@ namespace Calsaria.Mts
                 // Uses the stored trace in args, not the stack of this call.
                 strLine += "Stacktrace:" + args.stackTrace + ";";
 
-                // Passing sender as a format argument only matters if the text contains "{0}".
-                WriteToTraceFile(strLine,sender);
+                // Written as plain text, not as a format string.
+                WriteToTraceFile(strLine);
             }
             catch
             {
@@ -335,8 +344,11 @@ namespace Calsaria.Mts
                     strLine += parameter.ToString();
                 }
 
-                // Writes directly, without the lock and without the include and exclude filters.
-                sw.WriteLine(strLine);
+                // Writes under the lock, without the include and exclude filters.
+                lock (objFileLock)
+                {
+                    sw.WriteLine(strLine);
+                }
             }
             catch
             {
@@ -368,7 +380,10 @@ namespace Calsaria.Mts
                     strLine += parameter.ToString();
                 }
 
-                sw.WriteLine(strLine);
+                lock (objFileLock)
+                {
+                    sw.WriteLine(strLine);
+                }
             }
             catch
             {
