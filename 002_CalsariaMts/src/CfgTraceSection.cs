@@ -12,9 +12,9 @@ namespace Calsaria.Mts
 	public class CfgTraceSection : ConfigurationSection
 	{
 		/// <summary>
-		/// Required; defaults to Information.
+		/// Optional; defaults to Information.
 		/// </summary>
-		[ConfigurationProperty("source_levels", DefaultValue = "Information", IsRequired = true)]
+		[ConfigurationProperty("source_levels", DefaultValue = "Information", IsRequired = false)]
 		public SourceLevels TraceLevel
 		{
 			get { return (SourceLevels)this["source_levels"]; }
