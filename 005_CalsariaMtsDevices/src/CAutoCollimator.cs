@@ -22,9 +22,8 @@ namespace Calsaria.Mts.Devices
         public CAutoCollimator(int intID, SqlCeConnection cn)
             : base(intID, cn)
         {
-            // This constructor sets the type to Inclinometer, while the manager constructor sets
-            // Autocollimator.
-            measurementDeviceType = enmMeasurementDeviceType.Inclinometer;
+            // This constructor sets the type to Autocollimator, as the manager constructor does.
+            measurementDeviceType = enmMeasurementDeviceType.Autocollimator;
 
             SetDeviceImages();
         }
