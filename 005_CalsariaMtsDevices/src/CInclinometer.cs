@@ -567,7 +567,7 @@ namespace Calsaria.Mts.Devices
 					// Values are read from the parent only when the configuration asks for it and
 					// the parent is a display device. Otherwise this device's own samples are
 					// used.
-					if (Config.Measuring.ReadValuesFromDisplayDevice && ParentDevice.IsDisplayDevice)
+					if (Config.Measuring.ReadValuesFromDisplayDevice && ParentDevice != null && ParentDevice.IsDisplayDevice)
 					{
 						objMeasuringDevice = (WyBusMeasuringDevice)WyBusDeviceObj.ParentDevice;
 					}
