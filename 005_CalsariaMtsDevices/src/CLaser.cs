@@ -88,8 +88,7 @@ namespace Calsaria.Mts.Devices
 
             List<CMeasurementDevice> measurementDevices = new List<CMeasurementDevice>();
 
-            // The Meltazo object is created once and reused on later searches, while a new
-            // KeySight object is made on each search.
+            // The Meltazo and KeySight objects are created once and reused on later searches.
             if (objMeltazo == null)
             {
                 objMeltazo = new CLaserMeltazo(objDeviceManager);
@@ -114,7 +113,10 @@ namespace Calsaria.Mts.Devices
                 File.Exists(Application.StartupPath + "\\E1735ACore.dll") == true
             )
             {
-                objKeySight = new CLaserKeySight();
+                if (objKeySight == null)
+                {
+                    objKeySight = new CLaserKeySight();
+                }
 
                 if (objKeySight.Connect() == true)
                 {
