@@ -670,14 +670,14 @@ namespace Calsaria.Mts.Devices
                     return true;
                 }
                 // Only LaserOff means the head is still warming up and is worth waiting for. Any
-                // other error resets the device and ends the wait, and true is still returned in
-                // that case.
+                // other error resets the device and ends the wait, and false is returned in that
+                // case.
                 if (lastError != enmLastError.LaserOff)
                 {
                     E1735A_ResetDevice();
 
                     CTrace.TraceInformation("Reading keysight laser failed. Error:" + GetLastErrorDescription(lastError));
-                    return true;
+                    return false;
                 }
 
                 // The wait gives up 60 seconds after the first poll. Between polls it sleeps 5 ms,
@@ -803,6 +803,7 @@ namespace Calsaria.Mts.Devices
 
         public override void Dispose()
         {
+            StopContinuousReading();
             Disconnect();
         }
 
