@@ -151,6 +151,7 @@ namespace Calsaria.Mts.Devices
             {
                 CTrace.TraceWarning("Laser: Error reading laser:" + nCountStatusCodes.ToString());
                 dblVal = Double.NaN;
+                dblCurrentAngle = Double.NaN;
                 dblStableAngle = Double.NaN;
                 OnNewAngleAvalilable(this, dblVal, DateTime.Now);
                 return;
