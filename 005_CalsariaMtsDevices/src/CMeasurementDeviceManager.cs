@@ -651,8 +651,8 @@ namespace Calsaria.Mts.Devices
                     md.InterfaceURL = xn["interface_url"].FirstChild == null ? "" : xn["interface_url"].FirstChild.Value;
                 else
                     md.InterfaceURL = "";
-                // A null return is added to the list as it is by ReadMeasurementDevices, and
-                // SetDeviceImages then fails on it and sends the whole file into the reset path.
+                // A null return is skipped by ReadMeasurementDevices, so one unreadable node does
+                // not send the whole file into the reset path.
                 return md;
             }
             catch (Exception ex)
@@ -695,6 +695,7 @@ namespace Calsaria.Mts.Devices
                 foreach (XmlNode dev in measurementDevices)
                 {
                     CMeasurementDevice md = ReadXml(dev, this);
+                    if (md == null) continue;
 
                     if (strFilename == strKnownDevicesFileName)
                         objKnownMeasurementDevices.Add(md);
@@ -716,8 +717,8 @@ namespace Calsaria.Mts.Devices
             {
                 ErrorEventArguments e = new ErrorEventArguments(MethodBase.GetCurrentMethod(), ex);
                 CTrace.TraceException(null, e);
-                // Any read or parse failure deletes the file and recreates it with an empty root,
-                // so one corrupt node loses every stored device in that file.
+                // Any read or parse failure of the file deletes it and recreates it with an empty
+                // root, so an unreadable file loses every stored device in that file.
                 System.IO.File.Delete(strFilename);
                 System.IO.File.Create(strFilename).Dispose();
                 WriteStartDocumentAndRoot(strFilename);
@@ -1103,6 +1104,9 @@ namespace Calsaria.Mts.Devices
             catch (Exception ex)
             {
                 CTrace.TraceWarning("Search devices failed! Error:" + ex.Message);
+                blnIsSearchingDevices = false;
+                blnIsSearchingWyBusDevices = false;
+                SetDeviceManagerState(enmDeviceManagerState.Idle);
                 ErrorEventArguments e = new ErrorEventArguments(MethodBase.GetCurrentMethod(), ex);
                 CTrace.TraceException(this, e);
             }
