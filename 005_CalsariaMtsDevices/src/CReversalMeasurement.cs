@@ -377,13 +377,14 @@ namespace Calsaria.Mts.Devices
                         System.Threading.Tasks.Task myTask = new System.Threading.Tasks.Task(() => { objASFAction = device.WaitUntilValueIsStable(false, true); });
                         myTask.Start();
                         // The loop polls the task's status while pumping the message loop, so the
-                        // dialog stays responsive during the wait. The loop only ends when the
-                        // task reaches RanToCompletion; a task that faults or is cancelled never
-                        // reaches that status, so the loop keeps spinning.
-                        while (myTask.Status != System.Threading.Tasks.TaskStatus.RanToCompletion)
+                        // dialog stays responsive during the wait. The loop ends when the task
+                        // has finished in any way; a task that faults or is cancelled is handled
+                        // like a repeat request.
+                        while (!myTask.IsCompleted)
                         {
                             Application.DoEvents();
                         }
+                        if (myTask.Status != System.Threading.Tasks.TaskStatus.RanToCompletion) objASFAction = enmMeasurementFailedAction.RepeatMeasurement;
                     }
 
                     // The reading is taken only after every device in the list has stabilised. An
@@ -402,7 +403,11 @@ namespace Calsaria.Mts.Devices
                     else if (objASFAction == enmMeasurementFailedAction.CancelMeasurement)
                     {
                         blnIsSucceeded = false;
-                        CancelMeasurement();
+                        if (!CancelMeasurement())
+                        {
+                            state = enmReversalMeasurementState.StepReadyForMeasuring;
+                            if (ReversalMeasurementStateChanged != null) ReversalMeasurementStateChanged(this, state, step, "");
+                        }
                         return;
                     }
                 }
@@ -719,10 +724,10 @@ namespace Calsaria.Mts.Devices
                         objCurrentReversalValues.ValueA = objCurrentReversalValues.ValueB = double.NaN;
                         objCurrentReversalValues.OffsetValueHorizontal = double.NaN;
                         break;
-                    // From Completed, two-position types return to B. All other types return to D,
-                    // including Asymmetry, which ends after B.
+                    // From Completed, two-position types return to B, including Asymmetry, which
+                    // ends after B. All other types return to D.
                     case enmReversalMeasurementStep.Completed:
-                        if (reversalMeasurementType == enmReversalMeasurementType.ZeroOffset || reversalMeasurementType == enmReversalMeasurementType.HeightDifference)
+                        if (reversalMeasurementType == enmReversalMeasurementType.ZeroOffset || reversalMeasurementType == enmReversalMeasurementType.Asymmetry || reversalMeasurementType == enmReversalMeasurementType.HeightDifference)
                         {
                             step = enmReversalMeasurementStep.B;
                             objCurrentReversalValues.ValueB = double.NaN;
