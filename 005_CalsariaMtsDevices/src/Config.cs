@@ -168,7 +168,7 @@ namespace Calsaria.Mts.Devices
             strBackupConfigFile = strConfigFileDirectory + "Calsaria.Mts.Devices_V" + Assembly.GetExecutingAssembly().GetName().Version.ToString() + ".backup.xml";
 
             strMostRecentVersion = GetMostRecentVersion(strConfigFileDirectory);
-            if (strMostRecentVersion != String.Empty)
+            if (strMostRecentVersion != String.Empty && strMostRecentVersion != "0.0.0.0")
             {
                 strVersionedConfigFile = strConfigFileDirectory + "Calsaria.Mts.Devices_V" + strMostRecentVersion + ".xml";
             }
@@ -393,7 +393,10 @@ namespace Calsaria.Mts.Devices
                     String versionString = files[i].Split('\\').Last();
                     versionString = versionString.Split('_').Last();
                     versionString = versionString.Replace("V", "").Replace(".xml", "");
-                    mostRecentVersion.Add(versionString);
+                    if (versionString.Split('.').All(s => { int n; return int.TryParse(s, out n); }))
+                    {
+                        mostRecentVersion.Add(versionString);
+                    }
                 }
 
                 // Collected all version strings.
@@ -404,8 +407,7 @@ namespace Calsaria.Mts.Devices
 
                     for (int j = 0; j < Math.Min(version.Length, mostRecent.Length); j++)
                     {
-                        // A non-numeric part throws FormatException, which is not an IOException
-                        // and so leaves the method.
+                        // Only version strings whose parts are all numeric were collected above.
                         if (Convert.ToInt32(version[j]) > Convert.ToInt32(mostRecent[j]))
                         {
                             strStringVersion = mostRecentVersion[i];
