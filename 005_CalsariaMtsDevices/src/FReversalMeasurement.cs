@@ -1429,7 +1429,7 @@ namespace Calsaria.Mts.Devices
                     // ternary.
                     if ((mnuReversalMeasurement.monDevice.MeasurementDevice.MeasurementDeviceType == enmMeasurementDeviceType.TerminalInput ?
                          mnuReversalMeasurement.monDevice.txtTerminalInput.Text == "" : false) || (mnuReversalMeasurement.monReferenceX.MeasurementDevice.MeasurementDeviceType == enmMeasurementDeviceType.TerminalInput ?
-                         mnuReversalMeasurement.monReferenceX.txtTerminalInput.Text == "" : false) || (mnuReversalMeasurement.monReferenceY.MeasurementDevice.MeasurementDeviceType == enmMeasurementDeviceType.TerminalInput ?
+                         mnuReversalMeasurement.monReferenceX.txtTerminalInput.Text == "" : false) || (mnuReversalMeasurement.monReferenceY.MeasurementDevice != null && mnuReversalMeasurement.monReferenceY.MeasurementDevice.MeasurementDeviceType == enmMeasurementDeviceType.TerminalInput ?
                          mnuReversalMeasurement.monReferenceY.txtTerminalInput.Text == "" : false))
                     {
                         var objUDeviceMonitorWPFs = new List<UDeviceMonitorWPF>() { this.mnuReversalMeasurement.monDevice,
@@ -1715,9 +1715,13 @@ namespace Calsaria.Mts.Devices
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             // This runs for every command key before the base class sees it, so Return triggers
-            // the highlighted action once here. The key is still passed on because the base result
-            // is returned unchanged.
+            // the highlighted action once here. For Return on a non-terminal device the key is
+            // consumed here so the KeyDown handler does not repeat it; other keys are passed on.
             ProcessKeyDown(keyData);
+
+            if (keyData == Keys.Return &&
+                this.objReversalMeasurement.MeasurementDevice.MeasurementDeviceType != enmMeasurementDeviceType.TerminalInput)
+                return true;
 
             return base.ProcessCmdKey(ref msg, keyData);
         }
