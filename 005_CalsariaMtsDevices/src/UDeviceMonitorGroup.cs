@@ -151,8 +151,8 @@ namespace Calsaria.Mts.Devices
                     }
                 }
                 SuspendLayout();
-                // New rows take the unit from the general settings.
-                AngleUnit anUnit = Config.GeneralSettings.AngleUnit;
+                // New rows take the group's current measurement unit.
+                AngleUnit anUnit = angleUnit;
                 int dockPos = objZapperState.Height + 1;
                 foreach (CMeasurementDevice objMD in objMeasurementDevices)
                 {
