@@ -357,9 +357,10 @@ namespace Calsaria.Mts.Devices
         {
             base.OnKeyDown(e);
 
-            // A lone "-" is not committed, while "." or "-." would commit as 0 through
-            // DecimalValue.
-            if (e.Key == Key.Return && this.txtTerminalInput.Text.Trim() != "" && this.txtTerminalInput.Text.Trim() != "-")
+            // A lone "-" and text that is not a number are not committed, while "." commits as
+            // 0 through DecimalValue.
+            decimal decParsed;
+            if (e.Key == Key.Return && this.txtTerminalInput.Text.Trim() != "" && this.txtTerminalInput.Text.Trim() != "-" && (this.txtTerminalInput.Text.Trim() == "." || decimal.TryParse(this.txtTerminalInput.Text.Trim(), System.Globalization.NumberStyles.Number, new System.Globalization.CultureInfo("en-US"), out decParsed)))
             {
                 if (this.ValueCommitted != null)
                 {
@@ -460,6 +461,7 @@ namespace Calsaria.Mts.Devices
 
                 // Start reading thread
                 this.trdReadAngle = new System.Threading.Thread(this.ReadAngleThread);
+                this.trdReadAngle.IsBackground = true;
                 this.trdReadAngle.Start(dblInstrumentError);
 
             }
@@ -504,7 +506,8 @@ namespace Calsaria.Mts.Devices
         {
             if (this.md != null)
             {
-                if (this.txtTerminalInput.Text.Trim() != "" && this.txtTerminalInput.Text.Trim() != "-")
+                decimal decParsed;
+                if (this.txtTerminalInput.Text.Trim() != "" && this.txtTerminalInput.Text.Trim() != "-" && (this.txtTerminalInput.Text.Trim() == "." || decimal.TryParse(this.txtTerminalInput.Text.Trim(), System.Globalization.NumberStyles.Number, new System.Globalization.CultureInfo("en-US"), out decParsed)))
                 {
                   
 
