@@ -212,12 +212,12 @@ namespace Calsaria.Mts.App
         {
             get
             {
-                // The body is looked up per current page, but a missing one is always created as
-                // page 1, so for a current page other than 1 each call adds a new section.
+                // The body is looked up per current page, and a missing one is created for the
+                // current page.
                 CReportSection cSection = lstReportSections.FirstOrDefault(rs => rs.SectionName == C_PAGE_BODY && rs.Page == bytCurrentPage);
                 if (cSection == null)
                 {
-                    cSection = new CReportSection(C_PAGE_BODY, 1);
+                    cSection = new CReportSection(C_PAGE_BODY, bytCurrentPage);
                     lstReportSections.Add(cSection);
                 }
                 return cSection;
@@ -515,6 +515,7 @@ namespace Calsaria.Mts.App
                     // Sections are read on the same open connection; Load closes it only after
                     // this returns.
                     DataTable dt = GetReportSections();
+                    lstReportSections.Clear();
                     if (dt != null)
                     {
                         foreach (DataRow drSections in dt.Rows)
@@ -618,9 +619,10 @@ namespace Calsaria.Mts.App
                     sql += "@margin_bottom,";
                     sql += "@is_read_only)";
 
-                    // The insert result is not checked; the new identity is read back so later
+                    // The new identity is read back after a successful insert so later
                     // section saves can link to it.
-                    ExecuteNonQuery(sql, prms);
+                    if (!ExecuteNonQuery(sql, prms))
+                        return false;
                     intID = GetIdentity();
                     return true;
                 }
