@@ -107,7 +107,7 @@ namespace Calsaria.Mts.App
             xw.WriteElementString("y", XmlConvert.ToString(decY));
             xw.WriteElementString("width", XmlConvert.ToString(decWidth));
             xw.WriteElementString("height", XmlConvert.ToString(decHeight));
-            xw.WriteElementString("alignment", XmlConvert.ToString(((byte)alignment)));
+            xw.WriteElementString("alignment", XmlConvert.ToString(((int)alignment)));
             // The font is stored by name, size and style flags only; ReadXml rebuilds it from
             // exactly these elements.
             xw.WriteElementString("font_name", Font.OriginalFontName);
@@ -175,7 +175,7 @@ namespace Calsaria.Mts.App
             decY = XmlConvert.ToDecimal(xn["y"].InnerText);
             decWidth = XmlConvert.ToDecimal(xn["width"].InnerText);
             decHeight = XmlConvert.ToDecimal(xn["height"].InnerText);
-            alignment = (ContentAlignment)XmlConvert.ToByte(xn["alignment"].InnerText);
+            alignment = (ContentAlignment)XmlConvert.ToInt32(xn["alignment"].InnerText);
             String strFontName = xn["font_name"].InnerText;
             decimal decFontSize = XmlConvert.ToDecimal(xn["font_size"].InnerText);
             bool blnIsBold = XmlConvert.ToBoolean(xn["is_bold"].InnerText);
