@@ -31,9 +31,13 @@ namespace Calsaria.Mts.App
 
             if (value is string)
             {
-                // Typed millimetres are scaled up to page units. With ScaleFactor 4, "62.5"
-                // becomes 250. The text is parsed with the current culture.
-                return Convert.ToDecimal(value) * re.ScaleFactor;
+                // Typed millimetres, with or without the "mm" that ConvertTo shows, are scaled up
+                // to page units. With ScaleFactor 4, "62.5" or "62.5mm" becomes 250. The text is
+                // parsed with the current culture.
+                string strText = ((string)value).Trim();
+                if (strText.EndsWith("mm", StringComparison.OrdinalIgnoreCase))
+                    strText = strText.Substring(0, strText.Length - 2).TrimEnd();
+                return Convert.ToDecimal(strText) * re.ScaleFactor;
             }
             else
                 return base.ConvertFrom(context, culture, value);
