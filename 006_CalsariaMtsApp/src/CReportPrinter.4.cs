@@ -1629,6 +1629,7 @@ namespace Calsaria.Mts.App
                     objReportElement.Text = objReportElement.Text.Replace(enmReportPredefinedValue.CorrectionIndex_G5.ScriptExpression(), "");
                     objReportElement.Text = objReportElement.Text.Replace(enmReportPredefinedValue.CorrectionIndex_G6.ScriptExpression(), "");
                     objReportElement.Text = objReportElement.Text.Replace(enmReportPredefinedValue.Flatness_Quality.ScriptExpression(), "");
+                    objReportElement.Text = objReportElement.Text.Replace(enmReportPredefinedValue.Flatness_Norm.ScriptExpression(), "");
                     // Straightness_L1 to L10 cover the sweep limit of ten and the normal-plane
                     // child indexes.
                     objReportElement.Text = objReportElement.Text.Replace(enmReportPredefinedValue.Straightness_L1.ScriptExpression(), "");
