@@ -308,7 +308,8 @@ namespace Calsaria.Mts.App
                     strSql += "@print_on_first_page,";
                     strSql += "@print_on_last_page)";
 
-                    ExecuteNonQuery(strSql, lstParameters);
+                    if (!ExecuteNonQuery(strSql, lstParameters))
+                        return false;
 
                     // Read right after the insert, because Save stamps this ID on every element.
                     intID = GetIdentity();
@@ -410,7 +411,7 @@ namespace Calsaria.Mts.App
                                     if (lstReportElements.Count > 0)
                                         xn.AppendChild(xd.CreateElement("ReportItems", xnPage.NamespaceURI));
 
-                                    xn["Height"].InnerText = decHeight.ToString() + "mm";
+                                    xn["Height"].InnerText = XmlConvert.ToString(decHeight) + "mm";
                                     xn["PrintOnFirstPage"].InnerText = XmlConvert.ToString(blnPrintOnFirstPage);
                                     xn["PrintOnLastPage"].InnerText = XmlConvert.ToString(blnPrintOnLastPage);
 
@@ -427,7 +428,7 @@ namespace Calsaria.Mts.App
                                     xn.AppendChild(xd.CreateElement("ReportItems", xnReport.NamespaceURI));
 
                                 xn.AppendChild(xd.CreateElement("Height", xnReport.NamespaceURI));
-                                xn["Height"].InnerText = decHeight.ToString() + "mm";
+                                xn["Height"].InnerText = XmlConvert.ToString(decHeight) + "mm";
 
                                 xnReport.AppendChild(xn);
                                 break;
