@@ -96,7 +96,7 @@ public class Config
 
     var strMostRecentConfigFileVersion = GetMostRecentVersion(strConfigDirectory);
 
-    if (strMostRecentConfigFileVersion != String.Empty)
+    if (strMostRecentConfigFileVersion != String.Empty && strMostRecentConfigFileVersion != "0.0.0.0")
     {
       strConfigFileNoUpgrade = strConfigDirectory + "Calsaria.Mts.App_V" + strMostRecentConfigFileVersion + ".xml";
     }
@@ -234,7 +234,8 @@ public class Config
         var strConfigFileVersion = lstStrConfigFiles[i].Split('\\').Last();
         strConfigFileVersion = strConfigFileVersion.Split('_').Last();
         strConfigFileVersion = strConfigFileVersion.Replace("V", "").Replace(".xml", "");
-        lstStrVersions.Add(strConfigFileVersion);
+        if (strConfigFileVersion.Split('.').All(s => int.TryParse(s, out _)))
+          lstStrVersions.Add(strConfigFileVersion);
       }
 
       //Find most recent application version and compare it with this application version
@@ -244,8 +245,7 @@ public class Config
         var strVersion = strMostRecentConfigFileVersion.Split('.');
         for (int j = 0; j < Math.Min(strLstVersion.Length, strVersion.Length); j++)
         {
-          // A part that is not numeric throws FormatException, which the IOException handler does
-          // not catch.
+          // Only versions whose parts are all numeric were added to the list above.
           if (Convert.ToInt32(strLstVersion[j]) > Convert.ToInt32(strVersion[j]))
           {
             strMostRecentConfigFileVersion = lstStrVersions[i];
