@@ -59,6 +59,7 @@ namespace Calsaria.Mts.App
         {
 
             // The value round-trips through its enum name back into the same enum type.
+            if (lstScriptExpressions.SelectedItem == null) return;
             String strSelectedEnum = (lstScriptExpressions.SelectedItem as CKeyValuePair).Value.ToString();
             Enum.TryParse<enmReportPredefinedValue>(strSelectedEnum, out reportPredefinedValue);
 
@@ -106,6 +107,7 @@ namespace Calsaria.Mts.App
             // Return confirms the selection exactly like OK and double-click.
             if (e.KeyCode == Keys.Return)
             {
+                if (lstScriptExpressions.SelectedItem == null) return;
                 String strSelectedEnum = (lstScriptExpressions.SelectedItem as CKeyValuePair).Value.ToString();
                 Enum.TryParse<enmReportPredefinedValue>(strSelectedEnum, out reportPredefinedValue);
 
@@ -116,6 +118,7 @@ namespace Calsaria.Mts.App
 
         private void lstScriptExpressions_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            if (lstScriptExpressions.SelectedItem == null) return;
             String strSelectedEnum = (lstScriptExpressions.SelectedItem as CKeyValuePair).Value.ToString();
             Enum.TryParse<enmReportPredefinedValue>(strSelectedEnum, out reportPredefinedValue);
 
