@@ -230,7 +230,7 @@ namespace Calsaria.Mts.App
             strSQL += "AND version_key IN (" + (strLicencedFeatures.Length == 0 ? "-1" : strLicencedFeatures) + ")";
 
             DataTable objGroupTable = objDB.GetDatabaseData(strSQL, "figure_template_groups");
-            foreach (DataRow objRow in objGroupTable.Rows)
+            foreach (DataRow objRow in objGroupTable.Rows.Cast<DataRow>().OrderBy(r => r["id_parent_group"] == DBNull.Value ? 0 : 1))
             {
                 short shtID = Convert.ToInt16(objRow["id"]);
                 short? shtIDParentGroup = objRow["id_parent_group"] != DBNull.Value ? (short?)Convert.ToInt16(objRow["id_parent_group"]) : null;
@@ -249,9 +249,9 @@ namespace Calsaria.Mts.App
                     }
 
                     // A child group's tab page goes into a nested tab control inside its parent's
-                    // page, so the parent row must already have been processed; the query has no
-                    // ORDER BY, so row order decides this.
-                    TabControl tcParent = shtIDParentGroup == null ? this.tcFigures : FindTabControl(this.tcFigures, (short)shtIDParentGroup);
+                    // page, so the parent row must already have been processed; rows without a parent
+                    // come first, and a child whose parent has no page goes on the top level.
+                    TabControl tcParent = shtIDParentGroup == null || FindTabPage(this.tcFigures, "tp" + shtIDParentGroup.ToString()) == null ? this.tcFigures : FindTabControl(this.tcFigures, (short)shtIDParentGroup);
                     string strTabPageKey = "tp" + shtID.ToString();
                     // An existing tab page is reused, so a group id already created as a nested
                     // parent is not added twice.
