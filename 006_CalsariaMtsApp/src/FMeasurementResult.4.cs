@@ -554,7 +554,7 @@ namespace Calsaria.Mts.App
                     }
                     else
                     {
-                        GetDefaultAssessment();
+                        enmAssessmentMethod = GetDefaultAssessment();
                     }
 
                     break;
@@ -565,7 +565,7 @@ namespace Calsaria.Mts.App
                     }
                     else
                     {
-                        GetDefaultAssessment();
+                        enmAssessmentMethod = GetDefaultAssessment();
                     }
 
                     break;
@@ -576,7 +576,7 @@ namespace Calsaria.Mts.App
                     }
                     else
                     {
-                        GetDefaultAssessment();
+                        enmAssessmentMethod = GetDefaultAssessment();
                     }
 
                     break;
@@ -587,7 +587,7 @@ namespace Calsaria.Mts.App
                     }
                     else
                     {
-                        GetDefaultAssessment();
+                        enmAssessmentMethod = GetDefaultAssessment();
                     }
 
                     break;
@@ -598,7 +598,7 @@ namespace Calsaria.Mts.App
                     }
                     else
                     {
-                        GetDefaultAssessment();
+                        enmAssessmentMethod = GetDefaultAssessment();
                     }
 
                     break;
