@@ -174,9 +174,12 @@ namespace Calsaria.Mts.App
     private void SelectPointsOnFigure()
     {
       // The loop runs on a worker thread and polls every 100 ms until manual fit is switched off,
-      // which sets IsManualFitSelected to false and ends it.
-      while (objFigureView.IsManualFitSelected)
+      // which sets IsManualFitSelected to false and ends it, or until the form's window is gone.
+      // Each check and fit runs on the UI thread, which owns the selection lists and controls.
+      while (objFigureView.IsManualFitSelected && this.IsHandleCreated)
       {
+        this.Invoke((MethodInvoker)delegate
+        {
         //Dieser Code passiert sobald man Points auswählt
         var isAxis = false;
         switch (objMeasurement.FirstFigure.BaseFigure)
@@ -229,11 +232,11 @@ namespace Calsaria.Mts.App
             objFigureView.Figure = this.objMeasurement.FirstFigure;
           Enable();
         }
+        });
 
         // The pause keeps the polling loop from spinning at full load while waiting for more
         // picks.
         Thread.Sleep(100);
-        System.Windows.Forms.Application.DoEvents();
 
       }
     }
