@@ -169,7 +169,7 @@ using View = System.Windows.Forms.View;
 
                 // The grid is bound to every row returned, including those the licence check left
                 // out of the ListView. OnListViewModeChanged maps selections between the two views
-                // by position, so it relies on both showing the same rows in the same order.
+                // by template id.
                 this.grdMeasurementTemplates.DataSource = dt;
 
                 this.LoadImages();
@@ -244,7 +244,7 @@ using View = System.Windows.Forms.View;
                     break;
             }
 
-            // The selection is carried over by index from the view being left, so the same
+            // The selection is carried over by template id from the view being left, so the same
             // template stays selected after switching.
             if (view == View.Details)
             {
@@ -253,7 +253,10 @@ using View = System.Windows.Forms.View;
                     // All grid rows are deselected first, so only one row is left selected.
                     for (int i = 0; i < this.grdMeasurementTemplates.Rows.Count; i++)
                         this.grdMeasurementTemplates.Rows[i].Selected = false;
-                    this.grdMeasurementTemplates.Rows[this.lvwMeasurementTemplates.SelectedIndices[0]].Selected = true;
+                    int intListID = Convert.ToInt32(this.lvwMeasurementTemplates.SelectedItems[0].Tag);
+                    foreach (DataGridViewRow row in this.grdMeasurementTemplates.Rows)
+                        if (Convert.ToInt32(((DataRowView)row.DataBoundItem)["id"]) == intListID)
+                            row.Selected = true;
                     this.grdMeasurementTemplates.Focus();
                 }
             }
@@ -263,7 +266,10 @@ using View = System.Windows.Forms.View;
                 {
                     for (int i = 0; i < this.lvwMeasurementTemplates.Items.Count; i++)
                         this.lvwMeasurementTemplates.Items[i].Selected = false;
-                    this.lvwMeasurementTemplates.Items[this.grdMeasurementTemplates.SelectedRows[0].Index].Selected = true;
+                    int intGridID = Convert.ToInt32(((DataRowView)this.grdMeasurementTemplates.SelectedRows[0].DataBoundItem)["id"]);
+                    foreach (ListViewItem item in this.lvwMeasurementTemplates.Items)
+                        if (Convert.ToInt32(item.Tag) == intGridID)
+                            item.Selected = true;
                     this.lvwMeasurementTemplates.Focus();
                 }
             }
@@ -446,7 +452,7 @@ using View = System.Windows.Forms.View;
                 case "colMachineType": strSQL = "UPDATE measurements SET machine_type = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
                 case "colDimension":  strSQL = "UPDATE measurements SET dimension = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
                 case "colCondition": strSQL = "UPDATE measurements SET condition = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
-                case "colCostCentre":  strSQL = "UPDATE measurements SET cost_centre = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
+                case "colCostCenter":  strSQL = "UPDATE measurements SET cost_centre = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
                 case "colInstallationSite": strSQL = "UPDATE measurements SET installation_site = '" + sqlValue + "' WHERE id =" + intID.ToString(); break;
                 case "colMaterial": strSQL = "UPDATE measurements SET material = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
                 case "colA1": strSQL = "UPDATE measurements SET a1 = '" + sqlValue + "' WHERE id = " + intID.ToString(); break;
@@ -1020,7 +1026,7 @@ using View = System.Windows.Forms.View;
             // 
             // colCostCenter
             // 
-            this.colCostCenter.DataPropertyName = "cost_center";
+            this.colCostCenter.DataPropertyName = "cost_centre";
             this.colCostCenter.HeaderText = "Cost Center";
             this.colCostCenter.Name = "colCostCenter";
             // 
