@@ -483,8 +483,8 @@ namespace Calsaria.Mts.App
 
         private void ImportMeasurementDescriptionTemplates()
         {
-            // The form is disabled for the whole import and enabled again at the end. An exception
-            // before the end leaves it disabled.
+            // The form is disabled for the whole import and enabled again at the end, also when
+            // the import throws.
             this.Enabled = false;
             CImportExport importExport = new CImportExport();
 
@@ -493,18 +493,29 @@ namespace Calsaria.Mts.App
             List<string> fileNames = importExport.GetImportFiles();
 
             // Import each selected file
-            foreach (string fileName in fileNames)
+            try
             {
-                importExport.OpenXmlReader(fileName);
-                importExport.ImportMeasurementDescriptionTemplates(importExport.Document);
-                importExport.CloseXmlReader();
+                foreach (string fileName in fileNames)
+                {
+                    importExport.OpenXmlReader(fileName);
+                    try
+                    {
+                        importExport.ImportMeasurementDescriptionTemplates(importExport.Document);
+                    }
+                    finally
+                    {
+                        importExport.CloseXmlReader();
+                    }
+                }
+            }
+            finally
+            {
+                importExport.Dispose();
+                importExport = null;
+                this.Enabled = true;
             }
 
-            importExport.Dispose();
-            importExport = null;
-
             MessageBox.Show(this, Translation.txt_data_import_completed, System.Windows.Forms.Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-            this.Enabled = true;
         }
 
         private void ExportMeasurementDescriptionTemplates()
