@@ -427,30 +427,30 @@ namespace Calsaria.Mts.App
         {
             if (e.ColumnIndex == colReadOnly.Index && e.RowIndex != -1)
             {
-                DataGridViewCell cell = grdReportConfigs.SelectedCells[colReadOnly.Index];
+                DataGridViewCell cell = grdReportConfigs.Rows[e.RowIndex].Cells[colReadOnly.Index];
                 // The read-only column is ReadOnly, so the grid never toggles the check box
                 // itself. The value is inverted here by hand and then committed. A null value
                 // inverts to null, and the branch below then treats it as not read-only.
-                cell.Value = !(grdReportConfigs.SelectedCells[colReadOnly.Index].Value as Nullable<bool>);
+                cell.Value = !(cell.Value as Nullable<bool>);
                 grdReportConfigs.CommitEdit(DataGridViewDataErrorContexts.Commit);
 
                 string strUpdate = String.Empty;
                 // A read-only template can be neither edited nor deleted. Clearing the flag
                 // re-enables the two buttons only when the template is not built in. This matches
                 // the rule in EnableDisableElements.
-                if (grdReportConfigs.SelectedCells[colReadOnly.Index].Value as Nullable<bool> == true)
+                if (cell.Value as Nullable<bool> == true)
                 {
                     mnuCommitCancelDelete.cmdDelete.IsEnabled = mnuCommitCancelDelete.cmdEdit.IsEnabled = false;
                     // This update matches on the name, not the id, so every template sharing the
                     // name changes with it. Single quotes are doubled to keep the name inside the
                     // SQL literal.
-                    strUpdate = "UPDATE report_configs SET is_read_only = 1 WHERE name = '" + grdReportConfigs.SelectedCells[colName.Index].Value.ToString().Replace("'", "''") + "'";
+                    strUpdate = "UPDATE report_configs SET is_read_only = 1 WHERE name = '" + grdReportConfigs.Rows[e.RowIndex].Cells[colName.Index].Value.ToString().Replace("'", "''") + "'";
                 }
                 else
                 {
                     DataRowView item = (DataRowView)grdReportConfigs.CurrentRow.DataBoundItem;
                     mnuCommitCancelDelete.cmdDelete.IsEnabled = mnuCommitCancelDelete.cmdEdit.IsEnabled = !Convert.ToBoolean(item["is_built_in"]);
-                    strUpdate = "UPDATE report_configs SET is_read_only = 0 WHERE name = '" + grdReportConfigs.SelectedCells[colName.Index].Value.ToString().Replace("'", "''") + "'";
+                    strUpdate = "UPDATE report_configs SET is_read_only = 0 WHERE name = '" + grdReportConfigs.Rows[e.RowIndex].Cells[colName.Index].Value.ToString().Replace("'", "''") + "'";
                 }
                 if (strUpdate != null)
                 {
