@@ -386,8 +386,9 @@ namespace Calsaria.Mts.App
                         dictLocationPreviousControls[rc.CurrentPage].Add(lstLastBoundControls.Last().ctlControl.Location);
                     else
                         dictLocationPreviousControls.Add(rc.CurrentPage, new List<Point>() { lstLastBoundControls.Last().ctlControl.Location });
-                    // The undo of a deletion re-adds the control and its bound entry; the
-                    // element's IsRemoved flag is left as it is here.
+                    // The undo of a deletion re-adds the control and its bound entry and
+                    // clears the element's IsRemoved flag.
+                    lstLastReportControls.Last().ReportElement.IsRemoved = false;
                     lastControlCollection.Add(lstLastReportControls.Last());
                     controlHandler.BoundControls.Add(lstLastBoundControls.Last());
                     lstLastReportControls.Remove(lstLastReportControls.Last());
@@ -1069,10 +1070,10 @@ namespace Calsaria.Mts.App
             // The element is flagged IsRemoved rather than taken out of the model, so undo can
             // bring it back and saving can act on the flag.
             UReportControl ctl = (UReportControl)sender;
-            lstLastBoundControls.Add(new SBoundControl(ctl.Parent, ctl));
             ctl.ReportElement.IsRemoved = true;
             if (ctl.Parent.Name.Contains("Body"))
             {
+                lstLastBoundControls.Add(new SBoundControl(ctl.Parent, ctl));
                 lstLastReportControls.Add(ctl);
                 mnuReportDesigner.cmdUndoLastAction.IsEnabled = true;
             }
@@ -1123,7 +1124,7 @@ namespace Calsaria.Mts.App
                 rc.HeaderHeight = Math.Round(sptReport.SplitterDistance / decScaleFactor,2);
                 List<CReportSection> lst = rc.ReportSections.FindAll(rs => rs.SectionName == "Body");
                 foreach (CReportSection rs in lst)
-                    rs.Height = 297 - rc.FooterHeight - rc.HeaderHeight - rc.TopMargin - rc.BottomMargin;
+                    rs.Height = (rc.Orientation == Orientation.Vertical ? 297 : 210) - rc.FooterHeight - rc.HeaderHeight - rc.TopMargin - rc.BottomMargin;
                 pgReportElement.Refresh();
                 rc.IsSaved = false;
             }
@@ -1141,7 +1142,7 @@ namespace Calsaria.Mts.App
                 rc.FooterHeight = Math.Round((decimal)(sptBodyFooter.Height - sptBodyFooter.SplitterDistance) / decScaleFactor,2);
                 List<CReportSection> lst = rc.ReportSections.FindAll(rs => rs.SectionName == "Body");
                 foreach (CReportSection rs in lst)
-                    rs.Height = 297 - rc.FooterHeight - rc.HeaderHeight - rc.TopMargin - rc.BottomMargin;
+                    rs.Height = (rc.Orientation == Orientation.Vertical ? 297 : 210) - rc.FooterHeight - rc.HeaderHeight - rc.TopMargin - rc.BottomMargin;
                 pgReportElement.Refresh();
                 rc.IsSaved = false;
             }
