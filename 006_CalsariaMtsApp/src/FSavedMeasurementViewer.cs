@@ -868,12 +868,11 @@ namespace Calsaria.Mts.App
 
                     lvwMeasurements.Items.Add(lviewItem);
                 }
-                // selectedIndex is a grid row index. Reusing it here assumes the list items are in
-                // the same order as the grid rows.
+                // selectedIndex is a grid row index. The grid may be sorted differently from the
+                // list, so the list item is found by its measurement id.
                 if (selectedIndex != -1)
                 {
-                    for(int i = 0; i < lvwMeasurements.Items.Count; i ++) lvwMeasurements.Items[i].Selected = false;
-                    lvwMeasurements.Items[selectedIndex].Selected = true;
+                    for(int i = 0; i < lvwMeasurements.Items.Count; i ++) lvwMeasurements.Items[i].Selected = ID.Value.Equals(lvwMeasurements.Items[i].Tag);
                     lvwMeasurements.Focus();
                 }
                 objDatabase.Dispose();
@@ -1072,8 +1071,7 @@ namespace Calsaria.Mts.App
 
                 if (lvwMeasurements.SelectedIndices.Count > 0)
                 {
-                    for (int i = 0; i < grdMeasurements.Rows.Count; i++) grdMeasurements.Rows[i].Selected = false;
-                    grdMeasurements.Rows[lvwMeasurements.SelectedIndices[0]].Selected = true;
+                    for (int i = 0; i < grdMeasurements.Rows.Count; i++) grdMeasurements.Rows[i].Selected = lvwMeasurements.SelectedItems[0].Tag.Equals(Convert.ToInt32(((DataRowView)grdMeasurements.Rows[i].DataBoundItem)["id"]));
                     grdMeasurements.Focus();
                 }
             }
@@ -1087,12 +1085,15 @@ namespace Calsaria.Mts.App
 
                 if (grdMeasurements.SelectedRows.Count > 0)
                 {
-                    for(int i = 0; i<lvwMeasurements.Items.Count; i ++) lvwMeasurements.Items[i].Selected = false;
-                    if (selectedIndex != -1){
-                        lvwMeasurements.Items[selectedIndex].Font = new System.Drawing.Font("Arial", 12, System.Drawing.FontStyle.Bold);
-                        lvwMeasurements.Items[selectedIndex].BackColor = System.Drawing.Color.Violet;
-                    }
-                    lvwMeasurements.Items[grdMeasurements.SelectedRows[0].Index].Selected = true;
+                    // The grid may be sorted differently from the list, so items are matched by
+                    // measurement id.
+                    int intGridID = Convert.ToInt32(((DataRowView)grdMeasurements.SelectedRows[0].DataBoundItem)["id"]);
+                    for(int i = 0; i<lvwMeasurements.Items.Count; i ++) lvwMeasurements.Items[i].Selected = intGridID.Equals(lvwMeasurements.Items[i].Tag);
+                    foreach (ListViewItem lvwItem in lvwMeasurements.Items)
+                        if (selectedIndex != -1 && ID.Value.Equals(lvwItem.Tag)){
+                            lvwItem.Font = new System.Drawing.Font("Arial", 12, System.Drawing.FontStyle.Bold);
+                            lvwItem.BackColor = System.Drawing.Color.Violet;
+                        }
                     lvwMeasurements.Focus();
                 }
             }
@@ -1623,7 +1624,7 @@ namespace Calsaria.Mts.App
         /// <param name="e"></param>
         private void grdMeasurements_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (grdMeasurements.CurrentRow.ReadOnly) return;
+            if (grdMeasurements.CurrentRow == null || grdMeasurements.CurrentRow.ReadOnly) return;
             DialogResult = DialogResult.OK;
             OnLoadMeasurement();
         }
@@ -1701,7 +1702,7 @@ namespace Calsaria.Mts.App
             {
                 // The read-only reference row disables OK. Other rows enable it only when exactly
                 // one row is selected.
-                if (grdMeasurements.CurrentRow.ReadOnly)
+                if (grdMeasurements.CurrentRow == null || grdMeasurements.CurrentRow.ReadOnly)
                 {
                     mnuLoadMeasurement.cmdOK.IsEnabled = false;
                 }
