@@ -298,7 +298,7 @@ namespace Calsaria.Mts.App {
 
 				// At least one figure filter must stay set, because with disabled modules the last
 				// preselected filter cannot be released.
-				if (!this.IsAnyFilterSet()) { this.cmdLineFilter.IsChecked = true; }
+				if (this.wpSetFilter.Children.Count == 0) { this.cmdLineFilter.IsChecked = true; }
 
 				// Buttons are removed only after being released above, so a hidden button can
 				// never add a hidden term to the query.
@@ -415,7 +415,7 @@ namespace Calsaria.Mts.App {
 		/// raises FilterChanged. The result is null when no filter is set.
 		/// </summary>
 		public string CreateSQL () {
-			// Reset so that CreateFilter ends with ORDER BY rather than an open "AND (" clause.
+			// Reset so that CreateFilter ends with ORDER BY rather than an open "AND (" or "WHERE (".
 			blnIsFullTextSearch = false;
 			switch (this.FilterType) {
 				case enmFilterType.SavedMeasurements:
@@ -651,8 +651,8 @@ namespace Calsaria.Mts.App {
 			sql += " JOIN users ON users.id = measurements.id_user ";
 			sql += (filterType == enmFilterType.MeasurementTemplates || filterType == enmFilterType.ExportMeasurementTemplates) ? " INNER JOIN measurement_templates ON measurement_templates.id_measurement = measurements.id " : "";
 			sql += "LEFT JOIN measurement_figures ON measurement_figures.id_measurement = measurements.ID ";
-			// CreateFilter leaves "AND (" open here. The OR list below fills that parenthesis, and
-			// line 749 closes it.
+			// CreateFilter leaves "AND (", or "WHERE (" when no filter is set, open here. The OR list
+			// below fills that parenthesis, and the ")" after it closes it.
 			sql += CreateFilter();
 			sql += "users.first_name" + strOperator + "@search_text ";
 			sql += "OR users.last_name" + strOperator + "@search_text ";
@@ -806,11 +806,11 @@ namespace Calsaria.Mts.App {
 					strFilter += this.cmdDateEndFilter.IsChecked.Value ? "AND measurements.date_time_end <= @date_end " : "";
 				}
 			}
-			// In full-text mode the result ends in an open "AND (". The caller must append the OR
-			// list of search columns, the closing parenthesis and its own ORDER BY. Otherwise the
-			// ORDER BY is appended here.
+			// In full-text mode the result ends in an open "AND (", or "WHERE (" when no filter is
+			// set. The caller must append the OR list of search columns, the closing parenthesis
+			// and its own ORDER BY. Otherwise the ORDER BY is appended here.
 			if (blnIsFullTextSearch) {
-				strFilter += "AND (";
+				strFilter += (strFilter == "") ? "WHERE (" : "AND (";
 			} else {
 				strFilter += "ORDER BY id DESC ";
 			}
