@@ -128,7 +128,7 @@ namespace Calsaria.Mts.App
             get { return base.Text; }
             set
             { 
-                re.Text = value;
+                re.Text = txt.Text = value;
                 // The stored element keeps the raw text, while the label shows the element's
                 // display text.
                 lbl.Text = re.GetDisplayText();
