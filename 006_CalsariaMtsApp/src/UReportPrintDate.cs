@@ -84,14 +84,14 @@ namespace Calsaria.Mts.App
             base.InitializeControl();
             lblDate.Font = GetScaledFont();
             lblDate.Text = DateTime.Now.ToShortDateString();
-            lblDate.TextAlign = re.Alignment;
+            if (re.Alignment != 0) lblDate.TextAlign = re.Alignment;
             // The colours come from the stored element and are applied to both the control and the
             // label, so no base colour shows around the label.
             this.BackColor = lblDate.BackColor = re.BackColor;
             this.ForeColor = lblDate.ForeColor = re.ForeColor;
             // An empty stored format is replaced by a default pattern. A null format is kept as it
             // is.
-            this.Format = re.Format == "" ? "dd.MM.YYYY" : re.Format;
+            this.Format = re.Format == "" ? "dd.MM.yyyy" : re.Format;
         }
         #endregion
 
