@@ -156,10 +156,13 @@ namespace Calsaria.Mts.App
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
             gp.AddRectangle(new System.Drawing.Rectangle(1, 1, Width, Height));
             gp.AddRectangle(new System.Drawing.Rectangle(new System.Drawing.Point(Thickness + 2, Thickness + 2), new System.Drawing.Size(Width - 2 * Thickness - 4, Height - 2 * Thickness - 4)));
-            // Setting Region shapes which part of the control is drawn and gets mouse input. A new
-            // Region is created on every paint.
+            // Setting Region shapes which part of the control is drawn and gets mouse input. It is
+            // set only when the shape has changed, because setting it repaints the control.
             Region r = new Region(gp);
-            Region = r;
+            if (Region == null || !Region.Equals(r, pevent.Graphics))
+                Region = r;
+            else
+                r.Dispose();
         }
 
         #endregion
