@@ -120,7 +120,7 @@ namespace Calsaria.Mts.App
                 // Compares the measured connections against the non-connection figures minus one,
                 // both counted outside the second figure. E.g. 4 figures minus 1 gives 3; when
                 // exactly 3 connections are measured, reference change is turned off.
-                if (lstChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured && !p.ParentFigure.IsSecondFigure).Count() != lstChildFigures.Where(p => !p.IsConnectionFigure && !p.ParentFigure.IsSecondFigure).Count() - 1)
+                if (objMeasurement.FirstFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured && !p.ParentFigure.IsSecondFigure).Count() != objMeasurement.FirstFigure.ChildFigures.Where(p => !p.IsConnectionFigure && !p.ParentFigure.IsSecondFigure).Count() - 1)
                 {
                     objMeasurement.FirstFigure.CanChangeReference = true;
                     // The reference is reset to the first child, and in each variant to its first
