@@ -591,11 +591,7 @@ namespace Calsaria.Mts.App
         StandardDeviationHeightDifferenceF3toF5 = 253,
         [LocalizedDescription("txt_height_difference_f4_to_f5")]
         HeightDifferenceF4toF5 = 254,
-        /// <summary>
-        /// The member number, not the caption key, determines which pair this entry belongs to. It
-        /// follows HeightDifferenceF4toF5 at 254.
-        /// </summary>
-        [LocalizedDescription("txt_standard_deviation_height_difference_f4_to_f6")]
+        [LocalizedDescription("txt_standard_deviation_height_difference_f4_to_f5")]
         StandardDeviationHeightDifferenceF4toF5 = 255,
         [LocalizedDescription("txt_height_difference_f1_to_f6")]
         HeightDifferenceF1toF6 = 256,
