@@ -148,8 +148,8 @@ namespace Calsaria.Mts.App
                 //unsichtbare Figuren entfernen
                 foreach (CFigure objFigureToRemove in objInvisibleFigures.ToList())
                 {
-                    // Removal matches by name only, so every entry with that name is a candidate.
-                    CFigure objFindFigure = objMeasurement.FirstFigure.ChildFigures.Find(p => p.FigureName == objFigureToRemove.FigureName);
+                    // Removal matches the figure instance itself, so only the hidden entry is removed.
+                    CFigure objFindFigure = objMeasurement.FirstFigure.ChildFigures.Find(p => ReferenceEquals(p, objFigureToRemove));
                     objMeasurement.FirstFigure.ChildFigures.Remove(objFindFigure);
                 }
 
