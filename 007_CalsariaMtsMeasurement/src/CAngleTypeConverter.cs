@@ -31,9 +31,9 @@ namespace Calsaria.Mts.Measurement
       if ((value is string) &&
           (context.PropertyDescriptor.GetValue(context.Instance).GetType() == typeof(short)))
       {
-        // Text such as "45°" still carrying the degree sign makes Convert.ToInt16 throw, and so
-        // does a value outside -32768..32767.
-        return Convert.ToInt16(value);
+        // A trailing degree sign, as shown by ConvertTo, is removed before parsing; a value
+        // outside -32768..32767 still makes Convert.ToInt16 throw.
+        return Convert.ToInt16(((string)value).TrimEnd('\x00b0'));
       }
       else
         return value;
