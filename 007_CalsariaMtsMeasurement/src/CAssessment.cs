@@ -517,9 +517,9 @@ namespace Calsaria.Mts.Measurement {
         /// <returns><c>true</c> if the assessment object has been saved.</returns>
         public bool Save() {
             // The assessment row is saved first so that the ID used by the figure and value rows
-            // exists. If that save fails, the error is only shown, and the later steps run with
-            // the old ID.
-            AssessmentAddDB();
+            // exists. If that save fails, the error is shown and the later steps are skipped.
+            if (!AssessmentAddDB())
+                return false;
             SaveChainedFigures();
             SaveAssessmentValues();
             return true;
@@ -554,7 +554,9 @@ namespace Calsaria.Mts.Measurement {
         /// Saves the chanined figures in the database.
         /// </summary>
         private void SaveChainedFigures() {
-            // An empty chain writes nothing and also removes no existing rows.
+            // Existing rows are removed first, so an empty chain writes nothing and leaves no rows.
+            ExecuteNonQuery("DELETE FROM figure_assessment_figures WHERE id_figure_assessment = @id_figure_assessment",
+                new List<SqlCeParameter>() { new SqlCeParameter("@id_figure_assessment", SqlDbType.Int) { Value = intID } });
             if (objChainedFigures.Count == 0)
                 return;
 
@@ -590,7 +592,8 @@ namespace Calsaria.Mts.Measurement {
         /// <summary>
         /// Saves the assessment object in the database.
         /// </summary>
-        private void AssessmentAddDB() {
+        /// <returns><c>true</c> if the assessment row has been saved.</returns>
+        private bool AssessmentAddDB() {
             try {
                 CTrace.TraceStartMethod();
                 SqlCeParameter parameterId = new SqlCeParameter("@id", SqlDbType.Int) {Value = intID};
@@ -636,7 +639,7 @@ namespace Calsaria.Mts.Measurement {
                     if (cmdFigureAssessmentSave.ExecuteNonQuery() > 0) {
                         cmdFigureAssessmentSave.Dispose();
                         cmdFigureAssessmentSave = null;
-                        return;
+                        return true;
                     }
                 }
 
@@ -648,11 +651,13 @@ namespace Calsaria.Mts.Measurement {
                 cmdFigureAssessmentSave.CommandText = strSQLCommand;
                 cmdFigureAssessmentSave.ExecuteNonQuery();
                 intID = GetIdentity();
+                return true;
             }
             catch (Exception ex) {
                 ErrorEventArguments err = new ErrorEventArguments(MethodInfo.GetCurrentMethod(), ex);
                 CTrace.TraceException(ex, err);
                 CException.ShowException(err);
+                return false;
             }
             finally {
                 CTrace.TraceEndMethod();
