@@ -193,7 +193,7 @@ namespace Calsaria.Mts.Measurement
                             break;
                         case enmCoordinatePlain.YZ:
                             brStepBrush = new LinearGradientBrush(
-                                new RectangleF(pt1.X, pt1.Y, pt2.X, pt2.X - pt1.X),
+                                new RectangleF(pt1.X, pt1.Y, pt2.X - pt1.X, pt2.Y),
                                 Color.Transparent, Color.Transparent, LinearGradientMode.Horizontal);
                             break;
                     }
