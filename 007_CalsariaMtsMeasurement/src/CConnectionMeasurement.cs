@@ -211,7 +211,7 @@ namespace Calsaria.Mts.Measurement
         }
 
         /// <summary>
-        /// Always returns true, even when InitObjectData fails, so the result cannot show whether
+        /// Returns false when InitObjectData fails, so the result shows whether
         /// loading worked.
         /// </summary>
         public bool Load(int intID)
@@ -221,8 +221,7 @@ namespace Calsaria.Mts.Measurement
             // optional sign; the @id parameter built above is never attached to it.
             DataTable dts = this.GetDatabaseData("SELECT * FROM connection_measurements WHERE id = " + intID.ToString(), "connection_measurement");
             DataRow dr = this.GetFirstTableRow(dts);
-            this.InitObjectData(dr);
-            return true;
+            return this.InitObjectData(dr);
         }
 
         /// <summary>
