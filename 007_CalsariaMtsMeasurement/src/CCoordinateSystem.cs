@@ -1683,7 +1683,7 @@ namespace Calsaria.Mts.Measurement
         }
 
         /// <summary>
-        /// Returns where a main axis starts; only PosX and PosZ are handled, every other direction
+        /// Returns where a main axis starts; only PosX, PosZ and NegZ are handled, every other direction
         /// returns the origin.
         /// </summary>
         private Point3D GetAxisStartPoint(enmMeasurementDirection axisDirection)
@@ -1712,6 +1712,7 @@ namespace Calsaria.Mts.Measurement
                     }
                     break;
                 case enmMeasurementDirection.PosZ:
+                case enmMeasurementDirection.NegZ:
                     if (fd.Figure.ScalaZPosition.IsRight())
                     {
                         StartPoint.X = fd.MaxFigurePosition.X;
@@ -1756,6 +1757,7 @@ namespace Calsaria.Mts.Measurement
                     endPoint.Y = dblMaxPosition;
                     break;
                 case enmMeasurementDirection.PosZ:
+                case enmMeasurementDirection.NegZ:
                     if (fd.Figure.ScalaZPosition.IsRight())
                     {
                         endPoint.X = fd.MaxFigurePosition.X;
