@@ -246,7 +246,7 @@ namespace Calsaria.Mts.Measurement
                 objLine.CreateLine(stepCount);
                 objLine.FirstStep.RotateDevice = MeasurementBaseType == enmMeasurementBaseType.Flex_70_270 || MeasurementBaseType == enmMeasurementBaseType.Flex_50_300 ? enmRotateDevice.AgainstMeasurementDirection : enmRotateDevice.None;
                 objLine.LineNumber = (short)(Lines.Count + 1);
-                objLine.FirstStep.RotateDevice = enmRotateDevice.ChangeDeviceDirection;
+                if (objLine.FirstStep.RotateDevice == enmRotateDevice.None) objLine.FirstStep.RotateDevice = enmRotateDevice.ChangeDeviceDirection;
                 stepCount += objLine.StepCount;
                 Lines.Add(objLine);
 
