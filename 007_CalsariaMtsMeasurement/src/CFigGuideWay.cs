@@ -229,9 +229,9 @@ namespace Calsaria.Mts.Measurement
                             {
                                 // With a centred triangular jig the multi-axis step starts midway
                                 // between the two reference points, so Point1 takes their mean
-                                // height with the direction sign applied. For example, heights of
+                                // height. For example, heights of
                                 // 0.020 and 0.030 give 0.025.
-                                stpMultiaxisStep.Point1.Height.Z = (stpReferenceLine.Point1.Height.Z + stpReferenceLine.Point2.Height.Z) / 2.0 * iSign;
+                                stpMultiaxisStep.Point1.Height.Z = (stpReferenceLine.Point1.Height.Z + stpReferenceLine.Point2.Height.Z) / 2.0;
                             }
                             else if (CMts.Equals(stpMultiaxisStep.StepLocation.X, stpReferenceLine.Point1.X, 0.001))
                             {
