@@ -388,7 +388,7 @@ namespace Calsaria.Mts.Measurement
 					pointZ = Margin.Bottom;
 					// The third coordinate is the far end of the line, so a NegZ run starts there.
 					// Example: Bottom 20, 10 steps of 50 gives 20 + 500 = 520.
-					line1.LineLocation = new CPoint3D(pointX, pointZ, pointZ + StepCountZ * StepDistanceZ);
+					line1.LineLocation = new CPoint3D(pointX, pointY, pointZ + StepCountZ * StepDistanceZ);
 					line1.StepCount = StepCountZ;
 					line1.StepDistance = StepDistanceZ;
 					line1.MeasurementDirection = enmMeasurementDirection.NegZ;
