@@ -774,6 +774,9 @@ namespace Calsaria.Mts.Measurement
                 }
             }
 
+            // still none ? use the first line as reference
+            if (refLine == null) refLine = lstLinesInt[0];
+
             objAssessment.Image = refLine.MeasurementDirection.IsX() ? Resources.img_parallelism_x :
                                 refLine.MeasurementDirection.IsY() ? Resources.img_parallelism_y :
                                 refLine.MeasurementDirection.IsZ() ? Resources.img_parallelism_z : Resources.img_result_parallelism;
