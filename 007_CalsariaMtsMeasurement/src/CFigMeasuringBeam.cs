@@ -860,6 +860,11 @@ namespace Calsaria.Mts.Measurement
             {
                 cSupport = lstChildFigures.LastOrDefault(f => f.FigureNumber == 1);
             }
+            //if support is not defined because of changed number configuration, return
+            if (cSupport == null)
+            {
+                return;
+            }
 
             var lnmXs = lstLines.FindAll(ln => ln.MeasurementDirection.Abs() == enmMeasurementDirection.PosX);
             cSupport.IsReferenceFigure = true;
