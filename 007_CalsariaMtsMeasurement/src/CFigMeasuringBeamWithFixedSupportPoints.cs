@@ -882,7 +882,7 @@ namespace Calsaria.Mts.Measurement
             // longitudinal lines come first and twist is measured, the first transversal step gets
             // the same prompt, because it begins a new pass.
             surface1.Lines.First().Steps.First().UserAction = enmUserAction.MeasureReferenceSurface;
-            if (blnMeasureFirstLongitudinal && blnMeasureTwist)
+            if (blnMeasureFirstLongitudinal && blnMeasureTwist && surface1.TransversalLines.Count > 0)
                 surface1.TransversalLines.First().FirstStep.UserAction = enmUserAction.MeasureReferenceSurface;
 
             surface1.Assessments.Clear();
@@ -1176,9 +1176,8 @@ namespace Calsaria.Mts.Measurement
                 }
             }
 
-            // The largest signed error is taken before the absolute value. A line whose error is
-            // entirely negative then gives a smaller magnitude than its true extent, and
-            // lnMaxError stays null when the signed maximum was negative.
+            // GetMaxError is a peak-to-valley spread and never negative, so lnMaxError is the
+            // first line with the largest spread.
             double dblError = Math.Abs(lstClonedLines.Max(line => line.GetMaxError()));
             CLine lnMaxError = lstClonedLines.FirstOrDefault(ln => ln.GetMaxError() == dblError);
 
