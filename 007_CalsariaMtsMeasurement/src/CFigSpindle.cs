@@ -12,6 +12,7 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Configuration;
+using System.Globalization;
 using Colors = System.Windows.Media.Colors;
 using SolidColorBrush = System.Windows.Media.SolidColorBrush;
 
@@ -584,23 +585,23 @@ namespace Calsaria.Mts.Measurement
 
             // Axis, angle and rotation centre are serialised in the order X, Y, Z, angle, centre
             // X, Y, Z. A reader of lstFigurePoints depends on this field order and count.
-            string strPointdesc = axis.X.ToString() + "," + 
-                axis.Y.ToString() + "," + 
-                axis.Z.ToString() + "," + 
-                ((double)dblInclination).ToString() + "," + 
-                (ptObjectLocation.X + margin.Left).ToString() + "," + 
-                (ptObjectLocation.Y + margin.Front).ToString() + "," + 
-                (ptObjectLocation.Z + margin.Bottom + szObjectSize.Height / 2).ToString();
+            string strPointdesc = axis.X.ToString(CultureInfo.InvariantCulture) + "," + 
+                axis.Y.ToString(CultureInfo.InvariantCulture) + "," + 
+                axis.Z.ToString(CultureInfo.InvariantCulture) + "," + 
+                ((double)dblInclination).ToString(CultureInfo.InvariantCulture) + "," + 
+                (ptObjectLocation.X + margin.Left).ToString(CultureInfo.InvariantCulture) + "," + 
+                (ptObjectLocation.Y + margin.Front).ToString(CultureInfo.InvariantCulture) + "," + 
+                (ptObjectLocation.Z + margin.Bottom + szObjectSize.Height / 2).ToString(CultureInfo.InvariantCulture);
             // Key fields are assessment method, view mode, figure type, height, diameter,
             // ThetaDiv, then the seven rotation fields; the value is the bottom centre of the
             // spindle.
-            KeyValuePair<string, Point3D> pktAssessment = new KeyValuePair<string, Point3D>(this.AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + this.FigureType.ToString() + "," + this.szObjectSize.Height.ToString() + "," + pipeSpindle.Diameter.ToString() + "," + pipeSpindle.ThetaDiv.ToString() + "," + strPointdesc, pipeSpindle.Point1);
+            KeyValuePair<string, Point3D> pktAssessment = new KeyValuePair<string, Point3D>(this.AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + this.FigureType.ToString() + "," + this.szObjectSize.Height.ToString(CultureInfo.InvariantCulture) + "," + pipeSpindle.Diameter.ToString(CultureInfo.InvariantCulture) + "," + pipeSpindle.ThetaDiv.ToString() + "," + strPointdesc, pipeSpindle.Point1);
             lstFigurePoints.Add(pktAssessment);
 
             // The reference pipe is untilted, so its seven rotation fields are all zero, keeping
             // the same field count as the tilted entry.
             strPointdesc = "0,0,0,0,0,0,0";
-            KeyValuePair<string, Point3D> pktReference = new KeyValuePair<string, Point3D>(this.AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + this.FigureType.ToString() + "," + this.szObjectSize.Height.ToString() + "," + pipe.Diameter.ToString() + "," + pipe.ThetaDiv.ToString() + "," + strPointdesc, pipe.Point1);
+            KeyValuePair<string, Point3D> pktReference = new KeyValuePair<string, Point3D>(this.AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + this.FigureType.ToString() + "," + this.szObjectSize.Height.ToString(CultureInfo.InvariantCulture) + "," + pipe.Diameter.ToString(CultureInfo.InvariantCulture) + "," + pipe.ThetaDiv.ToString() + "," + strPointdesc, pipe.Point1);
             lstFigurePoints.Add(pktReference);
 
             FigureElements.Add(pipeSpindle);
@@ -656,8 +657,8 @@ namespace Calsaria.Mts.Measurement
                         break;
 
                     case enmMeasurementDirection.MultiDirection:
-                        // Unlike the single-axis cases, no reference offset is subtracted from the
-                        // compound value.
+                        // GetCompoundInclination subtracts the reference offset itself, as in the
+                        // single-axis cases.
                         double? p = GetCompoundInclination();
                         if (p.HasValue) objAssessment.AssessmentValues.Add(new CAssessmentValue(Translation.txt_resulting_deviation_from_true_vertical, (double)p));
                         break;
