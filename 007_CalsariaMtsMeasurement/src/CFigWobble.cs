@@ -272,8 +272,8 @@ namespace Calsaria.Mts.Measurement
                     if (RotationDirection == enmRotationDirection.Clockwise)
                     {
                         // Clockwise mirrors the angle inside the same turn: the value becomes i·2π
-                        // + 2π − angle. For i 0 and an angle of π/2 the result is 3π/2.
-                        ln.StepAngle = ((i) * 2 * Math.PI) + (2 * Math.PI) - ln.StepAngle;
+                        // + 2π − (angle − i·2π). For i 0 and an angle of π/2 the result is 3π/2.
+                        ln.StepAngle = ((i) * 2 * Math.PI) + (2 * Math.PI) - (ln.StepAngle - ((i) * 2 * Math.PI));
                     }
 
                     ln.LineLocation = new CPoint3DEx(x, y, z);
@@ -305,7 +305,7 @@ namespace Calsaria.Mts.Measurement
                     startangle = ln.StepAngle;
                     if (RotationDirection == enmRotationDirection.Clockwise)
                     {
-                        ln.StepAngle = ((i) * 2 * Math.PI) + (2 * Math.PI) - ln.StepAngle;
+                        ln.StepAngle = ((i) * 2 * Math.PI) + (2 * Math.PI) - (ln.StepAngle - ((i) * 2 * Math.PI));
                     }
 
                     ln.LineLocation = new CPoint3DEx(x, y, z);
