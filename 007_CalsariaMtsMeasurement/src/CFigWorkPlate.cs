@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Reflection;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
@@ -316,9 +317,10 @@ namespace Calsaria.Mts.Measurement
                 // sibling's compound inclination is summed, so together the plates spread over the
                 // 30 degree range instead of each filling it alone. Example: siblings with 0.002
                 // and 0.004 give a denominator of 0.006. A sibling whose compound inclination is
-                // null makes the cast throw, and a total of zero divides by zero.
+                // null makes the cast throw, and a total of zero leaves the multiplier at 1.
                 double denominator = IsChildFigure ? objParentFigure.ChildFigures.Sum(f => (double)f.GetCompoundInclination()) : (double)compoundInclination.Value;
-                angleMultiplier = AngleUnit.Degree.ConvertFrom(30.0) / denominator;
+                if (denominator != 0)
+                    angleMultiplier = AngleUnit.Degree.ConvertFrom(30.0) / denominator;
             }
 
             // The inclination is scaled onto the 30 degree display range and negated so that the
@@ -357,15 +359,15 @@ namespace Calsaria.Mts.Measurement
 
             // Record order: axis X,Y,Z, angle, then the rotation centre X,Y,Z. The consumer of
             // lstFigurePoints parses this comma-separated layout, so the order must not change.
-            string strFigureText = axis.X.ToString() + "," + axis.Y.ToString() + "," + axis.Z.ToString() + "," + ((double)compoundInclination).ToString()
-                + "," + (ptObjectLocation.X + szFigureSize.Length / 2).ToString() + "," + (ptObjectLocation.Y + szFigureSize.Width / 2).ToString() + "," + ptObjectLocation.Z.ToString();
-            lstFigurePoints.Add(new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + FigureType.ToString() + "," + mvixBase.Length.ToString() + "," + mvixBase.Width.ToString() + "," + mvixBase.Height.ToString()
+            string strFigureText = axis.X.ToString(CultureInfo.InvariantCulture) + "," + axis.Y.ToString(CultureInfo.InvariantCulture) + "," + axis.Z.ToString(CultureInfo.InvariantCulture) + "," + ((double)compoundInclination).ToString(CultureInfo.InvariantCulture)
+                + "," + (ptObjectLocation.X + szFigureSize.Length / 2).ToString(CultureInfo.InvariantCulture) + "," + (ptObjectLocation.Y + szFigureSize.Width / 2).ToString(CultureInfo.InvariantCulture) + "," + ptObjectLocation.Z.ToString(CultureInfo.InvariantCulture);
+            lstFigurePoints.Add(new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + FigureType.ToString() + "," + mvixBase.Length.ToString(CultureInfo.InvariantCulture) + "," + mvixBase.Width.ToString(CultureInfo.InvariantCulture) + "," + mvixBase.Height.ToString(CultureInfo.InvariantCulture)
                     + "," + strFigureText, mvixBase.Center));
 
             // The untilted plate gets a zero rotation record with the same seven-field layout.
             strFigureText = "0,0,0,0,0,0,0";
             lstFigurePoints.Add(new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + this.ViewMode3D.ToString() + "," + FigureType.ToString() + ","
-                    + mvix.Length.ToString() + "," + mvix.Width.ToString() + "," + mvix.Height.ToString()
+                    + mvix.Length.ToString(CultureInfo.InvariantCulture) + "," + mvix.Width.ToString(CultureInfo.InvariantCulture) + "," + mvix.Height.ToString(CultureInfo.InvariantCulture)
                     + "," + strFigureText, mvix.Center));
 
 
