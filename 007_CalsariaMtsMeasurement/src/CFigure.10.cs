@@ -71,9 +71,9 @@ namespace Calsaria.Mts.Measurement
                                                         lstCalculateFigures.Add(ChildFigures.Find(p => p.FigureNumber == m + 1));
                                                     }
 
-                                                    if (!lstCalculateFigures.Contains(ChildFigures.Find(p => p.FigureNumber == m + 1 || p.FigureNumber == n + 1)))
+                                                    if (!lstCalculateFigures.Contains(ChildFigures.Find(p => p.FigureNumber == n + 1)))
                                                     {
-                                                        lstCalculateFigures.Add(ChildFigures.Find(p => p.FigureNumber == m + 1 || p.FigureNumber == n + 1));
+                                                        lstCalculateFigures.Add(ChildFigures.Find(p => p.FigureNumber == n + 1));
                                                     }
                                                 }
                                             }
