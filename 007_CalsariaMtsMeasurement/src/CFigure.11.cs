@@ -40,9 +40,8 @@ namespace Calsaria.Mts.Measurement
 				{
 					var objFigReference = ChildFigures.Where(p => p.IsReferenceFigure).FirstOrDefault();
 					// Find returns null when no chain holds the reference name, and that null
-					// selects the all-parts fallback below. Contains is a substring match, so a
-					// name that is part of a longer figure name also matches.
-					strConnectionLineChain = ConnectionLineChains.Find(p => p.Contains(objFigReference.FigureName));
+					// selects the all-parts fallback below.
+					strConnectionLineChain = ConnectionLineChains.Find(p => p.Split(',').Contains(objFigReference.FigureName));
 
 					if (strConnectionLineChain != null)
 					{
@@ -112,7 +111,7 @@ namespace Calsaria.Mts.Measurement
 				{
 					// Only lines whose figure name occurs in the chain are levelled, so figures
 					// outside the unmeasured chain keep their heights.
-					var objFigAssessment = lstLines.Where(p => strConnectionLineChain.Contains(p.ParentFigure.FigureName));
+					var objFigAssessment = lstLines.Where(p => strConnectionLineChain.Split(',').Contains(p.ParentFigure.FigureName));
 					foreach (var line in objFigAssessment)
 					{
 						foreach (var step in line.Steps)
@@ -276,11 +275,10 @@ namespace Calsaria.Mts.Measurement
 				int intPartCount = ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure == false).Count();
 				if (intReferenceFigureCount != intPartCount - 1)
 				{
-					string strConnectionLineChain = ParentFigure.ConnectionLineChains.Find(p => p.Contains(FigureName));
+					string strConnectionLineChain = ParentFigure.ConnectionLineChains.Find(p => p.Split(',').Contains(FigureName));
 					if (strConnectionLineChain != null)
 					{
-						// Chain membership is again a substring test on the figure name.
-						foreach (var line in ParentFigure.Lines.Where(p => strConnectionLineChain.Contains(p.ParentFigure.FigureName)).ToList())
+						foreach (var line in ParentFigure.Lines.Where(p => strConnectionLineChain.Split(',').Contains(p.ParentFigure.FigureName)).ToList())
 						{
 							// Each axis is lifted separately with its own component of ptValue.
 							line.LiftLine(ptValue.X, enmMeasurementDirection.PosX);
@@ -374,8 +372,8 @@ namespace Calsaria.Mts.Measurement
 					break;
 
 				case enmTwistSymmetry.Right:
-					// This is an exact floating-point match on the end X, with no rounding.
-					objLongLineStep = objLongitudinalLine.Steps.FirstOrDefault(s => s.Point2.X == objTwistLine.LineLocation.X);
+					// The end X is compared with the location after rounding to 3 decimals.
+					objLongLineStep = objLongitudinalLine.Steps.FirstOrDefault(s => Math.Round(s.Point2.X, 3, MidpointRounding.AwayFromZero) == Math.Round(objTwistLine.LineLocation.X, 3, MidpointRounding.AwayFromZero));
 					if (objLongLineStep != null)
 					{
 						dblLongLineStepHeight = objLongLineStep.Point2.Height.Z;
