@@ -16,6 +16,10 @@ namespace Calsaria.Mts.Measurement
 
 		protected virtual void CalculateStraightness( CAssessment objAssessment )
 		{
+			if( !lstLines.Exists( l => l.LineType == objAssessment.LineType || objAssessment.LineType == enmLineType.Unknown ) )
+			{
+				return;
+			}
 			// Flexible step distances are applied only while both point lists hold points.
 			// Positions then run evenly from 0. Example: with step distance 0.1, step i spans
 			// i*0.1 to (i+1)*0.1 along the measuring axis.
@@ -116,8 +120,8 @@ namespace Calsaria.Mts.Measurement
 				}
 			}
 
-			// This is the largest height span over all selected lines. Max throws when no line
-			// matches the line type.
+			// This is the largest height span over all selected lines. The method returns at its
+			// start when no line matches the line type.
 			double dblMaxHeight = lstLinesSweep.Max( l => l.GetMaxHeight( l.InclinationDirection ) - l.GetMinHeight( l.InclinationDirection ) );
 			switch( BaseFigure )
 			{
