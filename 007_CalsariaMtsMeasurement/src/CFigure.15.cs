@@ -82,11 +82,12 @@ namespace Calsaria.Mts.Measurement
                                          lnLineFirstPointF2.LineType == enmLineType.SecondTwistLine ? enmLineType.TwistLine :
                                          lnLineFirstPointF2.LineType == enmLineType.SecondGridLine ? enmLineType.GridLine :
                                          lnLineFirstPointF2.LineType == enmLineType.SecondCircleLine ? enmLineType.CircleLine :
+                                         lnLineFirstPointF2.LineType == enmLineType.SecondRollLine ? enmLineType.RollLine :
                                          lnLineFirstPointF2.LineType == enmLineType.SecondPitchLine ? enmLineType.PitchLine : enmLineType.YawLine);
 
-            // The point is matched with Equals over all lines, not only F1 lines, so the first
-            // line in list order that contains the point wins.
-            var lnLineFirstPointF1 = lstLines.FirstOrDefault(line => line.Steps.Exists((step) => step.Point1.Equals(ptFirstPointF2) || step.Point2.Equals(ptFirstPointF2)));
+            // The point is matched by X and Y on the F1 lines of the mapped type (any line but
+            // SecondLine for a SecondLine point), so the first such line in list order wins.
+            var lnLineFirstPointF1 = lstLines.FirstOrDefault(line => (lnLineFirstPointF2.LineType == enmLineType.SecondLine ? line.LineType != enmLineType.SecondLine : line.LineType == lineTypeFirstPointF1) && line.Steps.Exists((step) => (step.Point1.X == ptFirstPointF2.X && step.Point1.Y == ptFirstPointF2.Y) || (step.Point2.X == ptFirstPointF2.X && step.Point2.Y == ptFirstPointF2.Y)));
             // No line holds the first selected point, so nothing is aligned.
             if (lnLineFirstPointF1 == null)
                return;
@@ -104,11 +105,12 @@ namespace Calsaria.Mts.Measurement
                                           lnLineSecondPointF2.LineType == enmLineType.SecondTwistLine ? enmLineType.TwistLine :
                                           lnLineSecondPointF2.LineType == enmLineType.SecondGridLine ? enmLineType.GridLine :
                                           lnLineSecondPointF2.LineType == enmLineType.SecondCircleLine ? enmLineType.CircleLine :
+                                          lnLineSecondPointF2.LineType == enmLineType.SecondRollLine ? enmLineType.RollLine :
                                           lnLineSecondPointF2.LineType == enmLineType.SecondPitchLine ? enmLineType.PitchLine : enmLineType.YawLine);
 
             // Same lookup for the second selected point: the first line in list order that
             // contains it.
-            var lnLineSecondPointF1 = lstLines.FirstOrDefault(line => line.Steps.Exists((step) => step.Point1.Equals(ptSecondPointF2) || step.Point2.Equals(ptSecondPointF2)));
+            var lnLineSecondPointF1 = lstLines.FirstOrDefault(line => (lnLineSecondPointF2.LineType == enmLineType.SecondLine ? line.LineType != enmLineType.SecondLine : line.LineType == lineTypeSecondPointF1) && line.Steps.Exists((step) => (step.Point1.X == ptSecondPointF2.X && step.Point1.Y == ptSecondPointF2.Y) || (step.Point2.X == ptSecondPointF2.X && step.Point2.Y == ptSecondPointF2.Y)));
             if (lnLineSecondPointF1 == null)
                return;
 
@@ -137,10 +139,12 @@ namespace Calsaria.Mts.Measurement
                                                               ptThirdPointF2.ParentStep.ParentLine.LineType == enmLineType.SecondTwistLine ? enmLineType.TwistLine :
                                                               ptThirdPointF2.ParentStep.ParentLine.LineType == enmLineType.SecondGridLine ? enmLineType.GridLine :
                                                               ptThirdPointF2.ParentStep.ParentLine.LineType == enmLineType.SecondCircleLine ? enmLineType.CircleLine :
+                                                              ptThirdPointF2.ParentStep.ParentLine.LineType == enmLineType.SecondRollLine ? enmLineType.RollLine :
                                                               ptThirdPointF2.ParentStep.ParentLine.LineType == enmLineType.SecondPitchLine ? enmLineType.PitchLine : enmLineType.YawLine);
 
-            // Every F1 point on lines of the mapped type, both step ends included.
-            var lstAllPointsF1 = lstLines.Where(line => line.LineType == lineTypeThirdPointF1)
+            // Every F1 point on lines of the mapped type (any line but SecondLine for a SecondLine
+            // point), both step ends included.
+            var lstAllPointsF1 = lstLines.Where(line => ptThirdPointF2.ParentStep.ParentLine.LineType == enmLineType.SecondLine ? line.LineType != enmLineType.SecondLine : line.LineType == lineTypeThirdPointF1)
                                          .SelectMany(line => line.Steps)
                                         .SelectMany(step => new[] { step.Point1, step.Point2 })
                                         .ToList();
@@ -253,10 +257,10 @@ namespace Calsaria.Mts.Measurement
                                      penp;
                      CPoint3DEx ptF2 = new CPoint3DEx(ptFirstPointF2.X + proj.X, ptFirstPointF2.Y + proj.Y, ptFirstPointF2.Height.Z + proj.Z);
                      //ptBase heißt der Punkt, der von dieser Geraden wieder gerade nach unten angesenkt werden würde
-                     double lengthP1F2orthogonalF2baseSec = Math.Sqrt(Math.Pow(ptB.X - ptF2.X, 2) + Math.Pow(ptB.Y - ptF2.Y, 2) + Math.Pow(ptB.Height.Z - ptF2.Z, 2));
-                     // Rotation by rollAngle using the sideways distance as lever. Example:
-                     // rollAngle 0.01 rad, distance 100, Z 2 give sin·100 + cos·2 ≈ 1.0 + 2.0 =
-                     // 3.0.
+                     double lengthP1F2orthogonalF2baseSec = Math.Sign(v.X * u.X + v.Y * u.Y) * Math.Sqrt(Math.Pow(ptB.X - ptF2.X, 2) + Math.Pow(ptB.Y - ptF2.Y, 2) + Math.Pow(ptB.Height.Z - ptF2.Z, 2));
+                     // Rotation by rollAngle using the distance along the axis as lever, negative
+                     // for points behind the pivot. Example: rollAngle 0.01 rad, distance 100, Z 2
+                     // give sin·100 + cos·2 ≈ 1.0 + 2.0 = 3.0.
                      ptB.Height.Z = Math.Sin(rollAngle) * lengthP1F2orthogonalF2baseSec + Math.Cos(rollAngle) * ptB.Height.Z;
                   }
                }
