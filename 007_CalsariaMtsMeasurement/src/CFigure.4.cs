@@ -789,7 +789,7 @@ namespace Calsaria.Mts.Measurement
             {
                 ErrorEventArguments e = new ErrorEventArguments(MethodBase.GetCurrentMethod(), ex);
                 CTrace.TraceException(this, e);
-                CException.ShowException(e);
+                throw;
             }
         }
         #endregion
