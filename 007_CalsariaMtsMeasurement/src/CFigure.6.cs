@@ -441,16 +441,16 @@ namespace Calsaria.Mts.Measurement
 					sqlCeUpdatableRecord["date_time_end"] = this.DateTimeEnd;
 					sqlCeUpdatableRecord.SetByte(sqlCeUpdatableRecord.GetOrdinal("version_key"), this.bytVersionKey);
 					sqlCeUpdatableRecord["layout_image"] = byteFigureLayoutImage;
-					// KeepCurrentPosition leaves the result set positioned on the inserted row.
+					// PositionOnInsertedRow leaves the result set positioned on the inserted row.
 					// The Update call and the read of "id" that follow rely on that position,
 					// because the generated identity value is read back from it.
-					sqlCeResultSet.Insert(sqlCeUpdatableRecord, DbInsertOptions.KeepCurrentPosition);
+					sqlCeResultSet.Insert(sqlCeUpdatableRecord, DbInsertOptions.PositionOnInsertedRow);
 				}
 				// This commits the pending change on the current row. For an inserted row, the
 				// database-generated id becomes readable only after this call.
 				sqlCeResultSet.Update();
 				// The id is read from the row the result set is positioned on. That is the updated
-				// row in the update path, or the inserted row given KeepCurrentPosition in the
+				// row in the update path, or the inserted row given PositionOnInsertedRow in the
 				// insert path. It is assigned to ID so the next save takes the update path.
 				this.ID = System.Convert.ToInt32(sqlCeResultSet["id"]);
 				// The result set is closed only on success. If an exception is thrown before this
