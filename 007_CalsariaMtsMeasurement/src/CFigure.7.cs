@@ -209,7 +209,7 @@ namespace Calsaria.Mts.Measurement
             {
                 CTrace.TraceStartMethod();
                 string strSQL = "SELECT * FROM figure_lines WHERE id_figure = " + this.ID.ToString();
-                strSQL += "ORDER BY line_number";
+                strSQL += " ORDER BY line_number";
 
                 DataTable objLines = this.GetDatabaseData(strSQL, "lines");
 
@@ -341,7 +341,7 @@ namespace Calsaria.Mts.Measurement
                 if (!this.ExecuteNonQuery(strSQL))
                 {
                     this.RollBackTransaction();
-                    return true;
+                    return false;
                 }
 
                 // The result reports whether the commit succeeded.
