@@ -189,8 +189,8 @@ namespace Calsaria.Mts.Measurement
             figure.ptFirstStepReferenceAngles.ZY = xn["reference_angle_zy"] == null ? 0 : XmlConvert.ToDouble(xn["reference_angle_zy"].FirstChild.Value);
             figure.ptFirstStepReferenceAngles.DZ = xn["reference_angle_dz"] == null ? 0 : XmlConvert.ToDouble(xn["reference_angle_dz"].FirstChild.Value);
             figure.scalaXPosition = (enmScalaPosition)XmlConvert.ToByte(xn["scala_x_pos"].FirstChild.Value);
-            figure.scalaXPosition = (enmScalaPosition)XmlConvert.ToByte(xn["scala_y_pos"].FirstChild.Value);
-            figure.scalaXPosition = (enmScalaPosition)XmlConvert.ToByte(xn["scala_z_pos"].FirstChild.Value);
+            figure.scalaYPosition = (enmScalaPosition)XmlConvert.ToByte(xn["scala_y_pos"].FirstChild.Value);
+            figure.scalaZPosition = (enmScalaPosition)XmlConvert.ToByte(xn["scala_z_pos"].FirstChild.Value);
             figure.AssessmentScalaXPosition = (enmScalaPosition)XmlConvert.ToByte(xn["ass_scala_x_pos"].FirstChild.Value);
             figure.AssessmentScalaYPosition = (enmScalaPosition)XmlConvert.ToByte(xn["ass_scala_y_pos"].FirstChild.Value);
             figure.AssessmentScalaZPosition = (enmScalaPosition)XmlConvert.ToByte(xn["ass_scala_z_pos"].FirstChild.Value);
