@@ -295,7 +295,8 @@ namespace Calsaria.Mts.Devices
         Diagonal1,
         NEGATIVE_X_POSITIVE_YP,
         Motorik,
-        Diameter
+        Diameter,
+        Z
     }
 
     /// <summary>

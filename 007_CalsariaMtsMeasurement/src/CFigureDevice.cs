@@ -137,7 +137,7 @@ namespace Calsaria.Mts.Measurement
 
                 case enmMeasurementDirection.PosZ:
                 case enmMeasurementDirection.NegZ:
-                    return enmDirection.Y;
+                    return enmDirection.Z;
 
                 case enmMeasurementDirection.PosXYZ:
                 case enmMeasurementDirection.NegXYZ:
