@@ -519,7 +519,7 @@ namespace Calsaria.Mts.Measurement
         // On a figure's first step, any rotated sibling child figure is enough to require both X
         // and Y reference devices. This path reads ParentFigure.ParentFigure.
         if (stp.ParentLine.ParentFigure.HasRotation ||
-            (stp.IsFirstStep && stp.ParentLine.ParentFigure.ParentFigure.ChildFigures.FindAll(f => f.RotationAngle != 0).Count > 0))
+            (stp.IsFirstStep && stp.ParentLine.ParentFigure.ParentFigure != null && stp.ParentLine.ParentFigure.ParentFigure.ChildFigures.FindAll(f => f.RotationAngle != 0).Count > 0))
         {
           CFigureDevice mdX = this.FirstOrDefault(md => md.IsMeasurementDevice == false && md.DeviceDirection.Abs() == enmMeasurementDirection.PosX);
           CFigureDevice mdY = this.FirstOrDefault(md => md.IsMeasurementDevice == false && md.DeviceDirection.Abs() == enmMeasurementDirection.PosY);
