@@ -432,7 +432,11 @@ namespace Calsaria.Mts.Measurement
                 //für ModelVisual3D, damit die Child-Objekte der Verdindungsmessungen sichtbar sind, müssen sie relativ zur Position des Parents im ModelVisual3D angeordnet
                 // sein => daher die Relativ-Offsets (siehe CConnectionMeasurement.RelativeOffset)
                 CFigure connMeasurementFig = connMeasurement.ToFigure(null);
-                mvFigure.Children.Add(CreateFigure(connMeasurementFig));
+                ModelVisual3D mvParentFigure = mvFigure;
+                mvFigure = new ModelVisual3D();
+                ModelVisual3D mvConnFigure = CreateFigure(connMeasurementFig);
+                mvFigure = mvParentFigure;
+                mvFigure.Children.Add(mvConnFigure);
             }
 
             // unsere Objekte "Abbild Viewport" hinzufügen (Based-on XY-Plane, TestObject, TopSide...)
@@ -539,6 +543,9 @@ namespace Calsaria.Mts.Measurement
                         }
                     }
                 } // importierte Punkte zeichen
+
+                if (line.Points.Count > 1 && !mvFigure.Children.Contains(line))
+                    mvFigure.Children.Add(line);
 
                 // Verbindungen, wenn diese Option beim Export/Import eingestellt war
                 // Hier ist die Verdindung zwischen den Punkten der betroffenen Schritte, die neben der Lage noch eine
