@@ -113,7 +113,7 @@ namespace Calsaria.Mts.Measurement
                         // switch it to L1.
                         if (fig.IsChildFigure)
                         {
-                            if (fig == lstEuroFigures.First())
+                            if (fig == lstEuroFigures.FirstOrDefault())
                             {
                                 lblText1.Text = "L2";
                             }
@@ -121,7 +121,7 @@ namespace Calsaria.Mts.Measurement
                             {
                                 lblText1.Text = "L2";
                             }
-                            else if (fig == lstEuroFigures.Last())
+                            else if (fig == lstEuroFigures.LastOrDefault())
                             {
                                 lblText1.Text = "L1";
                             }
@@ -143,7 +143,7 @@ namespace Calsaria.Mts.Measurement
                         // so the two labels always show both L1 and L2.
                         if (fig.IsChildFigure)
                         {
-                            if (fig == lstEuroFigures.First())
+                            if (fig == lstEuroFigures.FirstOrDefault())
                             {
                                 lblText2.Text = "L1";
                             }
@@ -151,7 +151,7 @@ namespace Calsaria.Mts.Measurement
                             {
                                 lblText2.Text = "L1";
                             }
-                            else if (fig == lstEuroFigures.Last())
+                            else if (fig == lstEuroFigures.LastOrDefault())
                             {
                                 lblText2.Text = "L2";
                             }
