@@ -328,13 +328,13 @@ namespace Calsaria.Mts.Measurement
                     if (this.fig.IsGeometryMeasurement)
                         return CMeasurement.AssessmentUnit.FromMeters(pt.Height.X - dblRelativeHeight);
                     else
-                        return AngleUnit.MicroMeterPerMeter.ConvertTo(pt.Height.X - dblRelativeHeight);
+                        return CMeasurement.AngleUnit.ConvertTo(pt.Height.X - dblRelativeHeight);
                 case enmMeasurementDirection.PosY:
                 case enmMeasurementDirection.NegY:
                     if (this.fig.IsGeometryMeasurement)
                         return CMeasurement.AssessmentUnit.FromMeters(pt.Height.Y - dblRelativeHeight);
                     else
-                        return AngleUnit.MicroMeterPerMeter.ConvertTo(pt.Height.Y - dblRelativeHeight);
+                        return CMeasurement.AngleUnit.ConvertTo(pt.Height.Y - dblRelativeHeight);
                 case enmMeasurementDirection.PosZ:
                 case enmMeasurementDirection.NegZ:
                     if (this.fig.IsGeometryMeasurement)
