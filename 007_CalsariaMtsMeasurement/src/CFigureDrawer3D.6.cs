@@ -4,6 +4,7 @@ namespace Calsaria.Mts.Measurement {
 	using HelixToolkit.Wpf;
 	using System;
 	using System.Collections.Generic;
+	using System.Globalization;
 	using System.Linq;
 	using System.Windows.Media;
 	using System.Windows.Media.Media3D;
@@ -181,7 +182,7 @@ namespace Calsaria.Mts.Measurement {
 							// The rotation is recorded as text before the block is drawn because
 							// DrawPitchAndRollDominoStone reads strRotateTransform when it stores
 							// the block key, so this assignment must come before that call.
-							this.strRotateTransform = "0,1,0," + (-dblAngle) + "," + ptCenterLower.X + "," + ptCenterLower.Y + "," + ptCenterLower.Z;
+							this.strRotateTransform = "0,1,0," + (-dblAngle).ToString(CultureInfo.InvariantCulture) + "," + ptCenterLower.X.ToString(CultureInfo.InvariantCulture) + "," + ptCenterLower.Y.ToString(CultureInfo.InvariantCulture) + "," + ptCenterLower.Z.ToString(CultureInfo.InvariantCulture);
 							BoxVisual3D Block = null;
 							if (fg.AngleType == enmAngleType.Angle) {
 								Block = DrawPitchAndRollDominoStone(ptMove, ptCenterLower, dbl1mmInmm, dbl1mmInmmMinWidth, dbl1mmInmmMinHeigth, rotateWheel, intRefFigure == 0 ? matFrontBlue : matFrontOrange, intRefFigure == 0 ? matFrontBlue : matFrontOrange, blnDrawPitch);
@@ -236,7 +237,7 @@ namespace Calsaria.Mts.Measurement {
 						}
 
 						RotateTransform3D rotateWheel = new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(1, 0, 0), dblAngle), ptRollLower);
-						this.strRotateTransform = "1,0,0," + dblAngle + "," + ptRollLower.X + "," + ptRollLower.Y + "," + ptRollLower.Z;
+						this.strRotateTransform = "1,0,0," + dblAngle.ToString(CultureInfo.InvariantCulture) + "," + ptRollLower.X.ToString(CultureInfo.InvariantCulture) + "," + ptRollLower.Y.ToString(CultureInfo.InvariantCulture) + "," + ptRollLower.Z.ToString(CultureInfo.InvariantCulture);
 						BoxVisual3D Block = null;
 						if (fg.AngleType == enmAngleType.Angle) {
 							Block = DrawPitchAndRollDominoStone(ptMove, ptRollLower, dbl1mmInmm, dbl1mmInmmMinWidth, dbl1mmInmmMinHeigth, rotateWheel, intRefFigure == 0 ? matFrontRed : matFrontOrange, intRefFigure == 0 ? matFrontRed : matFrontOrange, true);
@@ -262,7 +263,7 @@ namespace Calsaria.Mts.Measurement {
 							}
 
 							rotateWheel = new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(1, 0, 0), dblAngle), ptRollLower);
-							this.strRotateTransform = "1,0,0," + dblAngle + "," + ptRollLower.X + "," + ptRollLower.Y + "," + ptRollLower.Z;
+							this.strRotateTransform = "1,0,0," + dblAngle.ToString(CultureInfo.InvariantCulture) + "," + ptRollLower.X.ToString(CultureInfo.InvariantCulture) + "," + ptRollLower.Y.ToString(CultureInfo.InvariantCulture) + "," + ptRollLower.Z.ToString(CultureInfo.InvariantCulture);
 							if (fg.AngleType == enmAngleType.Angle) {
 								Block = DrawPitchAndRollDominoStone(ptMove, ptRollLower, dbl1mmInmm, dbl1mmInmmMinWidth, dbl1mmInmmMinHeigth, rotateWheel, intRefFigure == 0 ? matFrontRed : matFrontOrange, intRefFigure == 0 ? matFrontRed : matFrontOrange, blnDrawRoll);
 							} else if (fg.AngleType == enmAngleType.MeasuredAngle) {
@@ -311,7 +312,7 @@ namespace Calsaria.Mts.Measurement {
 							}
 
 							RotateTransform3D rotateWheel = new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(0, 0, 1), dblAngle), ptCenterLower);
-							this.strRotateTransform = "0,0,1," + dblAngle + "," + ptCenterLower.X + "," + ptCenterLower.Y + "," + ptCenterLower.Z;
+							this.strRotateTransform = "0,0,1," + dblAngle.ToString(CultureInfo.InvariantCulture) + "," + ptCenterLower.X.ToString(CultureInfo.InvariantCulture) + "," + ptCenterLower.Y.ToString(CultureInfo.InvariantCulture) + "," + ptCenterLower.Z.ToString(CultureInfo.InvariantCulture);
 							BoxVisual3D Block = null;
 							if (fg.AngleType == enmAngleType.Angle) {
 								Block = DrawPitchAndRollDominoStone(ptMove, ptCenterLower, dbl1mmInmm, dbl1mmInmmMinWidth, dbl1mmInmmMinHeigth, rotateWheel, intRefFigure == 0 ? matFrontGreen : matFrontOrange, intRefFigure == 0 ? matFrontGreen : matFrontOrange, blnDrawYaw);
@@ -424,8 +425,8 @@ namespace Calsaria.Mts.Measurement {
 			// the order and count must stay the same on both sides.
 			lstFigurePoints.Add(new KeyValuePair<string, Point3D>(fig.AssessmentMethod.ToString() + "," +
 				fig.ViewMode3D.ToString() + "," + fig.FigureType.ToString() + "," +
-				dblBlockLength.ToString() + "," + dblBlockWidth.ToString() + "," +
-				dblBlockThickness.ToString() + "," + strRotateTransform, pt2));
+				dblBlockLength.ToString(CultureInfo.InvariantCulture) + "," + dblBlockWidth.ToString(CultureInfo.InvariantCulture) + "," +
+				dblBlockThickness.ToString(CultureInfo.InvariantCulture) + "," + strRotateTransform, pt2));
 			BoundingBoxVisual3D box = new BoundingBoxVisual3D();
 			// The outline box starts at pt1.X and is centered on pt2 in Y and Z. It is a child of
 			// the block, so it turns with the block's transform.
@@ -470,16 +471,16 @@ namespace Calsaria.Mts.Measurement {
 							Enum.TryParse<enmFigureType>(strFigureType, out intFigureType);
 							// Rotary plate and spindle figures are skipped.
 							if (intFigureType == ImportedFigureType && intFigureType != enmFigureType.RotaryPlate && intFigureType != enmFigureType.Spindle) {
-								double dblBlockLength = Convert.ToDouble(FigureProperties[3]);
-								double dblBlockWidth = Convert.ToDouble(FigureProperties[4]);
-								double dblBlockThickness = Convert.ToDouble(FigureProperties[5]);
+								double dblBlockLength = Convert.ToDouble(FigureProperties[3], CultureInfo.InvariantCulture);
+								double dblBlockWidth = Convert.ToDouble(FigureProperties[4], CultureInfo.InvariantCulture);
+								double dblBlockThickness = Convert.ToDouble(FigureProperties[5], CultureInfo.InvariantCulture);
 								// Despite the names, fields 6 to 8 are the axis vector components
 								// and field 9 is the angle in degrees.
-								double dblTransformAngle = Convert.ToDouble(FigureProperties[6]);
-								double dblTransformAngle1 = Convert.ToDouble(FigureProperties[7]);
-								double dblTransformAngle2 = Convert.ToDouble(FigureProperties[8]);
-								double dblTransformAngle3 = Convert.ToDouble(FigureProperties[9]);
-								Point3D pt3 = new Point3D(Convert.ToDouble(FigureProperties[10]), Convert.ToDouble(FigureProperties[11]), Convert.ToDouble(FigureProperties[12]));
+								double dblTransformAngle = Convert.ToDouble(FigureProperties[6], CultureInfo.InvariantCulture);
+								double dblTransformAngle1 = Convert.ToDouble(FigureProperties[7], CultureInfo.InvariantCulture);
+								double dblTransformAngle2 = Convert.ToDouble(FigureProperties[8], CultureInfo.InvariantCulture);
+								double dblTransformAngle3 = Convert.ToDouble(FigureProperties[9], CultureInfo.InvariantCulture);
+								Point3D pt3 = new Point3D(Convert.ToDouble(FigureProperties[10], CultureInfo.InvariantCulture), Convert.ToDouble(FigureProperties[11], CultureInfo.InvariantCulture), Convert.ToDouble(FigureProperties[12], CultureInfo.InvariantCulture));
 								RotateTransform3D rt = new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(dblTransformAngle, dblTransformAngle1, dblTransformAngle2), dblTransformAngle3), pt3);
 								Point3D centerBlock = lstImportedBoxes[i].Value;
 								BoxVisual3D Block = new BoxVisual3D() {
