@@ -101,7 +101,7 @@ namespace Calsaria.Mts.Measurement
             objCoordinateSystem.Scala.CreateMainScala();
 
             // One line per opposite pair, joining angle f to angle f + π. Heights come from each
-            // line's FirstStep minus SineOffset, so SineOffset should already be set, as
+            // step's end point minus SineOffset, so SineOffset should already be set, as
             // DrawSineFit does.
             for (int f = 0; f < intSumStep / 2; f++)
             {
@@ -114,11 +114,11 @@ namespace Calsaria.Mts.Measurement
 
                 line.Points.Add(new Point3D(Math.Cos(f * dblBle + (fig.StartPosition / 360d * 2d * Math.PI)) * fig.StepDistanceX + fig.ObjectLocation.X,
                                             Math.Sin(f * dblBle + (fig.StartPosition / 360d * 2d * Math.PI)) * fig.StepDistanceY + fig.ObjectLocation.Y,
-                                            (lstUsedLines[f].FirstStep.Point2.Height.Z - fig.SineOffset) * dblAssessmentFactor + fig.ObjectLocation.Z));
+                                            (lstUsedSteps[f].Point2.Height.Z - fig.SineOffset) * dblAssessmentFactor + fig.ObjectLocation.Z));
 
                 line.Points.Add(new Point3D(Math.Cos(f * dblBle + Math.PI + (fig.StartPosition / 360d * 2d * Math.PI)) * fig.StepDistanceX + fig.ObjectLocation.X,
                                             Math.Sin(f * dblBle + Math.PI + (fig.StartPosition / 360d * 2d * Math.PI)) * fig.StepDistanceY + fig.ObjectLocation.Y,
-                                            (lstUsedLines[f + intSumStep / 2 / fig.NumberOfRotations].FirstStep.Point2.Height.Z - fig.SineOffset) * dblAssessmentFactor + fig.ObjectLocation.Z));
+                                            (lstUsedSteps[f + intSumStep / 2 / fig.NumberOfRotations].Point2.Height.Z - fig.SineOffset) * dblAssessmentFactor + fig.ObjectLocation.Z));
 
                 mvFigure.Children.Add(line);
             }
@@ -172,9 +172,9 @@ namespace Calsaria.Mts.Measurement
                 List<double> lstHeights = new List<double>();
                 double dblPivot = 0;
                 double dblMultiplier = 10d;
-                // Floor of the degrees per step, in radians. Example: one rotation over 8 steps
-                // gives floor(45) = 45° per step.
-                double dblF = Math.Floor(360d * fig.NumberOfRotations / lstUsedSteps.Count) * 2d * Math.PI / 360d;
+                // Degrees per step, in radians. Example: one rotation over 8 steps
+                // gives 45° per step.
+                double dblF = (360d * fig.NumberOfRotations / lstUsedSteps.Count) * 2d * Math.PI / 360d;
 
                 for (int i = 0; i < lstUsedSteps.Count; i++)
                 {
