@@ -289,16 +289,19 @@ namespace Calsaria.Mts.Measurement
   
             if (ln != null)
             {
-                // The base line ends at the last visible step; this needs at least one visible
-                // step, as the result is used without a check.
+                // The base line ends at the last visible step; without a visible step no base
+                // line is drawn.
                 CStep stpPitchLeftLast = ln.Steps.LastOrDefault(stp => stp.IsVisible);
 
-                LinesVisual3D lv3d = new LinesVisual3D();
-                lv3d.Points.Add(new Point3D(ptMinObjectPosition.X, 0, ln.LineLocation.Z));
-                lv3d.Points.Add(new Point3D(stpPitchLeftLast.Point2.X, 0, ln.LineLocation.Z));
-                lv3d.Thickness = 1;
-                lv3d.Color = clrLineColor;
-                mvFigure.Children.Add(lv3d);
+                if (stpPitchLeftLast != null)
+                {
+                    LinesVisual3D lv3d = new LinesVisual3D();
+                    lv3d.Points.Add(new Point3D(ptMinObjectPosition.X, 0, ln.LineLocation.Z));
+                    lv3d.Points.Add(new Point3D(stpPitchLeftLast.Point2.X, 0, ln.LineLocation.Z));
+                    lv3d.Thickness = 1;
+                    lv3d.Color = clrLineColor;
+                    mvFigure.Children.Add(lv3d);
+                }
 
                 // Lollipops are drawn at each step's Point1, so the roll line also gets the end
                 // point of its last step.
