@@ -83,13 +83,15 @@ namespace Calsaria.Mts.Measurement
                     if (fig.ParentFigure.WithoutRefFigure != null)
                     {
                         var figCopy = fig.ParentFigure.WithoutRefFigure.ChildFigures.Find(p => p.FigureName == fig.FigureName);
-                        figs.Add(figCopy);
+                        if (figCopy != null)
+                            figs.Add(figCopy);
                     }
 
                     if (fig.ParentFigure.OnlyRefFigure != null)
                     {
                         var figCopy = fig.ParentFigure.OnlyRefFigure.ChildFigures.Find(p => p.FigureName == fig.FigureName);
-                        figs.Add(figCopy);
+                        if (figCopy != null)
+                            figs.Add(figCopy);
                     }
                 }
             }
@@ -126,7 +128,7 @@ namespace Calsaria.Mts.Measurement
                 if (f.IsChildFigure && f.ParentFigure.ConnectPoints)
                 {
                     //if  Count of measured Connectionfigures is @not Count of figures -1 there are other connections between the child-figures!
-                    if (f.ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != (f.ChildFigures.Where(p => !p.IsConnectionFigure)).Count()-1)
+                    if (f.ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != (f.ParentFigure.ChildFigures.Where(p => !p.IsConnectionFigure)).Count()-1)
                     {
                         // A chain is a comma-separated list of figure names; Contains is a
                         // substring match, so a name inside a longer name also matches.
@@ -154,13 +156,13 @@ namespace Calsaria.Mts.Measurement
                 lstSteps.AddRange(lstLine);
             }
 
+            lstSteps = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled);
             if (lstSteps.Count == 0)
             {
                 return new CPoint3D(0, 0, 0);
             }
 
-            // Max throws when every collected step is hidden or disabled, because the count check
-            // above counts all steps.
+            // The count check above counts only visible, enabled steps, so Max always has a step.
             var x = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled).Max(stp => Math.Max(stp.Point1.Height.X, stp.Point2.Height.X));
             var y = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled).Max(stp => Math.Max(stp.Point1.Height.Y, stp.Point2.Height.Y));
             var z = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled).Max(stp => Math.Max(stp.Point1.Height.Z, stp.Point2.Height.Z));
@@ -262,13 +264,15 @@ namespace Calsaria.Mts.Measurement
                     if (fig.ParentFigure.WithoutRefFigure != null)
                     {
                         var figCopy = fig.ParentFigure.WithoutRefFigure.ChildFigures.Find(p => p.FigureName == fig.FigureName);
-                        figs.Add(figCopy);
+                        if (figCopy != null)
+                            figs.Add(figCopy);
                     }
 
                     if (fig.ParentFigure.OnlyRefFigure != null)
                     {
                         var figCopy = fig.ParentFigure.OnlyRefFigure.ChildFigures.Find(p => p.FigureName == fig.FigureName);
-                        figs.Add(figCopy);
+                        if (figCopy != null)
+                            figs.Add(figCopy);
                     }
                 }
             }
@@ -320,7 +324,7 @@ namespace Calsaria.Mts.Measurement
                 if (f.IsChildFigure && f.ParentFigure.ConnectPoints)
                 {
                     //if  Count of measured Connectionfigures is @not Count of figures -1 there are other connections between the child-figures!
-                    if (f.ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != (f.ChildFigures.Where(p => !p.IsConnectionFigure)).Count() - 1)
+                    if (f.ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != (f.ParentFigure.ChildFigures.Where(p => !p.IsConnectionFigure)).Count() - 1)
                     {
                         var strfigName = f.ParentFigure.ConnectionLineChains.Find(p => p.Contains(f.FigureName));
 
@@ -344,6 +348,8 @@ namespace Calsaria.Mts.Measurement
 
                 lstSteps.AddRange(modStep);
             }
+
+            lstSteps = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled);
 
 
             if (lstSteps.Count == 0)
@@ -476,7 +482,7 @@ namespace Calsaria.Mts.Measurement
                     //Check if linetype to get steptype of correct MeasurementDirection
                     if (lastStep.MeasurementDirection.Abs() == enmMeasurementDirection.PosY)
                     {
-                        lstPos.Add(lastStep.Point1.X);
+                        lstPos.Add(lastStep.Point1.Y);
                         if (lastStep.IsLastLineStep)
                             lstPos.Add(lastStep.Point2.Y);
                     }
