@@ -76,6 +76,8 @@ namespace Calsaria.Mts.Measurement
                     return CalculateFlatnessStandardIso8512();
                 case enmFlatnessStandard.ASME_B89_3_7:
                     return CalculateFlatnessStandardAsmeB8937();
+                case enmFlatnessStandard.GGG_P4_63:
+                    return CalculateFlatnessStandardGggP463c();
 
 
                 // An empty string means no grade, which is distinct from "--" (graded but out of
@@ -210,9 +212,8 @@ namespace Calsaria.Mts.Measurement
 
             foreach (SLengthAndError laEntry in lstLengthAndError)
             {
-                // When the error exceeds 8x the matching entry, the loop moves on to longer
-                // entries with larger errors. A plate can therefore still pass against a bigger
-                // size class.
+                // When the error exceeds 8x the matching entry, the plate is out of tolerance;
+                // longer entries with larger errors are not consulted.
                 if (dblFigureLength <= laEntry.Length)
                 {
                     if (dblFlatnessError <= laEntry.Error)
@@ -226,6 +227,8 @@ namespace Calsaria.Mts.Measurement
 
                     if (dblFlatnessError <= (8 * laEntry.Error))
                         return "Grade 3";
+
+                    return "--";
                 }
             }
 
