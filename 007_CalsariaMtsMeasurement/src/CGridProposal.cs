@@ -254,6 +254,7 @@ namespace Calsaria.Mts.Measurement
                 gridProposalX.StepFlex = dblStepFlex;
             }
             gridProposalX.Plate = dblPlateX;
+            gridProposalX.HasBorder = bHasBorder;
             // Set to true whatever the EvenNrSteps property of this class holds.
             gridProposalX.EvenNrSteps = true;     // U-Jack muss mit gerader Schrittanzahl gerastert werden!
 
@@ -271,6 +272,7 @@ namespace Calsaria.Mts.Measurement
                 gridProposalY.StepFlex = dblStepFlex;
             }
             gridProposalY.Plate = dblPlateY;
+            gridProposalY.HasBorder = bHasBorder;
             gridProposalY.EvenNrSteps = true;     // U-Jack muss mit gerader Schrittanzahl gerastert werden!
 
             // If X fails, Y is not calculated. On either failure the method returns false before
@@ -281,6 +283,7 @@ namespace Calsaria.Mts.Measurement
 
             dtGridProposalX = gridProposalX.dtGridProposal;
             dtGridProposalY = gridProposalY.dtGridProposal;
+            dtGridProposalDiagonal.Rows.Clear();
             #endregion
 
             #region Calculate exact diagonal
@@ -307,6 +310,7 @@ namespace Calsaria.Mts.Measurement
                         gridProposalDiagonal = new GridProposal(dblRoundStep, dblOverlapping)
                         {
                             BaseAreaLong = dblBaseAreaLongX,
+                            IsLengthUnitInch = CMeasurement.LengthUnit == LengthUnit.Inch,
                             BaseAreaTrans = 0,
                             Flexbase = bIsFlexbase,
                             BaselengthMax = dblBaselengthXMax
