@@ -138,7 +138,7 @@ namespace Calsaria.Mts.Measurement
 
 			ptMinScalaPoint.X = dblProceedMinSteps * dblAssessmentFactor + objFigure.FigureSize.Length;
 			ptMaxScalaPoint.X = dblProceedMaxSteps * dblAssessmentFactor + objFigure.FigureSize.Length;
-			ptMinPoint.X = (objFigure.FigureSize.Length + (dblProceedMaxSteps * dblAssessmentFactor) < 0) ? (dblProceedMinSteps * dblAssessmentFactor) + objFigure.FigureSize.Length : 0;
+			ptMinPoint.X = (objFigure.FigureSize.Length + (dblProceedMinSteps * dblAssessmentFactor) < 0) ? (dblProceedMinSteps * dblAssessmentFactor) + objFigure.FigureSize.Length : 0;
 
 			// When an axis has no height at all, its bound is the figure length alone, so no empty
 			// scale extends the view.
@@ -152,7 +152,7 @@ namespace Calsaria.Mts.Measurement
 			// Unlike X and Z, the Y maximum scale point has no figure offset, while the Y minimum
 			// uses the front margin.
 			ptMaxScalaPoint.Y = dblProceedMaxStepsY * dblAssessmentFactor;
-			ptMinPoint.Y = (objFigure.FigureSize.Length + (dblProceedMaxStepsY * dblAssessmentFactor) < 0) ? (dblProceedMinStepsY * dblAssessmentFactor) + objFigure.FigureSize.Width : 0;
+			ptMinPoint.Y = (objFigure.FigureSize.Width + (dblProceedMinStepsY * dblAssessmentFactor) < 0) ? (dblProceedMinStepsY * dblAssessmentFactor) + objFigure.FigureSize.Width : 0;
 
 			ptMaxPoint.Y = objFigure.FigureSize.Width + ((MaxHeights.Y == 0 && MinHeights.Y == 0) ? 0 : (dblProceedMaxStepsY * dblAssessmentFactor));
 
