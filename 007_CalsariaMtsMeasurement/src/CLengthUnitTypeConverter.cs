@@ -64,8 +64,7 @@ namespace Calsaria.Mts.Measurement
         {
           if (LengthUnitExtensionMethods.TryParse(ref unit, ref dblValue, value.ToString(), unit))
           {
-            if (CMeasurement.LengthUnit == LengthUnit.Inch)
-              dblValue = CMeasurement.LengthUnit.FromMeters(dblValue);
+            // TryParse gives the value in meters, as the property stores it.
             // Negative doubles are clamped to 0, and the 0 is returned as a boxed int rather than
             // a double.
             if (dblValue < 0)
