@@ -130,8 +130,8 @@ namespace Calsaria.Mts.Measurement
                         // instead of using StepDistance.
                         case enmMeasurementDirection.Circular:
                             stp = new CStep(this, new CPoint3DEx(dblStepDistance * (float)Math.Cos(dblNextAngle), dblStepDistance * (float)Math.Sin(dblNextAngle), 0F), new CPoint3DEx(this.StepDistance * (float)Math.Cos(dblNextAngle2), dblStepDistance * (float)Math.Sin(dblNextAngle2), 0F), dblStepDistance);
-                            stp.Point1 = stp.Point1.AddPoint(LineLocation).AddPoint(LineLocation);
-                            stp.Point2 = stp.Point2.AddPoint(LineLocation).AddPoint(LineLocation);
+                            stp.Point1 = stp.Point1.AddPoint(LineLocation);
+                            stp.Point2 = stp.Point2.AddPoint(LineLocation);
                             stp.StepLength = Math.Sqrt(Math.Pow((stp.Point1.X - stp.Point2.X), 2) + Math.Pow((stp.Point1.Y - stp.Point2.Y), 2));
                             break;
                     }
@@ -378,7 +378,7 @@ namespace Calsaria.Mts.Measurement
                     rcd.SetDateTime(rcd.GetOrdinal("date_time_begin"), this.DateTimeBegin);
                     rcd.SetDateTime(rcd.GetOrdinal("date_time_end"), this.DateTimeEnd);
 
-                    rst.Insert(rcd, DbInsertOptions.KeepCurrentPosition);
+                    rst.Insert(rcd, DbInsertOptions.PositionOnInsertedRow);
                 }
 
                 rst.Update();
@@ -434,7 +434,7 @@ namespace Calsaria.Mts.Measurement
 
         private bool LoadStepsDB()
         {
-            string strQuery = "SELECT * FROM line_steps WHERE id_line = " + this.ID.ToString() + "ORDER BY step_number_in_line";
+            string strQuery = "SELECT * FROM line_steps WHERE id_line = " + this.ID.ToString() + " ORDER BY step_number_in_line";
             DataTable dtbl = this.GetDatabaseData(strQuery, "steps");
 
             if (dtbl == null)
@@ -1763,7 +1763,7 @@ namespace Calsaria.Mts.Measurement
 
                 foreach (CStep stp in Steps)
                 {
-                    stp.IsVisible = true;
+                    stp.IsVisible = value;
                 }
             }
         }
