@@ -850,7 +850,12 @@ namespace Calsaria.Mts.Measurement
 					return false;
 				}
 
-				InsertIntoMeasurementTemplates(ID.Value);
+				if (!InsertIntoMeasurementTemplates(ID.Value))
+				{
+					RollBackTransaction();
+					CloseConnection();
+					return false;
+				}
 
 				// Each figure gets this connection and the new id so that it writes inside the
 				// same open transaction.
@@ -859,7 +864,12 @@ namespace Calsaria.Mts.Measurement
 					figure.Connection = Connection;
 					figure.MeasurementID = ID;
 
-					figure.Save();
+					if (!figure.Save())
+					{
+						RollBackTransaction();
+						CloseConnection();
+						return false;
+					}
 				}
 
 				CommitTransaction();
@@ -1611,7 +1621,7 @@ namespace Calsaria.Mts.Measurement
 
 					// On update, the user column is written only when the user has a database id;
 					// otherwise the old value stays.
-					if (objUser.Exists)
+					if (objUser != null && objUser.Exists)
 					{
 						rs.SetInt32(rs.GetOrdinal("id_user"), objUser.ID.Value);
 					}
@@ -2234,11 +2244,15 @@ namespace Calsaria.Mts.Measurement
 		}
 
 		/// <summary>
-		/// This resets only the selected figure and throws when none is selected.
+		/// This resets only the selected figure, if one is selected.
 		/// </summary>
 		private void ResetMeasurement()
 		{
-			SelectedFigure.ResetMeasurement();
+			CFigure objSelectedFigure = SelectedFigure;
+			if (objSelectedFigure != null)
+			{
+				objSelectedFigure.ResetMeasurement();
+			}
 			IsCompleted = false;
 			IsMeasuring = false;
 		}
