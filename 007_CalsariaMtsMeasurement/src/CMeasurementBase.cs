@@ -447,8 +447,8 @@ namespace Calsaria.Mts.Measurement
             try
             {
                 // Exists runs while the connection opened above is still open. Only a new base
-                // that has no match is inserted. When a match already exists, true is returned and
-                // intID is left unchanged, so an unsaved object keeps a null ID.
+                // that has no match is inserted. When a match already exists and intID is still
+                // null, the id of the matching row is read into intID.
                 if (!Exists())
                 {
                     List<System.Data.SqlServerCe.SqlCeParameter> lstParameters = GetSqlCeParameters();
@@ -485,7 +485,17 @@ namespace Calsaria.Mts.Measurement
                         return false;
                     }
                 }
-                return true;
+                if (intID == null)
+                {
+                    string strSqlId = "SELECT id FROM measurement_bases WHERE ";
+                    strSqlId += "base_type = @base_type AND ";
+                    strSqlId += "length = @length AND ";
+                    strSqlId += "width = @width AND ";
+                    strSqlId += "contact_area_length = @contact_area_length AND ";
+                    strSqlId += "contact_area_width = @contact_area_width";
+                    intID = GetScalarInt(strSqlId, GetSqlCeParameters());
+                }
+                return intID != null;
             }
             catch (Exception ex)
             {
