@@ -1159,8 +1159,9 @@ namespace Calsaria.Mts.Measurement
                         stpCurrentStep.IsNextStep = false;
                         objMeasurement.FocusFigure(this.figCurrentFigure);
                         objMeasurement.OnRepaintLayoutControls(this, EventArgs.Empty);
-                        lnCurrentLine = figCurrentFigure.GetFirstNotMeasuredLine();
-                        stpCurrentStep = lnCurrentLine.GetFirstNotMeasuredStep();
+                        lnCurrentLine = figCurrentFigure.GetFirstNotMeasuredLine() ?? figCurrentFigure.Lines.LastOrDefault(ln => ln.IsMeasured && !ln.IsCrossMeasuringLine && !(ln.LineType == enmLineType.MultiAxisStepLine));
+                        lnCurrentLine.IsMeasured = false;
+                        stpCurrentStep = lnCurrentLine.GetFirstNotMeasuredStep() ?? lnCurrentLine.Steps[lnCurrentLine.Steps.Count - 1];
                     }
                 }
                 else
@@ -1493,7 +1494,7 @@ namespace Calsaria.Mts.Measurement
                 lstSelectedFigures = lstSelectedFigures.OrderByDescending(f => f.IsComplexFigure).ToList();
                 
                 //  Als erstes alle die Figuren messen, die im Messstrahl falten
-                if (lstFigMeasuringBeams.Where(p => p.FigureType == enmFigureType.MeasuringBeam || p.FigureType == enmFigureType.MeasuringBeamWithFixedSupportPoints).Count() > 0)
+                if (lstFigMeasuringBeams.Where(p => !p.IsMeasured).Count() > 0)
                     return lstFigMeasuringBeams.FirstOrDefault(f => !f.IsMeasured);
                 else
                     return lstSelectedFigures.FirstOrDefault(f => !f.IsMeasured);
