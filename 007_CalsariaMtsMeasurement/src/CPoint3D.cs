@@ -410,17 +410,17 @@ namespace Calsaria.Mts.Measurement
 
         public virtual bool Equals(CPoint3D pt, Double dblVariance)
         {
-            // Without a variance, comparison is exact between raw fields here and rounded values
-            // of pt. A null pt throws.
+            // Without a variance, comparison is exact between the rounded values of both points.
+            // A null pt throws.
             if (Double.IsNaN(dblVariance))
-                return this.dblX == pt.X && this.dblY == pt.Y && this.dblZ == pt.Z;
+                return this.X == pt.X && this.Y == pt.Y && this.Z == pt.Z;
             else
             {
                 // The number of decimals in the variance sets the rounding of each difference,
                 // e.g. 0.05 gives 2 places, so a difference of 0.0501 rounds to 0.05 and still
                 // matches.
                 string seperator = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator;
-                string[] parts = dblVariance.ToString("R").Split(new string[] { seperator, ",", "." }, StringSplitOptions.None);
+                string[] parts = dblVariance.ToString("0.###############").Split(new string[] { seperator, ",", "." }, StringSplitOptions.None);
                 int decimals = parts.Length > 1 ? parts[1].Length : 0;
                 return (Math.Round(Math.Abs(this.dblX - pt.X), decimals, MidpointRounding.AwayFromZero) <= dblVariance)
                     && (Math.Round(Math.Abs(this.dblY - pt.Y), decimals, MidpointRounding.AwayFromZero) <= dblVariance)
