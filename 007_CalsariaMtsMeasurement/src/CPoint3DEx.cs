@@ -406,17 +406,20 @@ namespace Calsaria.Mts.Measurement
 		/// <returns>New point</returns>
 		public CPoint3DEx ToOriginalLocation(CLine objLine)
 		{
-			// Only the positive directions are handled; any other direction returns this same
-			// instance instead of a new point.
+			// Positive and negative directions are handled alike; any other direction returns this
+			// same instance instead of a new point.
 			switch (objLine.InclinationDirection)
 			{
 				case enmMeasurementDirection.PosX:
+				case enmMeasurementDirection.NegX:
 					return new CPoint3DEx(objLine.LineLocation.X, this.dblY, this.dblZ);
 
 				case enmMeasurementDirection.PosY:
+				case enmMeasurementDirection.NegY:
 					return new CPoint3DEx(this.dblX, objLine.LineLocation.Y, this.dblZ);
 
 				case enmMeasurementDirection.PosZ:
+				case enmMeasurementDirection.NegZ:
 					return new CPoint3DEx(this.dblX,this.dblY, objLine.LineLocation.Z);
 
 				default:
