@@ -77,7 +77,7 @@ namespace Calsaria.Mts.Measurement
 							{
 								// Reduces the step count so the centered line fits inside the
 								// radius again.
-								short nStepCount = (short)Math.Floor(fig.Radius / fig.StepDistanceY / 2);
+								short nStepCount = (short)(Math.Ceiling(2 * fig.Radius / fig.StepDistanceY) - 1);
 								fig.StepCountY = nStepCount;
 								MessageBox.Show(sender, Translation.msg_step_count_has_been_adjusted,
 									"", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -104,7 +104,7 @@ namespace Calsaria.Mts.Measurement
 							{
 								// Unlike the centered case there is no halving, since the diagonal
 								// runs from the center outward.
-								short nStepCount = (short)Math.Floor(fig.Radius / fig.StepDistanceY);
+								short nStepCount = (short)(Math.Ceiling(fig.Radius / fig.StepDistanceY) - 1);
 								fig.StepCountDiagonal = nStepCount;
 								MessageBox.Show(sender, Translation.msg_step_count_has_been_adjusted,
 									"", MessageBoxButtons.OK, MessageBoxIcon.Warning);
