@@ -115,7 +115,7 @@ namespace Calsaria.Mts.Measurement
             else
             {
                 string seperator = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator;
-                string[] parts = dblVariance.ToString("R").Split(new string[] { seperator, ",", "." }, StringSplitOptions.None);
+                string[] parts = dblVariance.ToString("0.###############").Split(new string[] { seperator, ",", "." }, StringSplitOptions.None);
                 int decimals = parts.Length > 1 ? parts[1].Length : 0;
                 return (Math.Round(Math.Abs(size.Length - dblLength), decimals) <= dblVariance)
                     && (Math.Round(Math.Abs(size.Width - dblWidth), decimals) <= dblVariance)
