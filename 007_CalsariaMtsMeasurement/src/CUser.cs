@@ -395,8 +395,8 @@ namespace Calsaria.Mts.Measurement
                 CTrace.TraceStartMethod();
 
                 // With no ID this opens the table directly and always inserts. With an ID that is
-                // not found, it also falls through and inserts a new row. The guid column is never
-                // written here.
+                // not found, it also falls through and inserts a new row. The guid column is only
+                // written on insert.
                 rs = ID == null ?
                     GetSqlCeResultSet("users", CommandType.TableDirect) :
                     GetSqlCeResultSet("SELECT * FROM users WHERE id = " + ID.ToString(), CommandType.Text);
@@ -416,6 +416,10 @@ namespace Calsaria.Mts.Measurement
 
                     updrec["first_name"] = strFirstName;
                     updrec["last_name"] = strLastName;
+                    if (!string.IsNullOrEmpty(Guid))
+                    {
+                        updrec["guid"] = new System.Guid(Guid);
+                    }
                 
                     rs.Insert(updrec, DbInsertOptions.PositionOnInsertedRow);
                     rs.Update();
@@ -523,9 +527,9 @@ namespace Calsaria.Mts.Measurement
                 return;
             }
 
-            strFirstName = xn["first_name"].FirstChild.Value;
-            strLastName = xn["last_name"].FirstChild.Value;
-            Guid = xn["guid"].FirstChild.Value;
+            strFirstName = xn["first_name"].InnerText;
+            strLastName = xn["last_name"].InnerText;
+            Guid = xn["guid"].InnerText;
             OpenConnection();
 
             SqlCeParameter FIRST_NAME = new SqlCeParameter("@first_name", SqlDbType.NVarChar) { Value = strFirstName };
