@@ -22,7 +22,7 @@ namespace Calsaria.Mts.Measurement
 
             //Figures zusammenfassen ist nur bei mehreren Figures verfügbar:
             cmdMergeFigures.Visible = cmdAddLinkMeasurement.Visible = (objFigureLink.Figures.Count > 1);
-            // Must come after the Visible assignments so that hidden buttons are left out of the
+            // Must come after objFigureLink is set so that hidden buttons are left out of the
             // height.
             SetFormSize();
         }
@@ -46,7 +46,7 @@ namespace Calsaria.Mts.Measurement
                 if (ctl.GetType() == typeof(Button))
                 {
                     Button cmd = (Button)ctl;
-                    if (cmd.Visible == true)
+                    if ((cmd != cmdMergeFigures && cmd != cmdAddLinkMeasurement) || objFigureLink.Figures.Count > 1)
                         iHeightButtons = iHeightButtons + cmd.Height;
                 }
             }
