@@ -260,12 +260,12 @@ namespace Calsaria.Mts.Measurement
         }
         private void CommitProposal()
         {
-            // Plate size is taken from the label text and converted back to meters. The height is
-            // written as zero.
-            double objectLength = objLengthUnit.ToMeters(Convert.ToDouble(lblObjectLength.Text));
-            double objectWidth = objLengthUnit.ToMeters(Convert.ToDouble(lblObjectWidth.Text));
+            // Plate size is taken from the figure itself in meters, so length, width and height
+            // keep their full precision.
+            double objectLength = objFigure.ObjectLength;
+            double objectWidth = objFigure.ObjectWidth;
 
-            objFigure.ObjectSize = new CSize3D(objectLength, objectWidth, 0d);
+            objFigure.ObjectSize = new CSize3D(objectLength, objectWidth, objFigure.ObjectHeight);
 
             objFigure.StepCountX = objProposalX.StepCount;
             objFigure.StepDistanceX = objProposalX.StepDistance;
