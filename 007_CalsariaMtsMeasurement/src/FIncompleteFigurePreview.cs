@@ -357,6 +357,9 @@ namespace Calsaria.Mts.Measurement
 
         private void ProcessKeyDown(Keys key)
         {
+            if (blnIsPreviewResult)
+                return;
+
             switch (key)
             {
                 // Return continues measuring, while Escape confirms the incomplete result instead
