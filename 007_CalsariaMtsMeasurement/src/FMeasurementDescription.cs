@@ -351,9 +351,12 @@ namespace Calsaria.Mts.Measurement
             // Every text value is trimmed before storing, so leading or trailing blanks never
             // reach the measurement or the database.
             objMeasurement.Name = txtName.Text.Trim();
-            // Requires FirstFigure to be non-null at this point. The name is mirrored to the
-            // figure so both always carry the same name after OK.
-            objMeasurement.FirstFigure.FigureName = objMeasurement.Name;
+            // When a first figure exists, the name is mirrored to it so both always carry the
+            // same name after OK.
+            if (objMeasurement.FirstFigure != null)
+            {
+                objMeasurement.FirstFigure.FigureName = objMeasurement.Name;
+            }
             // SelectedValue is converted to a 16-bit id. A value outside the Int16 range throws
             // OverflowException before anything is saved.
             objMeasurement.User = new CUser(System.Convert.ToInt16(cboUser.SelectedValue));
@@ -489,9 +492,9 @@ namespace Calsaria.Mts.Measurement
             objFUserAddingEditing.Close();
             objFUserAddingEditing.Dispose();
 
-            // Refills the combo and every field from objMeasurement, so text typed since opening
-            // is replaced by the measurement's stored values.
-            InitializeForm(false);
+            // Refills only the combo, so text typed since opening stays in the other fields.
+            InitializeUserCombo();
+            cboUser.SelectedValue = objCurrentUser.ID;
             cboUser.SelectedItem = objCurrentUser;
             CTrace.TraceEndMethod();
         } // EditUser()
