@@ -627,6 +627,7 @@ namespace Calsaria.Mts.Measurement
             objMeasurementDeviceManager.SearchingDevicesCompleted -= wyBusNewDeviceHandler;
             objMeasurementDeviceManager.SearchingDevicesProgressUpdate -= wyBusProgressHandler;
             objMeasurementDeviceManager.DeviceManagerStateChanged -= deviceManagerStateHandler;
+            objMeasurementDeviceManager.SerialPortListChanged -= this.objMeasurementDeviceManager_SerialPortListChanged;
 
             this.Close();
         }//CloseForm
