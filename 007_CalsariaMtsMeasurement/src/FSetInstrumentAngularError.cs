@@ -189,7 +189,7 @@ namespace Calsaria.Mts.Measurement
 								{
 									// If no pair matches, nothing is stored, yet the result still
 									// reports success.
-									this.objFigure.ParentFigure.HeightDifferenceArray[i, j] = Calsaria.Mts.Devices.Config.GeneralSettings.AngleUnit.ConvertFrom((double)this.nudInstrumentAngularError.Value);
+									this.objFigure.ParentFigure.HeightDifferenceArray[i, j] = Config.GeneralSettings.AssessmentUnit.ToMeters((double)this.nudInstrumentAngularError.Value);
 									blnMatchFound = true;
 									break;
 								}
