@@ -246,10 +246,10 @@ namespace Calsaria.Mts.Measurement
         /// <param name="objAssessment">Die auszuwertende Vorgabe</param>
         protected override void CalculateStraightnessY(CAssessment objAssessment)
         {
-            // Only the first line whose measurement direction maps to Y and that is typed
+            // Only the first line whose Direction is Y and that is typed
             // SecondLine or SecondTransversalLine is assessed. CreateFigure sets Direction = Y on
             // the NegZ measurement line for this reason.
-            CLine objLine = lstLines.FirstOrDefault(l => l.MeasurementDirection.ToDirection() == enmDirection.Y && (l.LineType == enmLineType.SecondLine || l.LineType == enmLineType.SecondTransversalLine));
+            CLine objLine = lstLines.FirstOrDefault(l => l.Direction == enmDirection.Y && (l.LineType == enmLineType.SecondLine || l.LineType == enmLineType.SecondTransversalLine));
 
             if (objLine == null)
                 return;
