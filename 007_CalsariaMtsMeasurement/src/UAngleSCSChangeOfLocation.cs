@@ -13,8 +13,8 @@ namespace Calsaria.Mts.Measurement
     public class UAngleSCSChangeOfLocation : UserControl
     {
         /// <summary>
-        /// This is set only by a button click. The constructor shows fig's value on the buttons but
-        /// does not copy it here.
+        /// This is set from fig by the constructor and changed by a button click. The constructor
+        /// also shows fig's value on the buttons.
         /// </summary>
         private enmAngleCalsariaSCSChangeOfLocation angleSCSChangeOfLocation;
         public enmAngleCalsariaSCSChangeOfLocation AngleSCSChangeOfLocation
@@ -52,6 +52,7 @@ namespace Calsaria.Mts.Measurement
             InitializeComponent();
 
             this.editorService = editorService;
+            this.angleSCSChangeOfLocation = fig.ChangeOfLocation;
 
             // Any value other than one measuring position shows the two-position button.
             if (fig.ChangeOfLocation == enmAngleCalsariaSCSChangeOfLocation.AngleSCS_1_MeasuringPosition){
