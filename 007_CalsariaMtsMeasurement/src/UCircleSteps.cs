@@ -30,6 +30,7 @@ namespace Calsaria.Mts.Measurement
             InitializeComponent();
 
             this.shtStepCount = shtStepCount;
+            this.shtInitialStepCount = shtStepCount;
             this.dblRadius = dblRadius;
             this.editorService = editorService;
 
@@ -63,6 +64,7 @@ namespace Calsaria.Mts.Measurement
         #region [private methods]
         System.Windows.Forms.Design.IWindowsFormsEditorService editorService;
         short shtStepCount = 5;
+        short shtInitialStepCount = 5;
         double dblRadius = 0.15;
 
         System.Data.DataTable CreateDataTable()
@@ -141,8 +143,8 @@ namespace Calsaria.Mts.Measurement
 
         private void cmdCancel_Click(object sender, EventArgs e)
         {
-            // Cancel does not restore the previous step count, so any row entered before it stays
-            // selected.
+            // Cancel restores the step count the drop-down was opened with.
+            shtStepCount = shtInitialStepCount;
             editorService.CloseDropDown();
         }
 
