@@ -126,10 +126,10 @@ namespace Calsaria.Mts.Measurement
                 // The chain is looked up on the without-reference copy, which is matched to this
                 // child by name.
                 var strConnectionLineChain = withoutRefInFig.ParentFigure.ConnectionLineChains.Find(chain => chain.Split(',').Last() == withoutRefInFig.ConnectionLineChainLast);
-                // This assigns rather than appends, so any points gathered above for this chain
-                // are replaced by the reference-line points.
-                lstPoints = withoutRefInFig.ParentFigure.GetAllPoints().Where(pt => strConnectionLineChain.Split(',').Contains(pt.ParentStep.ParentLine.ConnectionLineChain)).ToList()
-                .FindAll(pt => pt.ParentStep.IsRefLine && pt.IsVisible && pt.IsMeasurable);//child add the particular points
+                // The reference-line points of the chain are appended to the points already
+                // gathered.
+                lstPoints.AddRange(withoutRefInFig.ParentFigure.GetAllPoints().Where(pt => strConnectionLineChain.Split(',').Contains(pt.ParentStep.ParentLine.ConnectionLineChain)).ToList()
+                .FindAll(pt => pt.ParentStep.IsRefLine && pt.IsVisible && pt.IsMeasurable));//child add the particular points
               }
               else
               {
@@ -156,10 +156,9 @@ namespace Calsaria.Mts.Measurement
                 && fig.ParentFigure.ConnectionLineChains.Find(x => x.Split(',').Last() == fig.ConnectionLineChainLast) != null)
               {
                 var strConnectionLineChain = onlyRefInFig.ParentFigure.ConnectionLineChains.Find(chain => chain.Split(',').Last() == onlyRefInFig.ConnectionLineChainLast);
-                // This also assigns, so when both reference copies exist, the only-reference
-                // points replace the without-reference points.
-                lstPoints = onlyRefInFig.ParentFigure.GetAllPoints().Where(pt => strConnectionLineChain.Split(',').Contains(pt.ParentStep.ParentLine.ConnectionLineChain)).ToList()
-                .FindAll(pt => pt.ParentStep.IsRefLine && pt.IsVisible && pt.IsMeasurable);//child add the particular points
+                // The only-reference points are appended to the points already gathered.
+                lstPoints.AddRange(onlyRefInFig.ParentFigure.GetAllPoints().Where(pt => strConnectionLineChain.Split(',').Contains(pt.ParentStep.ParentLine.ConnectionLineChain)).ToList()
+                .FindAll(pt => pt.ParentStep.IsRefLine && pt.IsVisible && pt.IsMeasurable));//child add the particular points
               }
               else
               {
@@ -465,8 +464,8 @@ namespace Calsaria.Mts.Measurement
             if (fig.SinePoints.Where(x => x.IsMeasurePointVisible).Count() > 0)
             {
               //show only minimum and maximum of sine
-              var pointx = fig.SinePoints.Where(x => x.PointNumberInLine == pt.PointNumberInLine).First();
-              if (pointx.PointValue3DZ != null)
+              var pointx = fig.SinePoints.Where(x => x.PointNumberInLine == pt.PointNumberInLine).FirstOrDefault();
+              if (pointx?.PointValue3DZ != null)
               {
                 if (measurementValuesVisibility == enmMeasurementValueVisibility.MinimumsAndMaximums)
                 {
