@@ -344,9 +344,9 @@ namespace Calsaria.Mts.Measurement
                                     // is skipped.
                                     if (intPointIndex < lstIntersectPoints.Count && intPointIndex < lstIntersectVisualPoints.Count)
                                     {
-                                        objPointCandidate = lstIntersectPoints[intPointIndex];
+                                        CPoint3DEx objCandidate = lstIntersectPoints[intPointIndex];
 
-                                        if (objPointCandidate.X == objSelectedPoint.X && objPointCandidate.Y == objSelectedPoint.Y && objPointCandidate.Z == objSelectedPoint.Z)
+                                        if (objCandidate.X == objSelectedPoint.X && objCandidate.Y == objSelectedPoint.Y && objCandidate.Z == objSelectedPoint.Z)
                                         {
                                             //Additional checks for different line types
                                             if ((objParallelLine.LineType == enmLineType.ReferenceLine && objOtherLine.LineType != enmLineType.SecondReferenceLine) ||
@@ -360,6 +360,7 @@ namespace Calsaria.Mts.Measurement
 
                                             ptPosition = lstIntersectVisualPoints[intPointIndex];
                                             objParallelLine = objOtherLine;
+                                            objPointCandidate = objCandidate;
                                             objSelectedPoint = objPointCandidate;
                                             lstSelectedLines.Add(objParallelLine);
                                             break; //Break foreach (CLine objOtherLine in lstOtherLines)
