@@ -138,7 +138,9 @@ namespace Calsaria.Mts.Measurement
             // the viewport.
             HelixToolkit.Wpf.Viewport3DHelper.SaveBitmap(hvpFigure.Viewport, ms, Brushes.White, 1, BitmapExporter.OutputFormat.Png);
             // The stream is closed right after the image is built from it.
-            System.Drawing.Image imgReturn = System.Drawing.Image.FromStream(ms);
+            System.Drawing.Image imgReturn;
+            using (System.Drawing.Image imgStream = System.Drawing.Image.FromStream(ms))
+                imgReturn = new System.Drawing.Bitmap(imgStream);
             ms.Close();
             ms.Dispose();
             return imgReturn;
