@@ -366,12 +366,15 @@ namespace Calsaria.Mts.Measurement
             }
 
             // The assessment scala is only created when an assessment axis is drawn. Otherwise the
-            // field keeps its earlier value, and that earlier scala is added below if it is not
-            // null.
+            // field is cleared, so no scala is added below.
             this.MainScala = this.objFigureDrawer.CoordinateSystem.Scala.CreateMainScala();
             if(this.objFigureDrawer.CoordinateSystem.DrawAssessmentAxis == true)
             {
                 this.AssessmentScala = this.objFigureDrawer.CoordinateSystem.Scala.CreateAssessmentScala();
+            }
+            else
+            {
+                this.AssessmentScala = null;
             }
 
             this.hvpFigure.Children.Add(this.MainScala);
