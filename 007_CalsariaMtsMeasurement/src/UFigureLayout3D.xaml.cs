@@ -728,14 +728,18 @@ namespace Calsaria.Mts.Measurement
             }
         }
         /// <summary>
-        /// Write-only. The flag is stored and the drawer switches the absolute assessment display
-        /// at once.
+        /// Write-only. The flag is stored and, if a drawer exists, it switches the absolute
+        /// assessment display at once.
         /// </summary>
         public bool ShowAbsoluteAssessment
         {
             set
             {
                 this.blnShowAbsoluteAssessment = value;
+                if (this.objFigureDrawer == null)
+                {
+                    return;
+                }
                 if (value)
                 {
                     this.objFigureDrawer.ShowAbsoluteAssessment();
