@@ -1159,11 +1159,12 @@ namespace Calsaria.Mts.Measurement
                 // stored. Maximum is always stored as Minimum plus a whole number of steps.
                 objPitAndRol.Maximum = objPitAndRol.Minimum + CMeasurement.LengthUnit.ToMeters(Result);
 
-                // This re-enters the handler with the original event args after Maximum has moved,
-                // so the validation chain runs again on the adjusted value. The second pass finds
-                // Result equal to NewMax and does not recurse a third time, unless the round trip
-                // through meters changes the rounded span.
-                OnPropertyValueChanged(e);
+                // The checks and this recalculation run again with the original event args after
+                // Maximum has moved, so they see the adjusted value. The second pass finds Result
+                // equal to NewMax and does not recurse a third time, unless the round trip through
+                // meters changes the rounded span.
+                CheckPropertyValue(e);
+                RecalculatePitchAndRollSettings(fig, e);
 
                 MessageBox.Show(this, Translation.msg_maximum_has_been_adjusted, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
