@@ -673,6 +673,7 @@ public class ULayout2D : Panel
                         SizeF szFigure = new SizeF((float)(objFigure.ObjectSize.Length * dblScaleFactor), (float)(objFigure.ObjectSize.Width * dblScaleFactor));
                         PointF pt1 = new PointF((float)((connectionMeasurement.Point1.X + ptOffset.X) * dblScaleFactor + Margin.Left), (float)((connectionMeasurement.Point1.Y + ptOffset.Y) * dblScaleFactor - Margin.Top));
                         PointF pt2 = new PointF((float)((connectionMeasurement.Point2.X + ptOffset.X) * dblScaleFactor + Margin.Left), (float)((connectionMeasurement.Point2.Y + ptOffset.Y) * dblScaleFactor - Margin.Top));
+                        gp.Reset();
                         gp.AddLine(pt1, pt2);
                         break;
                     }
