@@ -41,11 +41,11 @@ namespace Calsaria.Mts.Measurement
             this.lu = Config.GeneralSettings.LengthUnit;
             this.luf = Config.GeneralSettings.LengthUnitFormat;
 
-            // An assignment may fire ValueChanged and write ptLocation. Values outside 0..10000 in
-            // the display unit throw.
-            this.nudX.Value = (decimal)this.lu.FromMeters(fig.ObjectLocation.X);
-            this.nudY.Value = (decimal)this.lu.FromMeters(fig.ObjectLocation.Y);
-            this.nudZ.Value = (decimal)this.lu.FromMeters(fig.ObjectLocation.Z);
+            // An assignment may fire ValueChanged and write ptLocation. The range widens to take
+            // in values outside 0..10000 in the display unit.
+            SetValueWithinRange(this.nudX, (decimal)this.lu.FromMeters(fig.ObjectLocation.X));
+            SetValueWithinRange(this.nudY, (decimal)this.lu.FromMeters(fig.ObjectLocation.Y));
+            SetValueWithinRange(this.nudZ, (decimal)this.lu.FromMeters(fig.ObjectLocation.Z));
 
             this.nudX.DecimalPlaces = this.luf.TrailingDigits;
             this.nudY.DecimalPlaces = this.luf.TrailingDigits;
@@ -56,6 +56,13 @@ namespace Calsaria.Mts.Measurement
             this.ptLocation.X = fig.ObjectLocation.X;
             this.ptLocation.Y = fig.ObjectLocation.Y;
             this.ptLocation.Z = fig.ObjectLocation.Z;
+        }
+
+        private static void SetValueWithinRange(NumericUpDown nud, decimal value)
+        {
+            nud.Minimum = Math.Min(nud.Minimum, value);
+            nud.Maximum = Math.Max(nud.Maximum, value);
+            nud.Value = value;
         }
         public CPoint3D ObjectLocation
         {
