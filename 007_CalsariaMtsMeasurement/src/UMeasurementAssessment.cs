@@ -77,16 +77,11 @@ namespace Calsaria.Mts.Measurement
             SuspendLayout();
 
             // The count is a running 1-based tab index that is shared through ref with the
-            // recursive ShowAssessments. A measured figure takes the next tab. Every non-merged
-            // top-level figure adds one more to the count after its subtree is processed.
+            // recursive ShowAssessments. A measured figure takes the next tab.
             int intFigureCount = 0;
             foreach (CFigure objFigure in objMeasurement.Figures)
             {
                 ShowAssessments(objFigure, ref intFigureCount);
-                if (!objFigure.IsFigureMerged)
-                {
-                    intFigureCount++;
-                }
             }
 
             // Disposing a TabPage removes it from its TabControl, so the count drops by one on
@@ -118,7 +113,10 @@ namespace Calsaria.Mts.Measurement
                 tabPage.AutoScroll = true;
                 // Removes the rows from a previous build of a reused page before new ones are
                 // added.
+                List<Control> lstOldControls = tabPage.Controls.Cast<Control>().ToList();
                 tabPage.Controls.Clear();
+                foreach (Control objOldControl in lstOldControls)
+                    objOldControl.Dispose();
 
                 PictureBox picLayout = new PictureBox();
                 picLayout.BorderStyle = BorderStyle.FixedSingle;
@@ -1459,9 +1457,8 @@ namespace Calsaria.Mts.Measurement
         #endregion
         /// <summary>
         /// Returns the page for the given 1-based index. A missing page is appended, which assumes
-        /// the index is at most one past the current count. A reused page gets the new caption, but
-        /// its tag only changes for compared figures. Otherwise the figure stored when the page was
-        /// created stays attached.
+        /// the index is at most one past the current count. A reused page gets the new caption and
+        /// the new figure as its tag.
         /// </summary>
         private TabPageMts GetTabPage(CFigure objFigure, int intFigureCount)
         {
@@ -1480,10 +1477,7 @@ namespace Calsaria.Mts.Measurement
             else
             {
                 objTabPage = tcMeasurement.TabPages[intFigureCount - 1] as TabPageMts;
-                if (objFigure.IsFigureCompared)
-                {
-                    objTabPage.Tag = objFigure;
-                }
+                objTabPage.Tag = objFigure;
                 objTabPage.Text = objFigure.FigureName;
                 return objTabPage;
             }
