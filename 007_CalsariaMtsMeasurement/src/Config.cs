@@ -491,6 +491,12 @@ namespace Calsaria.Mts.Measurement
         {
           // Take a name and split it into its 4 decimals.
           string[] strSplitNameFromList = listOfNames[i].Split('.');
+          // A name with a part that is not a number, such as a copied file, is no version and is
+          // skipped.
+          if (strSplitNameFromList.Any(s => { int intPart; return !int.TryParse(s, out intPart); }))
+          {
+            continue;
+          }
           // Also split the currently highest version number.
           string[] strSplitHighestName = strHighestVersion.Split('.');
 
