@@ -79,6 +79,20 @@ namespace Calsaria.Tests
 		}
 
 		[Fact]
+		public void UpdateScriptWithAFailingCommandFails()
+		{
+			CDatabase db = new CDatabase(NewDatabaseFile());
+			Assert.True(db.OpenConnection());
+			string strScript = Script(
+				Command(null, null, "INSERT INTO no_such_table (first_name) VALUES ('A')"),
+				Command(null, null, "INSERT INTO users (first_name, last_name) VALUES ('B', 'After')"));
+
+			// the failure is reported, so the caller rolls the update back
+			Assert.False(new CUpdateScriptProcessor(db).ProcessScript(strScript));
+			db.Dispose();
+		}
+
+		[Fact]
 		public void AdHocSqlUpdateFileIsRunOnceAndRemoved()
 		{
 			string strName = "AdHoc" + Guid.NewGuid().ToString("N");

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Translation = Calsaria.Mts.Translation;
 using Calsaria.Mts.Devices;
 using Calsaria.Support.Units;
@@ -97,6 +98,41 @@ namespace Calsaria.Tests
 				Assert.Equal(new[] { "67890-002" }, objSecond.AvailableMeasurementDevices.Select(md => md.SerialNumberWyBus).ToArray());
 				return 0;
 			});
+		}
+
+		[Fact]
+		public void UnreadableKnownDeviceLeavesTheOtherKnownDevices()
+		{
+			WithDeviceFile(C_DEVICE_FILE, () =>
+			{
+				CMeasurementDeviceManager objFirst = SearchDevices();
+				CMeasurementDevice objBlueLevel = objFirst.AvailableMeasurementDevices.Single(md => md.SerialNumberWyBus == "12345-001");
+				objFirst.WriteXml(objFirst.KnownDevicesFileName, objBlueLevel);
+				// a second stored device that lacks its device type name
+				XmlDocument doc = new XmlDocument();
+				doc.Load(objFirst.KnownDevicesFileName);
+				XmlNode xnBroken = doc.DocumentElement.FirstChild.CloneNode(true);
+				xnBroken.RemoveChild(xnBroken["device_type_name"]);
+				xnBroken["name"].InnerText = "Broken";
+				doc.DocumentElement.AppendChild(xnBroken);
+				doc.Save(objFirst.KnownDevicesFileName);
+
+				SearchDevices(true);
+				CMeasurementDevice objKnown = CMeasurementDeviceManager.KnownMeasurementDevices.Single(md => md.Name == objBlueLevel.Name);
+				Assert.Equal(Translation.txt_active, objKnown.DeviceStates);
+				return 0;
+			});
+		}
+
+		[Fact]
+		public void CopiedSettingsFileIsNotTakenForAVersion()
+		{
+			string strDirectory = Path.Combine(Path.GetTempPath(), "calsaria" + Guid.NewGuid().ToString("N")) + "/";
+			Directory.CreateDirectory(strDirectory);
+			File.WriteAllText(strDirectory + "Calsaria.Mts.Devices_V2.1.0.0.xml", "");
+			File.WriteAllText(strDirectory + "Calsaria.Mts.Devices_V2.1.0.0 - Copy.xml", "");
+
+			Assert.Equal("2.1.0.0", Config.GetMostRecentVersion(strDirectory));
 		}
 
 		private static IEnumerable<Control> AllControls(Control ctl)
