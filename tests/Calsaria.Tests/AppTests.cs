@@ -211,6 +211,10 @@ namespace Calsaria.Tests
 			reDirection.TextContentType = enmReportTextContentType.UserDefinedValuesTexts;
 			reDirection.TextPredefinedValue = enmReportPredefinedValue.MeasurementDirection;
 			rcDesigned.ReportHeader.ReportElements.Add(reDirection);
+			// a fixed text with the flatness norm, which this measurement has no assessment for
+			CReportElement reNorm = place(new UReportPictureLabel(), "ReportLabel2", 10, 6);
+			reNorm.Text = "Norm " + enmReportPredefinedValue.Flatness_Norm.ScriptExpression();
+			rcDesigned.ReportHeader.ReportElements.Add(reNorm);
 			rcDesigned.ReportBody.ReportElements.Add(place(new UReportMeasurementValues(), "MeasurementValues1", 0, 20));
 			Assert.True(rcDesigned.Save());
 			CReportConfig rcSaved = new CReportConfig { DatabasePath = strFile };
@@ -251,6 +255,8 @@ namespace Calsaria.Tests
 					Assert.Contains(ds.Tables.Cast<DataTable>(), t => t.Columns.Contains(m.Groups[1].Value));
 				}
 				Assert.Equal(XmlConvert.ToString(rc.LeftMargin) + "mm", xeReport.Element(ns + "Page").Element(ns + "LeftMargin").Value);
+				// a placeholder that the measurement does not fill is printed blank
+				Assert.DoesNotContain(enmReportPredefinedValue.Flatness_Norm.ScriptExpression(), xeReport.Value);
 				LocalReport report = new LocalReport();
 				report.LoadReportDefinition(new StringReader(strDefinition));
 				report.SetParameters(new ReportParameter("prmPrintMeasurementValues", "True"));
