@@ -70,6 +70,20 @@ namespace Calsaria.Tests
 			Assert.Equal("backup", File.ReadAllText(strDatabase));
 		}
 	
+		/// <summary>
+		/// The settings of the newest earlier version are found by the version in their file name;
+		/// a renamed copy beside them is passed over.
+		/// </summary>
+		[Fact]
+		public void MostRecentSettingsVersionPassesOverARenamedCopy()
+		{
+			string strDirectory = NewDirectory();
+			File.WriteAllText(Path.Combine(strDirectory, "Calsaria.Mts.App_V2.6.0.0.xml"), "");
+			File.WriteAllText(Path.Combine(strDirectory, "Calsaria.Mts.App_V2.6.0.0_old.xml"), "");
+
+			Assert.Equal("2.6.0.0", Calsaria.Mts.App.Config.GetMostRecentVersion(strDirectory));
+		}
+	
 		[Fact]
 		public void SettingsAreSavedAndReadBack()
 		{
