@@ -307,21 +307,29 @@ namespace Calsaria.Mts.Measurement
             // nothing is imported, but the grid is still reloaded and the completion message still
             // appears.
             var file_names = importer.GetImportFiles();
-            foreach (string importFile in file_names)
+            // Disposing closes an open reader, and the form is enabled again also when the
+            // import throws.
+            try
             {
-                importer.OpenXmlReader(importFile);
-                importer.ImportMeasurementDescriptionTemplates(importer.Document);
-                importer.CloseXmlReader();
+                foreach (string importFile in file_names)
+                {
+                    importer.OpenXmlReader(importFile);
+                    importer.ImportMeasurementDescriptionTemplates(importer.Document);
+                    importer.CloseXmlReader();
+                }
             }
-            importer.Dispose();
-            importer = null;
+            finally
+            {
+                importer.Dispose();
+                importer = null;
+                Enabled = true;
+            }
 
             // The grid is reloaded from the database so that imported templates appear. The
             // DataSource is replaced with a new table.
             ShowTemplates();
             CTrace.TraceEndMethod();
             MessageBox.Show(this, Translation.txt_data_import_completed, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            Enabled = true;
         }
 
         private void ShowColumnVisibilityConfig()
