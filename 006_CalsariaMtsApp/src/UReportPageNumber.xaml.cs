@@ -144,7 +144,7 @@ namespace Calsaria.Mts.App
             // "/" and text visible it reads "<page> x / y <pages>", and without text it reads "x /
             // y".
             lblPageNumber.Text = (re.IsTextVisible ? Translation.txt_page + " " : "") + "x " + this.Format + " y" + (re.IsTextVisible ? " " + Translation.txt_pages : "");
-            lblPageNumber.TextAlign = re.Alignment;
+            if (re.Alignment != 0) lblPageNumber.TextAlign = re.Alignment;
 
             // The colours are set on the control and on the label together, so that the docked
             // label shows the element's colours.
