@@ -193,6 +193,19 @@ namespace Calsaria.Tests
 		}
 
 		/// <summary>
+		/// A print date element stored without alignment and format, as the designer shows it,
+		/// gets the default format, which writes the year.
+		/// </summary>
+		[Fact]
+		public void PrintDateStoredWithoutAlignmentAndFormatShowsTheYear()
+		{
+			UReportControl ctl = (UReportControl)Activator.CreateInstance(typeof(UReportControl).Assembly.GetType("Calsaria.Mts.App.UReportPrintDate"), true);
+			CReportElement re = new CReportElement(enmReportElementType.PrintDate) { Alignment = 0, Format = "" };
+			ctl.ReportElement = re;
+			Assert.Equal("31.01.2024", new DateTime(2024, 1, 31).ToString(re.Format));
+		}
+
+		/// <summary>
 		/// The printer's own steps without the 3D view: the data set from the schema resource and
 		/// the layout of the report config filled for the measurement, loaded as the viewer loads it;
 		/// for the built-in config of a database as delivered and for a config saved by the designer.
