@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
@@ -659,11 +660,11 @@ namespace Calsaria.Mts.Measurement
 
 			// These keys encode the view, the geometry and the rotation as comma-separated text.
 			// The order of the fields must match wherever the keys are parsed.
-			KeyValuePair<string, Point3D> kvp1 = new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + ViewMode3D.ToString() + "," + FigureType.ToString() + "," + (ObjectLocation.Z - 0.02) + "," + pipeSpindle.Diameter + "," + pipeSpindle.ThetaDiv + "," + vctModelVisualPosition.X + "," + vctModelVisualPosition.Y + "," + vctModelVisualPosition.Z + "," + (double)dblInCmp + "," + (double)(ptObjectLocation.X + margin.Left) + "," + (double)(ptObjectLocation.Y + margin.Front) + "," + (double)(ptObjectLocation.Z + margin.Bottom + (szObjectSize.Height / 2)), pipeSpindle.Point1);
+			KeyValuePair<string, Point3D> kvp1 = new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + ViewMode3D.ToString() + "," + FigureType.ToString() + "," + (ObjectLocation.Z - 0.02).ToString(CultureInfo.InvariantCulture) + "," + pipeSpindle.Diameter.ToString(CultureInfo.InvariantCulture) + "," + pipeSpindle.ThetaDiv + "," + vctModelVisualPosition.X.ToString(CultureInfo.InvariantCulture) + "," + vctModelVisualPosition.Y.ToString(CultureInfo.InvariantCulture) + "," + vctModelVisualPosition.Z.ToString(CultureInfo.InvariantCulture) + "," + ((double)dblInCmp).ToString(CultureInfo.InvariantCulture) + "," + (ptObjectLocation.X + margin.Left).ToString(CultureInfo.InvariantCulture) + "," + (ptObjectLocation.Y + margin.Front).ToString(CultureInfo.InvariantCulture) + "," + (ptObjectLocation.Z + margin.Bottom + (szObjectSize.Height / 2)).ToString(CultureInfo.InvariantCulture), pipeSpindle.Point1);
 
 			// Plain Rotating (Black Arrow)
 			string s = "0,0,0,0,0,0,0";  // 0 rotation
-			KeyValuePair<string, Point3D> kvp2 = new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + ViewMode3D.ToString() + "," + FigureType.ToString() + "," + ((double)-0.02).ToString() + "," + pipe.Diameter + "," + pipe.ThetaDiv + "," + s, pipe.Point1);
+			KeyValuePair<string, Point3D> kvp2 = new KeyValuePair<string, Point3D>(AssessmentMethod.ToString() + "," + ViewMode3D.ToString() + "," + FigureType.ToString() + "," + ((double)-0.02).ToString(CultureInfo.InvariantCulture) + "," + pipe.Diameter.ToString(CultureInfo.InvariantCulture) + "," + pipe.ThetaDiv + "," + s, pipe.Point1);
 
 			lstFigurePoints.Add(kvp1);
 			lstFigurePoints.Add(kvp2);
