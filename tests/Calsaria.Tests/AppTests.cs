@@ -329,9 +329,10 @@ namespace Calsaria.Tests
 		private class CFigureContext : ITypeDescriptorContext
 		{
 			public CFigure Figure;
+			public string Property = "ShowGridProposal";
 			public object Instance { get { return Figure; } }
 			public IContainer Container { get { return null; } }
-			public PropertyDescriptor PropertyDescriptor { get { return TypeDescriptor.GetProperties(Figure)["ShowGridProposal"]; } }
+			public PropertyDescriptor PropertyDescriptor { get { return TypeDescriptor.GetProperties(Figure)[Property]; } }
 			public bool OnComponentChanging() { return true; }
 			public void OnComponentChanged() { }
 			public object GetService(Type t) { return null; }
@@ -412,6 +413,26 @@ namespace Calsaria.Tests
 			// the last rows are chosen: 14 steps along X, 10 along Y, 16 on each diagonal
 			Assert.Equal(new[] { 14, 10, 16 }, new int[] { fig.StepCountX, fig.StepCountY, fig.StepCountDiagonal });
 			Assert.Equal(8, fig.Lines.Count);
+		}
+
+		/// <summary>
+		/// The property grid shows a wobble's start position with a degree sign and its tolerance
+		/// with the angle unit; committed unchanged, the shown text is read back as the same value.
+		/// </summary>
+		[Fact]
+		public void WobbleAnglesShownInThePropertyGridAreReadBack()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.Wobble, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.StartPosition = 45;
+			fig.Tolerance = 0.5;
+			foreach (string strProperty in new[] { "StartPosition", "Tolerance" })
+			{
+				CFigureContext objContext = new CFigureContext { Figure = fig, Property = strProperty };
+				TypeConverter objConverter = objContext.PropertyDescriptor.Converter;
+				object objValue = objContext.PropertyDescriptor.GetValue(fig);
+				string strShown = objConverter.ConvertToString(objContext, objValue);
+				Assert.Equal(objValue, objConverter.ConvertFrom(objContext, null, strShown));
+			}
 		}
 
 		/// <summary>The property grid's drop-down, closed again at once</summary>
