@@ -422,7 +422,7 @@ namespace Calsaria.Mts.Measurement
                     {
                         CFigure figReference = ChildFigures.Where(p => p.IsReferenceFigure).FirstOrDefault();
 
-                        strConnectionLineChain = ConnectionLineChains.Find(p => p.Contains(figReference.FigureName));
+                        strConnectionLineChain = ConnectionLineChains.Find(p => p.Split(',').Contains(figReference.FigureName));
                         if (strConnectionLineChain != null)
                         {
                             foreach (string strFigureName in strConnectionLineChain.Split(','))
@@ -459,7 +459,7 @@ namespace Calsaria.Mts.Measurement
                 if (ConnectPoints && strConnectionLineChain != null &&
                     ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != ChildFigures.Where(p => !p.IsConnectionFigure).Count() - 1)
                 {
-                    foreach (CLine clsLine in lstLines.Where(p => strConnectionLineChain.Contains(p.ParentFigure.FigureName)))
+                    foreach (CLine clsLine in lstLines.Where(p => strConnectionLineChain.Split(',').Contains(p.ParentFigure.FigureName)))
                     {
                         foreach (CStep clsStep in clsLine.Steps)
                         {
