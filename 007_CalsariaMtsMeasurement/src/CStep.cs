@@ -475,7 +475,7 @@ namespace Calsaria.Mts.Measurement
                     objRecord.SetDouble(objRecord.GetOrdinal("delta_ref_angle"), (double)(float)dblDeltaRefAngle);
                     objRecord.SetDouble(objRecord.GetOrdinal("angle"), (double)(float)Angle);
                     objRecord.SetDateTime(objRecord.GetOrdinal("date_time"), MeasuringDateTime);
-                    objResultSet.Insert(objRecord, DbInsertOptions.KeepCurrentPosition);
+                    objResultSet.Insert(objRecord, DbInsertOptions.PositionOnInsertedRow);
                 }
             }
 
