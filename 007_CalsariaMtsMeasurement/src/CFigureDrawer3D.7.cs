@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Media;
@@ -53,20 +54,20 @@ namespace Calsaria.Mts.Measurement
                             // matches the requested one.
                             if (enmType == ImportedFigureType && enmType != enmFigureType.WorkPlate)
                             {
-                                double dblStepLengthTemp = Convert.ToDouble(strSplit[3]);
-                                double dblPipeDiameterTemp = Convert.ToDouble(strSplit[4]);
+                                double dblStepLengthTemp = Convert.ToDouble(strSplit[3], CultureInfo.InvariantCulture);
+                                double dblPipeDiameterTemp = Convert.ToDouble(strSplit[4], CultureInfo.InvariantCulture);
                                 int intThetaDivTemp = Convert.ToInt32(strSplit[5]);
 
                                 // Rotations Transform
-                                double dblX = Convert.ToDouble(strSplit[6]);
-                                double dblY = Convert.ToDouble(strSplit[7]);
-                                double dblZ = Convert.ToDouble(strSplit[8]);
+                                double dblX = Convert.ToDouble(strSplit[6], CultureInfo.InvariantCulture);
+                                double dblY = Convert.ToDouble(strSplit[7], CultureInfo.InvariantCulture);
+                                double dblZ = Convert.ToDouble(strSplit[8], CultureInfo.InvariantCulture);
 
-                                double dblAngle = Convert.ToDouble(strSplit[9]);
+                                double dblAngle = Convert.ToDouble(strSplit[9], CultureInfo.InvariantCulture);
 
-                                double dblCenterX = Convert.ToDouble(strSplit[10]);
-                                double dblCenterY = Convert.ToDouble(strSplit[11]);
-                                double dblCenterZ = Convert.ToDouble(strSplit[12]);
+                                double dblCenterX = Convert.ToDouble(strSplit[10], CultureInfo.InvariantCulture);
+                                double dblCenterY = Convert.ToDouble(strSplit[11], CultureInfo.InvariantCulture);
+                                double dblCenterZ = Convert.ToDouble(strSplit[12], CultureInfo.InvariantCulture);
 
                                 Point3D centerPoint = new Point3D(dblCenterX, dblCenterY, dblCenterZ);
 
