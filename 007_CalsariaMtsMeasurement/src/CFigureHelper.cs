@@ -130,9 +130,8 @@ namespace Calsaria.Mts.Measurement
                     //if  Count of measured Connectionfigures is @not Count of figures -1 there are other connections between the child-figures!
                     if (f.ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != (f.ParentFigure.ChildFigures.Where(p => !p.IsConnectionFigure)).Count()-1)
                     {
-                        // A chain is a comma-separated list of figure names; Contains is a
-                        // substring match, so a name inside a longer name also matches.
-                        var strfigName = f.ParentFigure.ConnectionLineChains.Find(p => p.Contains(f.FigureName));
+                        // A chain is a comma-separated list of figure names.
+                        var strfigName = f.ParentFigure.ConnectionLineChains.Find(p => p.Split(',').Contains(f.FigureName));
 
                         if (strfigName == null)
                             lstLine = lstLines.SelectMany(line => line.Steps).ToList();
@@ -326,7 +325,7 @@ namespace Calsaria.Mts.Measurement
                     //if  Count of measured Connectionfigures is @not Count of figures -1 there are other connections between the child-figures!
                     if (f.ParentFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured).Count() != (f.ParentFigure.ChildFigures.Where(p => !p.IsConnectionFigure)).Count() - 1)
                     {
-                        var strfigName = f.ParentFigure.ConnectionLineChains.Find(p => p.Contains(f.FigureName));
+                        var strfigName = f.ParentFigure.ConnectionLineChains.Find(p => p.Split(',').Contains(f.FigureName));
 
                         if (strfigName == null)
                             modStep = lstLines.SelectMany(line => line.Steps).ToList();
