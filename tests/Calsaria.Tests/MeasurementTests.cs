@@ -74,6 +74,24 @@ namespace Calsaria.Tests
 		}
 
 		/// <summary>
+		/// A straightness of a line type that the figure lacks, such as the twist line of a plain
+		/// line, gives no value and leaves the figure's other assessments to be calculated.
+		/// </summary>
+		[Fact]
+		public void StraightnessOfALineTypeTheFigureLacksLeavesTheOtherAssessments()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = NewLine(objMeasurement);
+			CAssessment objTwist = new CAssessment("twist straightness", enmAssessmentType.Straightness, null) { ParentFigure = fig, LineType = enmLineType.TwistLine };
+			fig.Assessments.Insert(0, objTwist);
+
+			objMeasurement.ToAssessment(enmAssessmentMethod.Absolute, enmAssessmentMode.Line);
+
+			Assert.Empty(objTwist.AssessmentValues);
+			Assert.Equal(4e-6, fig.Assessments[1].AssessmentValues.Single().AssessmentValue, 9);
+		}
+
+		/// <summary>
 		/// The result window hands its assessments the measurement once it is shown; their first
 		/// page, added then, reports its measured line as the selected figure.
 		/// </summary>
@@ -273,6 +291,10 @@ namespace Calsaria.Tests
 			// figure's id becomes the reference of its children in the file
 			fig.Assessments.Clear();
 			fig.ID = 1;
+			// scala positions as the figure's properties set them, one of its own for each axis
+			fig.ScalaXPosition = enmScalaPosition.FrontRightBottom;
+			fig.ScalaYPosition = enmScalaPosition.BehindLeftTop;
+			fig.ScalaZPosition = enmScalaPosition.FrontLeftTop;
 
 			// the file as ExportMeasurement writes it: root, bases, measurement
 			string strFile = Path.Combine(Path.GetTempPath(), "measurement_" + Guid.NewGuid().ToString("N") + ".xml");
@@ -300,6 +322,9 @@ namespace Calsaria.Tests
 			CLine ln = objImported.Figures.Single().Lines.Single();
 			Assert.Equal(enmFigureType.Line, objImported.Figures[0].FigureType);
 			Assert.Equal(new[] { 0.0, 1e-6, 3e-6, 2e-6, 4e-6 }, ln.GetPoints().Select(p => Math.Round(p.Height.Z, 9)).ToArray());
+			CFigure figImported = objImported.Figures[0];
+			Assert.Equal(new[] { enmScalaPosition.FrontRightBottom, enmScalaPosition.BehindLeftTop, enmScalaPosition.FrontLeftTop },
+				new[] { figImported.ScalaXPosition, figImported.ScalaYPosition, figImported.ScalaZPosition });
 		}
 	}
 }
