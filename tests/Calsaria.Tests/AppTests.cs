@@ -339,6 +339,30 @@ namespace Calsaria.Tests
 		}
 
 		/// <summary>
+		/// A step distance typed into the layout's property grid in the measurement's length unit
+		/// is stored in metres: 10 in as 0.254 m, 250 mm as 0.25 m.
+		/// </summary>
+		[Fact]
+		public void StepDistanceTypedInTheLengthUnitIsStoredInMetres()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.Grid, enmMeasurementDirection.PosZ, new CMeasurement());
+			CFigureContext ctx = new CFigureContext { Figure = fig, Property = "StepDistanceY" };
+			TypeConverter tc = ctx.PropertyDescriptor.Converter;
+			LengthUnit unit = CMeasurement.LengthUnit;
+			try
+			{
+				CMeasurement.LengthUnit = LengthUnit.Inch;
+				Assert.Equal(0.254, (double)tc.ConvertFrom(ctx, null, "10"), 9);
+				CMeasurement.LengthUnit = LengthUnit.Millimeter;
+				Assert.Equal(0.25, (double)tc.ConvertFrom(ctx, null, "250"), 9);
+			}
+			finally
+			{
+				CMeasurement.LengthUnit = unit;
+			}
+		}
+
+		/// <summary>
 		/// The layout's property grid opens the grid proposal of a grid of 1 m x 0.6 m measured in
 		/// 10 x 6 steps of 0.1 m; the longest proposals, 12 and 7 steps, are chosen and confirmed.
 		/// </summary>
