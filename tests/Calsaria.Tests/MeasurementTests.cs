@@ -161,6 +161,40 @@ namespace Calsaria.Tests
 		}
 
 		/// <summary>
+		/// Under BS 817 a plate is graded against the first size class at least as long as the
+		/// plate. The grid above with a bump of 30 µm: 0.2 m long, it falls in the 250 mm class
+		/// (3.5 µm), whose grade 3 ends at 28 µm, so it is out of tolerance.
+		/// </summary>
+		[Fact]
+		public void FlatnessQualityUnderBs817IsOutOfToleranceBeyondGrade3OfTheSizeClass()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = CFigure.Create(enmFigureType.Grid, enmMeasurementDirection.PosZ, objMeasurement);
+			fig.StepCountX = fig.StepCountY = 2;
+			fig.StepDistanceX = fig.StepDistanceY = 0.1;
+			fig.CreateFigure();
+			objMeasurement.Figures.Add(fig);
+			fig.Assessments.Add(new CAssessment("quality", enmAssessmentType.FlatnessQuality, null));
+			foreach (CStep stp in fig.Lines.SelectMany(l => l.Steps))
+				foreach (CStepAngle sa in stp.StepAngles.Where(a => a.InclinationDirection == enmMeasurementDirection.PosZ))
+					sa.MeasuredAngle = Math.Atan(((Math.Abs(stp.Point2.X - 0.1) < 1e-9 && Math.Abs(stp.Point2.Y - 0.1) < 1e-9 ? 30e-6 : 0)
+						- (Math.Abs(stp.Point1.X - 0.1) < 1e-9 && Math.Abs(stp.Point1.Y - 0.1) < 1e-9 ? 30e-6 : 0)) / stp.StepLength);
+
+			// the GB entry of the main menu's quality norms, shown as BS-817
+			CMeasurement.FlatnessStandard = enmFlatnessStandard.GB_T22380_2008;
+			try
+			{
+				objMeasurement.ToAssessment(enmAssessmentMethod.ISO1101, enmAssessmentMode.Surface);
+			}
+			finally
+			{
+				CMeasurement.FlatnessStandard = enmFlatnessStandard.NotValid;
+			}
+
+			Assert.Equal("--", fig.Assessments.Single(a => a.AssessmentType == enmAssessmentType.FlatnessQuality).AssessmentValues.Single().Tag);
+		}
+
+		/// <summary>
 		/// The measurement overview driven through its own mouse handlers, as the screen drives it
 		/// </summary>
 		private class Overview : UMeasurementLayout2D
