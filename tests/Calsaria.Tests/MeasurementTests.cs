@@ -195,6 +195,24 @@ namespace Calsaria.Tests
 		}
 
 		/// <summary>
+		/// The circle of a circle with twist lines lies around the figure's origin, its front left
+		/// margin: radius 0.5 m and margins of 0.1 m put its first point at (0.6, 0.1).
+		/// </summary>
+		[Fact]
+		public void CircleOfACircleWithTwistLiesAroundTheFiguresOrigin()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.CircleWithTwist, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.Radius = 0.5;
+			fig.StepCountX = 8;
+			fig.Margin = new CMargin(0.1, 0.1, 0.1, 0.1, 0, 0);
+			fig.CreateFigure();
+
+			CStep stp = fig.Lines.Single(l => l.LineType == enmLineType.CircleLine).Steps[0];
+			Assert.Equal(0.6, stp.Point1.X, 9);
+			Assert.Equal(0.1, stp.Point1.Y, 9);
+		}
+
+		/// <summary>
 		/// The measurement overview driven through its own mouse handlers, as the screen drives it
 		/// </summary>
 		private class Overview : UMeasurementLayout2D
