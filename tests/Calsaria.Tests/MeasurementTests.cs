@@ -114,6 +114,56 @@ namespace Calsaria.Tests
 			Assert.Same(fig, figSelected);
 		}
 
+		/// <summary>
+		/// Two measured lines get a page each in the result window's assessments, and keep one
+		/// page each, with its figure, when the assessments are shown again.
+		/// </summary>
+		[Fact]
+		public void AssessmentsShownAgainKeepOnePagePerFigure()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig1 = NewLine(objMeasurement);
+			CFigure fig2 = NewLine(objMeasurement);
+			objMeasurement.ToAssessment(enmAssessmentMethod.LinearRegression, enmAssessmentMode.Line);
+			fig1.IsMeasured = fig2.IsMeasured = true;
+			using (Form frm = new Form())
+			{
+				UMeasurementAssessment objAssessments = new UMeasurementAssessment();
+				frm.Controls.Add(objAssessments);
+				frm.Show();
+				objAssessments.Measurement = objMeasurement;
+				objAssessments.ShowAssessment();
+				TabControl tc = objAssessments.Controls.OfType<TabControl>().Single();
+				Assert.Equal(new object[] { fig1, fig2 }, tc.TabPages.Cast<TabPage>().Select(p => p.Tag));
+			}
+		}
+
+		/// <summary>
+		/// A squareness of 2 + 2 steps of 0.1 m whose measured line, down Z, rises 1 µm and falls
+		/// 1 µm again: its straightness in Y, between its end points, is that 1 µm.
+		/// </summary>
+		[Fact]
+		public void SquarenessGivesTheStraightnessOfItsMeasuredLine()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = CFigure.Create(enmFigureType.Squareness, enmMeasurementDirection.PosZ, enmReferenceLinePosition.XToYPlainTop, enmGuideWayType.Unknown, objMeasurement);
+			fig.StepCountX = fig.StepCountZ = 2;
+			fig.StepDistanceX = fig.StepDistanceZ = 0.1;
+			fig.CreateFigure();
+			objMeasurement.Figures.Add(fig);
+			fig.Assessments.Add(new CAssessment("straightness", enmAssessmentType.Straightness, enmMeasurementDirection.PosY, null) { ParentFigure = fig });
+
+			double[] adblRise = { 1e-6, -1e-6 };
+			CLine ln = fig.Lines.Single(l => l.LineType == enmLineType.SecondLine);
+			for (int i = 0; i < ln.Steps.Count; i++)
+				foreach (CStepAngle sa in ln.Steps[i].StepAngles.Where(a => a.InclinationDirection == enmMeasurementDirection.PosX))
+					sa.MeasuredAngle = Math.Atan(adblRise[i] / ln.Steps[i].StepLength);
+
+			objMeasurement.ToAssessment(enmAssessmentMethod.Endpoint, enmAssessmentMode.Line);
+
+			Assert.Equal(1e-6, Straightness(fig), 9);
+		}
+
 		// A grid of 2 x 2 steps of 0.1 m over a surface that rises 10 µm/m in X and has a bump
 		// of 1 µm in its centre: absolute, the heights run from 0 to 2 µm (the far edge and the
 		// bump); every fitted plane takes the rise away and leaves the bump, 1 µm (least squares
