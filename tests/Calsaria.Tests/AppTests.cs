@@ -477,6 +477,15 @@ namespace Calsaria.Tests
 			Assert.Equal((short)12, new CCircleStepsTypeEditor().EditValue(new CFigureContext { Figure = fig }, new CDropDown(), fig.StepCountX));
 		}
 
+		/// <summary>The change of location drop-down of an SCS angle measured in two positions, closed, keeps two.</summary>
+		[Fact]
+		public void ChangeOfLocationDropDownKeepsTheFiguresValue()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.AngleCalsariaSCS, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.ChangeOfLocation = enmAngleCalsariaSCSChangeOfLocation.AngleSCS_2_MeasuringPositions;
+			Assert.Equal(enmAngleCalsariaSCSChangeOfLocation.AngleSCS_2_MeasuringPositions, new CChangeOfLocationEditor().EditValue(new CFigureContext { Figure = fig }, new CDropDown(), fig.ChangeOfLocation));
+		}
+
 		/// <summary>The description window's edit button hands the chosen user to the user dialog.</summary>
 		[Fact]
 		public void EditedUserIsReadBackWithItsNewName()
