@@ -189,8 +189,7 @@ namespace Calsaria.Mts.Devices
 			// 
 			// helpProvider
 			// 
-			this.helpProvider.HelpNamespace = "C:\\Program Files (x86)\\Microsoft Visual Studio 12.0\\Common7\\IDE\\Help\\calsariaSPEC_en.ch" +
-    "m";
+			this.helpProvider.HelpNamespace = Calsaria.Mts.CHelp.GetHelpFileName();
 			// 
 			// lblInfo
 			// 

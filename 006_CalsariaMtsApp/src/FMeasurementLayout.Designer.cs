@@ -60,8 +60,7 @@ namespace Calsaria.Mts.App
             this.fplFigures.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picBranding)).BeginInit();
             this.SuspendLayout();
-            this.helpProvider.HelpNamespace = "C:\\Program Files (x86)\\Microsoft Visual Studio 12.0\\Common7\\IDE\\Help\\calsariaSPEC_en" +
-    ".chm";
+            this.helpProvider.HelpNamespace = Calsaria.Mts.CHelp.GetHelpFileName();
             // 
             // sptFiguresAndProperties
             // 

@@ -82,7 +82,7 @@ namespace Calsaria.Mts.App
             // 
             // helpProvider
             // 
-            this.helpProvider.HelpNamespace = "C:\\Program Files (x86)\\Microsoft Visual Studio 12.0\\Common7\\IDE\\Help\\calsariaSPEC.chm";
+            this.helpProvider.HelpNamespace = Calsaria.Mts.CHelp.GetHelpFileName();
             // 
             // grdMeasurements
             // 

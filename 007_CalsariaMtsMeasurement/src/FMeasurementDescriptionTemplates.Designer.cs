@@ -72,8 +72,7 @@ namespace Calsaria.Mts.Measurement
             // 
             // helpProvider
             // 
-            this.helpProvider.HelpNamespace = "C:\\Program Files (x86)\\Microsoft Visual Studio 12.0\\Common7\\IDE\\H" +
-    "elp\\calsariaSPEC_en.chm";
+            this.helpProvider.HelpNamespace = Calsaria.Mts.CHelp.GetHelpFileName();
             // 
             // grdMeasurementDescriptionTemplates
             // 

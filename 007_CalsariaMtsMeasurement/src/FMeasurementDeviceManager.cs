@@ -1218,7 +1218,7 @@ namespace Calsaria.Mts.Measurement
             // 
             // helpProvider
             // 
-            this.helpProvider.HelpNamespace = "C:\\Program Files (x86)\\Microsoft Visual Studio 12.0\\Common7\\IDE\\Help\\calsariaSPEC_en.chm";
+            this.helpProvider.HelpNamespace = Calsaria.Mts.CHelp.GetHelpFileName();
             // 
             // grdAvailableMeasurementDevices
             // 
