@@ -422,7 +422,7 @@ namespace Calsaria.Mts.Measurement
                 rcd.SetDateTime(rcd.GetOrdinal("date_time_begin"), this.DateTimeBegin);
                 rcd.SetDateTime(rcd.GetOrdinal("date_time_end"), this.DateTimeEnd);
 
-                rst.Insert(rcd, DbInsertOptions.KeepCurrentPosition);
+                rst.Insert(rcd, DbInsertOptions.PositionOnInsertedRow);
                 rst.Update();
                 this.ID = Convert.ToInt32(rst["id"]);
                 rst.Close();

@@ -1764,9 +1764,9 @@ namespace Calsaria.Mts.Measurement
 
 					record["software_version_current_measurement"] = strSoftwareVersionCurrentMeasurement;
 
-					// KeepCurrentPosition leaves the cursor on the inserted row, so rs["id"] below
+					// PositionOnInsertedRow leaves the cursor on the inserted row, so rs["id"] below
 					// reads its generated id.
-					rs.Insert(record, DbInsertOptions.KeepCurrentPosition);
+					rs.Insert(record, DbInsertOptions.PositionOnInsertedRow);
 				}
 
 				rs.Update();
