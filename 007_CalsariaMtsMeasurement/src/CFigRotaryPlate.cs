@@ -893,8 +893,8 @@ namespace Calsaria.Mts.Measurement
 						break;
 					case enmMeasurementDirection.MultiDirection:
 
-						// The compound value is taken without subtracting the reference tilts,
-						// unlike the X and Y cases above.
+						// GetCompoundInclination subtracts the reference tilts itself, as the X and
+						// Y cases above do.
 						dblIncZ = this.GetCompoundInclination();
 
 						if (dblIncZ != null)

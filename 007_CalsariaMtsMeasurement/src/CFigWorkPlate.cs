@@ -423,8 +423,8 @@ namespace Calsaria.Mts.Measurement
                         if (topToBottomInclination != null)
                             objAssessment.AssessmentValues.Add(new CAssessmentValue(objAssessment.AssessmentName, (double)topToBottomInclination));
                         break;
-                    // The compound value is taken as it stands, without subtracting the reference
-                    // plate.
+                    // GetCompoundInclination subtracts the reference plate's tilts itself, as the
+                    // X and Y cases above do.
                     case enmMeasurementDirection.MultiDirection:
                         double? inclination = GetCompoundInclination();
                         if (inclination != null)
