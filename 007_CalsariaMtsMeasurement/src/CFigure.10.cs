@@ -57,7 +57,7 @@ namespace Calsaria.Mts.Measurement
                                         if (arrHeightDifferenceCalculated[m, n])
                                         {
                                             if (ChildFigures.Where(p => p.IsMeasured && (p.FigureNumber == m + 1 || p.FigureNumber == n + 1)).SelectMany(p => p.GetAllPoints()).ToList().
-                                                    Find(p => figConnectionFigure.ConnectionLineChains.Find(q => q.Contains(p.ParentStep.ParentLine.ParentFigure.FigureName)) != null) == null)
+                                                    Find(p => figConnectionFigure.ConnectionLineChains.Find(q => q.Split(',').Contains(p.ParentStep.ParentLine.ParentFigure.FigureName)) != null) == null)
                                             {
                                                 if (lstCalculatedPoints.Find(p => Math.Round(p.X, 3, MidpointRounding.AwayFromZero) == Math.Round(figConnectionFigure.GetAllPoints().First().X, 3, MidpointRounding.AwayFromZero) &&
                                                         Math.Round(p.Y, 3, MidpointRounding.AwayFromZero) == Math.Round(figConnectionFigure.GetAllPoints().First().Y, 3, MidpointRounding.AwayFromZero) &&
@@ -197,7 +197,7 @@ namespace Calsaria.Mts.Measurement
 
                                 foreach (string strLineName in lstTmpConnectionLineChains[n].Split(',').Except(lstTmpConnectionLineChains[m].Split(',')))
                                 {
-                                    if (!lstTmpConnectionLineChains[m].Contains(strLineName))
+                                    if (!lstTmpConnectionLineChains[m].Split(',').Contains(strLineName))
                                         lstTmpConnectionLineChains[m] += "," + strLineName;
                                 }
 

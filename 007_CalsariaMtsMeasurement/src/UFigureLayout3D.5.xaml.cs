@@ -460,7 +460,7 @@ namespace Calsaria.Mts.Measurement
                                         // skipped.
                                         if (objFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.IsMeasured && !p.IsSecondFigure).Count() != objFigure.ChildFigures.Where(p => !p.IsConnectionFigure && !p.IsSecondFigure).Count() - 1)
                                         {
-                                            string line = objFigure.ConnectionLineChains.Find(p => p.Contains(firstPoint.ParentStep.ParentLine.ParentFigure.FigureName));
+                                            string line = objFigure.ConnectionLineChains.Find(p => p.Split(',').Contains(firstPoint.ParentStep.ParentLine.ParentFigure.FigureName));
 
                                             if (line == null)
                                             {

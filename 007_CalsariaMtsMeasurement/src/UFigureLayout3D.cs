@@ -346,7 +346,7 @@ namespace Calsaria.Mts.Measurement
                                                                                                         q.IsSecondFigure == false).Count() ==
                                                                          objFigure.ChildFigures.Where(q => !q.IsConnectionFigure &&
                                                                                                            !q.ParentFigure.IsSecondFigure).Count() - 1) ||
-                                                                        objFigure.ConnectionLineChains.Find(q => q.Contains(p.ParentFigure.FigureName)) != null) ||
+                                                                        objFigure.ConnectionLineChains.Find(q => q.Split(',').Contains(p.ParentFigure.FigureName)) != null) ||
                                                                     p.ParentFigure == figLastParent))
                                                                     .ToArray())
                         {
