@@ -245,7 +245,7 @@ namespace Calsaria.Mts.App
                 return;
             }
         
-            //Jira 527: Instrumental correction necessity figures. & Jira 526: Indicator bias figures.
+            //Instrumental correction necessity figures. & Indicator bias figures.
             bool manualZero = true;
 
             // When the angular error is set manually and is still 0, the monitors are not updated,

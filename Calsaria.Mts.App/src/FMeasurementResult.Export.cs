@@ -418,7 +418,7 @@ namespace Calsaria.Mts.App {
               }
 
             //So far the RibbonPanels have been set up as they are ready to export.
-            //Here are the test cases for CR190 - Closing error Correction.
+            //Here are the test cases for Closing error Correction.
             //For Testexport/Testimport the circle and line has no Closing error correction.
 
             if (this.objMeasurement.FirstFigure.HasClosingErrorCorrection && !this.objMeasurement.FirstFigure.ConnectPoints

@@ -523,7 +523,7 @@ namespace Calsaria.Mts.Measurement
             //----------------------------
             // Only allowed hardware has a
             // bluetooth port which works
-            // with the devices (bug #011)
+            // with the devices
             //----------------------------
             if (!CMeasurementDeviceManager.AllowedBlueToothHardware.Contains(strManufacturerModel))
             {
@@ -547,7 +547,7 @@ namespace Calsaria.Mts.Measurement
             //-----------------------------
             if (cfikagWyBus.SerialPorts.Count == 0)
             {
-                // only take Calsaria Ports (Bug 011)
+                // only take Calsaria Ports
                 cfikagWyBus.SerialPorts = objMeasurementDeviceManager.WyBus.AvailableInterfaces.FindAll(i => i.IsCalsariaPort
                                                       && ((i.PortType==WyBusSerialPortType.BlueToothSPP 
                                                                                     && (CMeasurementDeviceManager.AllowedBlueToothHardware.Contains(strManufacturerModel))
