@@ -505,11 +505,11 @@ namespace Calsaria.Mts.App
 
             XmlNode textalign = xd.CreateElement("TextAlign", xnReportItems.NamespaceURI);
             textalign.InnerText = strAlignment;
-            XmlNode stylexnPara = xd.CreateElement("Style", xnReportItems.NamespaceURI);
-            stylexnPara.AppendChild(textalign);
+            XmlNode xnParaStyle = xd.CreateElement("Style", xnReportItems.NamespaceURI);
+            xnParaStyle.AppendChild(textalign);
             XmlNode xnPara = xd.CreateElement("Paragraph", xnReportItems.NamespaceURI);
             xnPara.AppendChild(xnTextRuns);
-            xnPara.AppendChild(stylexnPara);
+            xnPara.AppendChild(xnParaStyle);
 
             return xnPara;
         }

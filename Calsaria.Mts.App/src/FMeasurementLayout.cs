@@ -712,9 +712,9 @@ namespace Calsaria.Mts.App
 
         private void OnFigurePropertyChanged(CFigure objFigure, PropertyValueChangedEventArgs e)
         {
-            // lngOldLength and lngMarginLength are computed but not used further in this method.
-            double lngOldLength = objFigure.ObjectSize.Length;
-            double lngMarginLength = objFigure.FigureSize.Length + objFigure.Margin.Left + objFigure.Margin.Right - lngOldLength;
+            // dblOldLength and dblMarginLength are computed but not used further in this method.
+            double dblOldLength = objFigure.ObjectSize.Length;
+            double dblMarginLength = objFigure.FigureSize.Length + objFigure.Margin.Left + objFigure.Margin.Right - dblOldLength;
 
             objFigure.AutoArrangeChildFigures();
 
@@ -934,11 +934,11 @@ namespace Calsaria.Mts.App
                 // New figures are shifted by the smallest X and Y of the existing children,
                 // clamped to at most 0; e.g. a child starting at X = -120 moves the new figure by
                 // -120, while children only at positive X leave it unmoved.
-                double lngX = fclStandard.ChildFigures.Count > 0 ? Math.Min(fclStandard.ChildFigures.Min(f => f.FigureBounds.Location.X), 0) : 0;
-                double lngY = fclStandard.ChildFigures.Count > 0 ? Math.Min(fclStandard.ChildFigures.Min(f => f.FigureBounds.Location.Y), 0) : 0;
+                double dblX = fclStandard.ChildFigures.Count > 0 ? Math.Min(fclStandard.ChildFigures.Min(f => f.FigureBounds.Location.X), 0) : 0;
+                double dblY = fclStandard.ChildFigures.Count > 0 ? Math.Min(fclStandard.ChildFigures.Min(f => f.FigureBounds.Location.Y), 0) : 0;
 
-                fig.ObjectLocation.AddX(lngX);
-                fig.ObjectLocation.AddY(lngY);
+                fig.ObjectLocation.AddX(dblX);
+                fig.ObjectLocation.AddY(dblY);
                 // Name is the first letter of the type plus the count of same-type children before
                 // adding, so the first line becomes "L0", the second "L1".
                 fig.FigureName = fig.FigureType.ToString().Substring(0, 1) + (intCountFigures).ToString();

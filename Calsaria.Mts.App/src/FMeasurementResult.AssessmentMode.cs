@@ -185,10 +185,10 @@ namespace Calsaria.Mts.App
             // No measurement counts as licensed.
             if (objMeasurement == null) return true;
 
-            List<CFigure> lisMeasuredFigures = objMeasurement.GetAllFigures();
+            List<CFigure> lstMeasuredFigures = objMeasurement.GetAllFigures();
             // Each figure's version key is cast to a feature group and must be among the licensed
             // features; one missing figure is enough to return false.
-            foreach (CFigure fig in lisMeasuredFigures)
+            foreach (CFigure fig in lstMeasuredFigures)
                 if (!Program.lic.LicencedFeatures.Contains((enmFigureAndFunctionGroups)((int)fig.VersionKey))) return false;
 
             return true;

@@ -681,13 +681,13 @@ namespace Calsaria.Mts.Devices
 		private double GetSquareSlope(List<WyBusValue> objWyBusAngles)
 		{
 			long lngFirstTimeStamp = (objWyBusAngles.Count == 0 ? 0 : objWyBusAngles[0].TimeStamp.Ticks);
-			double lngAverage = (objWyBusAngles.Count == 0 ? 0 : objWyBusAngles.Average(a => a.Value));
+			double dblAverage = (objWyBusAngles.Count == 0 ? 0 : objWyBusAngles.Average(a => a.Value));
 			double[] dblX = objWyBusAngles.Select(a => TimeSpan.FromTicks(a.TimeStamp.Ticks - lngFirstTimeStamp).TotalSeconds).ToArray();
 			double[] dblY = new double[objWyBusAngles.Count];
 
 			for (int i = 0; i < objWyBusAngles.Count; i++)
 			{
-				dblY[i] = Math.Pow((objWyBusAngles[i].Value - lngAverage), 2);
+				dblY[i] = Math.Pow((objWyBusAngles[i].Value - dblAverage), 2);
 			}
 
 			return new Fitab(dblX, dblY).B;

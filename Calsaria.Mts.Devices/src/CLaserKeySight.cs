@@ -468,9 +468,9 @@ namespace Calsaria.Mts.Devices
 
             // A separate sensor hub object is used here only to read the serial number, and it is
             // disposed at once.
-            var heubner = new CKeySightSensorHub();
-            strSerialNumber = heubner.GetSerialNumber();
-            heubner.Dispose();
+            var objSensorHub = new CKeySightSensorHub();
+            strSerialNumber = objSensorHub.GetSerialNumber();
+            objSensorHub.Dispose();
 
             strDeviceTypeName = "Keysight Laser";
             measurementDeviceType = enmMeasurementDeviceType.Laser;

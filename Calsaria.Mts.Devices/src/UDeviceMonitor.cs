@@ -232,13 +232,13 @@ namespace Calsaria.Mts.Devices
                     // Without the chart the two label rows each take half the height; with it they
                     // take a quarter each and the chart gets the remaining half. For example, a
                     // height of 93 gives rows of 23 and 23 with the chart.
-                    float intHeightCell1Pct = this.blnShowChart == true ? 25f : 50f;
-                    float intHeightCell2Pct = this.blnShowChart == true ? 25f : 50f;
-                    float intHeightCell3Pct = this.blnShowChart == true ? 50f : 0f;
+                    float fltHeightCell1Pct = this.blnShowChart == true ? 25f : 50f;
+                    float fltHeightCell2Pct = this.blnShowChart == true ? 25f : 50f;
+                    float fltHeightCell3Pct = this.blnShowChart == true ? 50f : 0f;
 
-                    int intHeightCell1 = Convert.ToInt32((this.ClientRectangle.Height * intHeightCell1Pct) / 100d);
-                    int intHeightCell2 = Convert.ToInt32((this.ClientRectangle.Height * intHeightCell2Pct) / 100d);
-                    int intHeightCell3 = Convert.ToInt32((this.ClientRectangle.Height * intHeightCell3Pct) / 100d);
+                    int intHeightCell1 = Convert.ToInt32((this.ClientRectangle.Height * fltHeightCell1Pct) / 100d);
+                    int intHeightCell2 = Convert.ToInt32((this.ClientRectangle.Height * fltHeightCell2Pct) / 100d);
+                    int intHeightCell3 = Convert.ToInt32((this.ClientRectangle.Height * fltHeightCell3Pct) / 100d);
 
                     int intWidthCell1 = Convert.ToInt32((this.ClientRectangle.Width * 50d) / 100d);
                     int intWidthCell2 = Convert.ToInt32((this.ClientRectangle.Width * 50d) / 100d);

@@ -822,8 +822,8 @@ namespace Calsaria.Mts.Measurement
             {
                 CTrace.TraceStartMethod(objAssessment);
 
-                AngleUnit intAngleUnit = Config.GeneralSettings.AngleUnit;
-                UnitFormatSettings intAngleFormat = Config.GeneralSettings.AngleUnitFormat;
+                AngleUnit angleUnit = Config.GeneralSettings.AngleUnit;
+                UnitFormatSettings angleUnitFormat = Config.GeneralSettings.AngleUnitFormat;
 
                 // Make a copy of the line
                 CFigLine objFigLine = (CFigLine)Clone();

@@ -466,11 +466,11 @@ namespace Calsaria.Mts.Measurement
                 cFigSupport.TransversalLines.First().FirstStep.UserAction = enmUserAction.MeasureReferenceSurface;
             }
             cFigSupport.Assessments.Clear();
-            var astrgrss = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX,
+            var objStraightnessAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX,
                                            Resources.img_result_straightness_x) {ParentFigure = cFigSupport};
-            var astflt = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, default(enmMeasurementDirection),
+            var objFlatnessAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, default(enmMeasurementDirection),
                                          Resources.img_result_flatness) {ParentFigure = cFigSupport};
-            cFigSupport.Assessments.Add(blnMeasureTwist ? astflt : astrgrss);
+            cFigSupport.Assessments.Add(blnMeasureTwist ? objFlatnessAssessment : objStraightnessAssessment);
             return cFigSupport;
         }
 
@@ -530,11 +530,11 @@ namespace Calsaria.Mts.Measurement
                 cSurface1.TransversalLines.First().FirstStep.UserAction = enmUserAction.SetMeasuringBeamOnReference;
             }
             cSurface1.Assessments.Clear();
-            var astrgrss = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX,
+            var objStraightnessAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX,
                                            Resources.img_result_straightness_x) {ParentFigure = cSurface1};
-            var astflt = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, default(enmMeasurementDirection),
+            var objFlatnessAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, default(enmMeasurementDirection),
                                          Resources.img_result_flatness) {ParentFigure = cSurface1};
-            cSurface1.Assessments.Add(blnMeasureTwist ? astflt : astrgrss);
+            cSurface1.Assessments.Add(blnMeasureTwist ? objFlatnessAssessment : objStraightnessAssessment);
             return cSurface1;
         }
 
@@ -589,11 +589,11 @@ namespace Calsaria.Mts.Measurement
                 cSurface2.TransversalLines.First().FirstStep.UserAction = enmUserAction.RotateMeasuringBeam;
             }
             cSurface2.Assessments.Clear();
-            var astrgrss = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX,
+            var objStraightnessAssessment = new CAssessment("[%straightness%]", enmAssessmentType.Straightness, enmMeasurementDirection.PosX,
                                            Resources.img_result_straightness_x) {ParentFigure = cSurface2};
-            var astflt = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, default(enmMeasurementDirection),
+            var objFlatnessAssessment = new CAssessment("[%flatness%]", enmAssessmentType.Flatness, default(enmMeasurementDirection),
                                          Resources.img_result_flatness) {ParentFigure = cSurface2};
-            cSurface2.Assessments.Add(blnMeasureTwist ? astflt : astrgrss);
+            cSurface2.Assessments.Add(blnMeasureTwist ? objFlatnessAssessment : objStraightnessAssessment);
             return cSurface2;
         }
 

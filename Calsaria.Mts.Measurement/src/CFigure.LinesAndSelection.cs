@@ -156,30 +156,30 @@ namespace Calsaria.Mts.Measurement
                 }
                 else
                 {
-                    SqlCeUpdatableRecord nuovospcl = objPorts.CreateRecord();
-                    nuovospcl.SetInt32(nuovospcl.GetOrdinal("id_figure"), (int)objMeasurementDevice.FigureID);
-                    nuovospcl.SetString(nuovospcl.GetOrdinal("name"), objMeasurementDevice.Name);
-                    nuovospcl.SetString(nuovospcl.GetOrdinal("serial_number"), objMeasurementDevice.SerialNumber);
-                    nuovospcl.SetString(nuovospcl.GetOrdinal("serial_number_wybus"), objMeasurementDevice.SerialNumberWyBus);
-                    nuovospcl.SetInt32(nuovospcl.GetOrdinal("index_wybus"), objMeasurementDevice.WyBusAddress);
-                    nuovospcl.SetString(nuovospcl.GetOrdinal("serial_port_name"), objMeasurementDevice.SerialPortName);
-                    nuovospcl.SetByte(nuovospcl.GetOrdinal("measurement_device_type"), (byte)objMeasurementDevice.MeasurementDeviceType);
-                    nuovospcl.SetString(nuovospcl.GetOrdinal("device_type_name"), objMeasurementDevice.DeviceTypeName);
-                    nuovospcl.SetByte(nuovospcl.GetOrdinal("calsaria_device_type"), (byte)objMeasurementDevice.CalsariaDeviceType);
-                    nuovospcl.SetByte(nuovospcl.GetOrdinal("axis"), (byte)objMeasurementDevice.Axis);
-                    nuovospcl.SetByte(nuovospcl.GetOrdinal("device_direction"), (byte)deviceDirection);
-                    nuovospcl.SetByte(nuovospcl.GetOrdinal("inclination_direction"), (byte)inclinationDirection);
-                    nuovospcl.SetBoolean(nuovospcl.GetOrdinal("is_measurement_device"), blnIsMeasurementDevice);
-                    nuovospcl.SetBoolean(nuovospcl.GetOrdinal("is_multiaxis_device"), objMeasurementDevice.IsMultiAxisDevice);
-                    nuovospcl.SetBoolean(nuovospcl.GetOrdinal("is_yaw_device"), blnIsYawDevice);
-                    nuovospcl.SetBoolean(nuovospcl.GetOrdinal("is_surface_device_f1"), blnIsSurfaceDeviceF1);
-                    nuovospcl.SetBoolean(nuovospcl.GetOrdinal("is_surface_device_f2"), blnIsSurfaceDeviceF2);
-                    nuovospcl.SetDouble(nuovospcl.GetOrdinal("standard_deviation"), objMeasurementDevice.StandardDeviationHorizontal);
-                    nuovospcl.SetBoolean(nuovospcl.GetOrdinal("is_standard_deviation_calculated"), objMeasurementDevice.IsStandardDeviationHorizontalCalculated);
+                    SqlCeUpdatableRecord rcdDevice = objPorts.CreateRecord();
+                    rcdDevice.SetInt32(rcdDevice.GetOrdinal("id_figure"), (int)objMeasurementDevice.FigureID);
+                    rcdDevice.SetString(rcdDevice.GetOrdinal("name"), objMeasurementDevice.Name);
+                    rcdDevice.SetString(rcdDevice.GetOrdinal("serial_number"), objMeasurementDevice.SerialNumber);
+                    rcdDevice.SetString(rcdDevice.GetOrdinal("serial_number_wybus"), objMeasurementDevice.SerialNumberWyBus);
+                    rcdDevice.SetInt32(rcdDevice.GetOrdinal("index_wybus"), objMeasurementDevice.WyBusAddress);
+                    rcdDevice.SetString(rcdDevice.GetOrdinal("serial_port_name"), objMeasurementDevice.SerialPortName);
+                    rcdDevice.SetByte(rcdDevice.GetOrdinal("measurement_device_type"), (byte)objMeasurementDevice.MeasurementDeviceType);
+                    rcdDevice.SetString(rcdDevice.GetOrdinal("device_type_name"), objMeasurementDevice.DeviceTypeName);
+                    rcdDevice.SetByte(rcdDevice.GetOrdinal("calsaria_device_type"), (byte)objMeasurementDevice.CalsariaDeviceType);
+                    rcdDevice.SetByte(rcdDevice.GetOrdinal("axis"), (byte)objMeasurementDevice.Axis);
+                    rcdDevice.SetByte(rcdDevice.GetOrdinal("device_direction"), (byte)deviceDirection);
+                    rcdDevice.SetByte(rcdDevice.GetOrdinal("inclination_direction"), (byte)inclinationDirection);
+                    rcdDevice.SetBoolean(rcdDevice.GetOrdinal("is_measurement_device"), blnIsMeasurementDevice);
+                    rcdDevice.SetBoolean(rcdDevice.GetOrdinal("is_multiaxis_device"), objMeasurementDevice.IsMultiAxisDevice);
+                    rcdDevice.SetBoolean(rcdDevice.GetOrdinal("is_yaw_device"), blnIsYawDevice);
+                    rcdDevice.SetBoolean(rcdDevice.GetOrdinal("is_surface_device_f1"), blnIsSurfaceDeviceF1);
+                    rcdDevice.SetBoolean(rcdDevice.GetOrdinal("is_surface_device_f2"), blnIsSurfaceDeviceF2);
+                    rcdDevice.SetDouble(rcdDevice.GetOrdinal("standard_deviation"), objMeasurementDevice.StandardDeviationHorizontal);
+                    rcdDevice.SetBoolean(rcdDevice.GetOrdinal("is_standard_deviation_calculated"), objMeasurementDevice.IsStandardDeviationHorizontalCalculated);
 
                     // Positioning on the inserted row lets the "id" read after Update return the
                     // identity value of the new record.
-                    objPorts.Insert(nuovospcl,
+                    objPorts.Insert(rcdDevice,
                         DbInsertOptions.PositionOnInsertedRow);
                 }
                 objPorts.Update();

@@ -422,7 +422,7 @@ namespace Calsaria.Mts.Measurement
             // were checked up to that point.
             try
             {
-                CfgWyBusSection cfikagWyBus = Devices.Config.WyBus;
+                CfgWyBusSection cfgWyBus = Devices.Config.WyBus;
 
                 // Points the checked list box at the manager's bus so it shows that bus's
                 // interfaces.
@@ -440,7 +440,7 @@ namespace Calsaria.Mts.Measurement
                 // is not the same as itf.ToString
                 //-----------------------------
 
-                foreach (string itf in cfikagWyBus.SerialPorts)
+                foreach (string itf in cfgWyBus.SerialPorts)
                 {
                     index = GetItemIndex(itf);
                     if (index != -1)
@@ -471,7 +471,7 @@ namespace Calsaria.Mts.Measurement
                 {
                     // At least one saved port is listed: check every saved port that can be found.
                     // Missing ones are skipped.
-                    foreach (string itf in cfikagWyBus.SerialPorts)
+                    foreach (string itf in cfgWyBus.SerialPorts)
                     {
                         int pos = GetItemIndex(itf);   
                         if ((pos >= 0) && (pos < this.lstSerialPorts.Items.Count))
@@ -513,7 +513,7 @@ namespace Calsaria.Mts.Measurement
 
             String strManufacturerModel = CMts.GetHardwareManufacturerAndModel();
 
-            CfgWyBusSection cfikagWyBus = Devices.Config.WyBus;
+            CfgWyBusSection cfgWyBus = Devices.Config.WyBus;
 
             this.lstSerialPorts.WyBusInstance = objMeasurementDeviceManager.WyBus;
 
@@ -536,19 +536,19 @@ namespace Calsaria.Mts.Measurement
             //--------------
             // Null Control
             //--------------
-            if (cfikagWyBus.SerialPorts == null)
+            if (cfgWyBus.SerialPorts == null)
             {
-                cfikagWyBus.SerialPorts = new List<String>();
+                cfgWyBus.SerialPorts = new List<String>();
             }
 
             //-----------------------------
             // Load Configuration on empty
             // SerialPorts
             //-----------------------------
-            if (cfikagWyBus.SerialPorts.Count == 0)
+            if (cfgWyBus.SerialPorts.Count == 0)
             {
                 // only take Calsaria Ports
-                cfikagWyBus.SerialPorts = objMeasurementDeviceManager.WyBus.AvailableInterfaces.FindAll(i => i.IsCalsariaPort
+                cfgWyBus.SerialPorts = objMeasurementDeviceManager.WyBus.AvailableInterfaces.FindAll(i => i.IsCalsariaPort
                                                       && ((i.PortType==WyBusSerialPortType.BlueToothSPP 
                                                                                     && (CMeasurementDeviceManager.AllowedBlueToothHardware.Contains(strManufacturerModel))
                                                                                  ) || i.PortType!=WyBusSerialPortType.BlueToothSPP)).Select(i=>i.URL).ToList();
@@ -558,7 +558,7 @@ namespace Calsaria.Mts.Measurement
             // Load Last Saved kown COM
             // ports check the checkbox
             //---------------------------
-            foreach (string itf in cfikagWyBus.SerialPorts)
+            foreach (string itf in cfgWyBus.SerialPorts)
             {
                 int pos = GetItemIndex(itf);
                 if ((pos >= 0) && (pos < this.lstSerialPorts.Items.Count))

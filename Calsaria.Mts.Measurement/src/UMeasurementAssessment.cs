@@ -287,7 +287,7 @@ namespace Calsaria.Mts.Measurement
         private void ShowFigureAssessments(CFigure objFigure, List<Control> objControls)
         {
             AngleUnit angleUnit = CMeasurement.AngleUnit;
-            UnitFormatSettings anglerFormat = CMeasurement.AngleUnitFormat;
+            UnitFormatSettings angleUnitFormat = CMeasurement.AngleUnitFormat;
             // "true" here means the date header has not been added yet. It is cleared after the
             // first row so the date is shown only once.
             bool blnDateTimeAdded = true;
@@ -647,7 +647,7 @@ namespace Calsaria.Mts.Measurement
                                 case enmAssessmentType.Yaw:
                                 case enmAssessmentType.AlignmentHelp:
                                 case enmAssessmentType.VerticalDeflection:
-                                    AddAssessmentValue(objControls, objFigure.FigureName, imgAssessmentType, objAssessmentValue.AlignmentMethodImage, strAssessmentName, "", objAssessmentValue.AssessmentValue.ConvertTo(angleUnit).ToString(anglerFormat.FormatString) + " " + angleUnit.GetPostfix());
+                                    AddAssessmentValue(objControls, objFigure.FigureName, imgAssessmentType, objAssessmentValue.AlignmentMethodImage, strAssessmentName, "", objAssessmentValue.AssessmentValue.ConvertTo(angleUnit).ToString(angleUnitFormat.FormatString) + " " + angleUnit.GetPostfix());
                                     break;
                                 case enmAssessmentType.FlatnessQuality:
                                     // The flatness quality is shown through its tag object, not as
@@ -657,7 +657,7 @@ namespace Calsaria.Mts.Measurement
                                 case enmAssessmentType.ObjectInclination:
                                     // The object inclination name is followed by its measurement
                                     // direction text.
-                                    AddAssessmentValue(objControls, objFigure.FigureName, imgAssessmentType, objAssessmentValue.AlignmentMethodImage, strAssessmentName + " " + objAssessment.MeasurementDirection.ToString(0), "", objAssessmentValue.AssessmentValue.ConvertTo(angleUnit).ToString(anglerFormat.FormatString) + " " + angleUnit.GetPostfix());
+                                    AddAssessmentValue(objControls, objFigure.FigureName, imgAssessmentType, objAssessmentValue.AlignmentMethodImage, strAssessmentName + " " + objAssessment.MeasurementDirection.ToString(0), "", objAssessmentValue.AssessmentValue.ConvertTo(angleUnit).ToString(angleUnitFormat.FormatString) + " " + angleUnit.GetPostfix());
                                     break;
                                 default:
                                     // All other types are lengths stored in meters. They are
