@@ -371,7 +371,6 @@ namespace Calsaria.Mts.Measurement
                 // through this setter and the previous name stays in place.
                 if (string.IsNullOrWhiteSpace(value))
                 {
-                    value = strFigureName;
                     return;
                 }
                 // Only reached for non-blank input. The 30-character limit is declared on the
