@@ -112,8 +112,6 @@ namespace Calsaria.Mts.App
         {
             foreach (CAssessment assessment in fig.Assessments)
             {
-                string strAssessmentName = assessment.AssessmentName;
-
                 foreach (CAssessmentValue assessmentValue in assessment.AssessmentValues)
                 {
                     // NaN marks a value that was not computed. It produces no row rather than a

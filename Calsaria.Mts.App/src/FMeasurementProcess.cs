@@ -160,8 +160,6 @@ namespace Calsaria.Mts.App
 
         private void InitDataGrid()
         {
-            AngleUnit objAngleUnit = CMeasurement.AngleUnit;
-            LengthUnit objAssessmentUnit = Calsaria.Mts.Measurement.Config.GeneralSettings.AssessmentUnit;
             // Defaults to true while the processor has no current figure yet, which is the normal
             // case before StartMeasurement. OnLoad corrects the slope column visibility once the
             // figure is known.

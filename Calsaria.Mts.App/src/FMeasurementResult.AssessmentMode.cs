@@ -32,9 +32,6 @@ namespace Calsaria.Mts.App
                     return;
                 }
 
-                AngleUnit aunCurrentUnit = Devices.Config.GeneralSettings.AngleUnit;
-                UnitFormatSettings aucCurrentFormat = Devices.Config.GeneralSettings.AngleUnitFormat;
-
                 // Refresh
                 if (figureLayout2D.Visible) figureLayout2D.Invalidate();
                 objFigureView.Refresh(false, false);

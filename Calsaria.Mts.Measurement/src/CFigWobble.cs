@@ -387,8 +387,6 @@ namespace Calsaria.Mts.Measurement
    
         public override List<CFigureResultDisplayProps> GetResultDisplayProps()
         {
-            string strUnit = CMeasurement.LengthUnit.ToString();
-            string strUnitFormat = CMeasurement.LengthUnitFormat.FormatString;
             return new List<CFigureResultDisplayProps>
             {
                 new CFigureResultDisplayProps(Resources.img_step_count_x_40x32, Translation.txt_step_count, StepCountX.ToString(), false),

@@ -25,8 +25,6 @@ namespace Calsaria.Mts.Measurement
             // and diagonal step rows and the figure size Z row are left out of the list.
             var isZMeasurementPossible = true;
             var lengthUnitFormat = CMeasurement.LengthUnitFormat;
-            var angleUnit = CMeasurement.AngleUnit;
-            var angleUnitFormat = CMeasurement.AngleUnitFormat;
             // The list is built in display order: object sizes first, then support points, step
             // distances, figure sizes, and the rotation angle last. If an exception is thrown, the
             // rows added before it are still returned.

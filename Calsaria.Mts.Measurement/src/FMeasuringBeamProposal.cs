@@ -146,7 +146,6 @@ namespace Calsaria.Mts.Measurement
             }
 
             decimal beamLength = (decimal)CMeasurement.LengthUnit.ToMeters(Convert.ToDouble(lblBeamLength.Text));
-            decimal beamWidth = (decimal)CMeasurement.LengthUnit.ToMeters(Convert.ToDouble(lblBeamWidth.Text)); ;
 
             decimal minBorderReference = (decimal)0.005;
 

@@ -670,7 +670,6 @@ public class ULayout2D : Panel
             {
                 case enmCoordinatePlain.XY:
                     {
-                        SizeF szFigure = new SizeF((float)(objFigure.ObjectSize.Length * dblScaleFactor), (float)(objFigure.ObjectSize.Width * dblScaleFactor));
                         PointF pt1 = new PointF((float)((connectionMeasurement.Point1.X + ptOffset.X) * dblScaleFactor + Margin.Left), (float)((connectionMeasurement.Point1.Y + ptOffset.Y) * dblScaleFactor - Margin.Top));
                         PointF pt2 = new PointF((float)((connectionMeasurement.Point2.X + ptOffset.X) * dblScaleFactor + Margin.Left), (float)((connectionMeasurement.Point2.Y + ptOffset.Y) * dblScaleFactor - Margin.Top));
                         gp.Reset();

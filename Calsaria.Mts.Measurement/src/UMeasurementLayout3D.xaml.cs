@@ -382,8 +382,6 @@ namespace Calsaria.Mts.Measurement
         /// </summary>
         private void DrawFigures(CMeasurement objMeasurement)
         {
-            // This value is computed but never read in this method.
-            double dblMaxwidth = (rcMeasurementBounds.Size.Length + ((rcMeasurementBounds.Size.Height) * dblAssessmentFactor)) / 2;
             for (int i = 0; i < objMeasurement.Figures.Count; i++)
             {
                 var objVisualFigure = new ModelVisual3D();
