@@ -180,8 +180,6 @@ namespace Calsaria.Mts.App
         {
             if (blnIsMouseOnHandle)
             {
-                const int WM_NCLBUTTONDOWN = 0xA1;
-
                 // The handle took mouse capture on MouseDown. Capture has to be released, or
                 // Windows will not start its own sizing drag.
                 ReleaseCapture();
