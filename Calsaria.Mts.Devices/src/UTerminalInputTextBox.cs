@@ -144,25 +144,25 @@ namespace Calsaria.Mts.Devices
             }
 
             // Test backspace
-            if (e.KeyChar == 8)
+            if (e.KeyChar == (char)Keys.Back)
             {
                 return;
             }
 
             // Test space
-            if (e.KeyChar == 32 && this.blnAllowSpace)
+            if (e.KeyChar == (char)Keys.Space && this.blnAllowSpace)
             {
                 return;
             }
 
             // Test negative sign at first char only
-            if (e.KeyChar == 45 && this.txtTerminalInput.Text.Trim() == "")
+            if (e.KeyChar == '-' && this.txtTerminalInput.Text.Trim() == "")
             {
                 return;
             }
 
             // Test return key
-            if (e.KeyChar == 13 && this.txtTerminalInput.Text.Trim() != "" && this.txtTerminalInput.Text.Trim() != "-")
+            if (e.KeyChar == (char)Keys.Enter && this.txtTerminalInput.Text.Trim() != "" && this.txtTerminalInput.Text.Trim() != "-")
             {
                 if (this.ValueCommitted != null)
                 {

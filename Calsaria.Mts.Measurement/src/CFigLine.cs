@@ -307,8 +307,8 @@ namespace Calsaria.Mts.Measurement
 
                 // Zero stands for an unset value, so the plane defaults to XY and the direction to
                 // PosX.
-                CoordinatePlain = CoordinatePlain == 0 ? enmCoordinatePlain.XY : CoordinatePlain;
-                MeasurementDirection = MeasurementDirection == 0 ? enmMeasurementDirection.PosX : MeasurementDirection;
+                CoordinatePlain = CoordinatePlain == enmCoordinatePlain.XY ? enmCoordinatePlain.XY : CoordinatePlain;
+                MeasurementDirection = MeasurementDirection == enmMeasurementDirection.Unknown ? enmMeasurementDirection.PosX : MeasurementDirection;
 
                 var intStepNumber = (short) 0;
 
