@@ -449,7 +449,7 @@ namespace Calsaria.Mts.App
             if (!newFigure.ConnectPoints)
                 newFigure.SelectLine(newFigure.ChildFigures.First().FirstLine);
 
-            ((List<CFigure>)objMeasurement.Figures).Clear();
+            objMeasurement.Figures.Clear();
             this.objMeasurement.Figures.Add(newFigure);
             objFigureView.SetFigure(newFigure);
 

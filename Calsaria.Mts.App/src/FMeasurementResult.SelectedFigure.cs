@@ -121,7 +121,7 @@ namespace Calsaria.Mts.App
             }
 
             schemaType = (enmColorSchemaType)mnuResult.cmdColoredHights.Tag;
-            ((Control)figureLayout2D).Visible = schemaType != enmColorSchemaType.None;
+            figureLayout2D.Visible = schemaType != enmColorSchemaType.None;
             hstFigureView.Visible = schemaType == enmColorSchemaType.None;
             figureLayout2D.ColorSchemaType = schemaType;
             CTrace.TraceEndMethod();
@@ -372,7 +372,7 @@ namespace Calsaria.Mts.App
                 {
                     mnuResult_ViewWobbleRolledOutChecked(null, null);
                 }
-                ((Control)objAssessments).Refresh();
+                objAssessments.Refresh();
                 // A child figure always starts from the home view; a top-level figure gets back
                 // the camera directions saved earlier.
                 if (objFigure.IsChildFigure)
@@ -486,7 +486,7 @@ namespace Calsaria.Mts.App
             if (blnShowAlignmentHelp)
             {
                 TryToAddAlignmentHelpToAllFigures();
-                ((Control)objAssessments).Refresh();
+                objAssessments.Refresh();
             }
 
             // Switching between a twisted line and a complex figure toggles point connection off
@@ -646,7 +646,7 @@ namespace Calsaria.Mts.App
 
             objFigureView.IsAlignmentHelpOn = true;
             TryToAddAlignmentHelpToAllFigures();
-            ((Control)objAssessments).Refresh();
+            objAssessments.Refresh();
         }
 
         /// <summary>
@@ -690,7 +690,7 @@ namespace Calsaria.Mts.App
             }
 
             objFigureView.IsAlignmentHelpOn = false;
-            ((Control)objAssessments).Refresh();
+            objAssessments.Refresh();
         }
 
         /// <summary>

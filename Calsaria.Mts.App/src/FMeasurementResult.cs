@@ -109,7 +109,7 @@ namespace Calsaria.Mts.App
             Screen screen = Screen.FromPoint(System.Windows.Forms.Cursor.Position);
             this.Location = screen.WorkingArea.Location;
 
-            ((UIElement)objFigureView).KeyDown += new System.Windows.Input.KeyEventHandler(obj3DView_KeyDown);
+            objFigureView.KeyDown += new System.Windows.Input.KeyEventHandler(obj3DView_KeyDown);
             objFigureView.ShowMeasurementResult += new UFigureLayout3D.ShowMeasurementResultHandler(objFigureView_ShowMeasurementResult);
       
             // The 3D view and the measurement both raise AssessmentChanged into the same handler,

@@ -142,7 +142,7 @@ namespace Calsaria.Mts.App
             stpQualityNormNone.Tag = lblQualityNormNone.Tag = imgQualityNormNone.Tag = enmFlatnessStandard.none;
             // OnQualityNormChanged returns early until IsLoaded is true, so this call only updates
             // the button and saves when Initialize runs from the Loaded handler.
-            OnQualityNormChanged((enmFlatnessStandard)Calsaria.Mts.Measurement.Config.GeneralSettings.FlatnessStandard);
+            OnQualityNormChanged(Calsaria.Mts.Measurement.Config.GeneralSettings.FlatnessStandard);
 
             //Load Reportfonts
             this.cboReportFont.Items.Clear();

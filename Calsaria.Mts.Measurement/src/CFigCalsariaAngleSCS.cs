@@ -138,7 +138,7 @@ namespace Calsaria.Mts.Measurement
             Lines.Clear();
             // An existing child with figure number 1 is reused so that its measured values survive
             // a rebuild; only when none exists is a new one added.
-            CFigure lineFig = lstChildFigures.FirstOrDefault(f => f.FigureNumber == 1) as CFigure;
+            CFigure lineFig = lstChildFigures.FirstOrDefault(f => f.FigureNumber == 1);
 
             if (lineFig == null)
             {
@@ -180,7 +180,7 @@ namespace Calsaria.Mts.Measurement
 
             if (ChangeOfLocation == enmAngleCalsariaSCSChangeOfLocation.AngleSCS_2_MeasuringPositions)
             {
-                lineFig = lstChildFigures.FirstOrDefault(f => f.FigureNumber == 2) as CFigure;
+                lineFig = lstChildFigures.FirstOrDefault(f => f.FigureNumber == 2);
                 if (lineFig == null)
                 {
                     lineFig = new CFigCalsariaAngleSCSLines(this.ParentMeasurement);
@@ -228,7 +228,7 @@ namespace Calsaria.Mts.Measurement
                 // With one measuring position, any child left from an earlier two-position setup
                 // is removed together with its lines, so it no longer takes part in drawing or
                 // assessment.
-                var aux = lstChildFigures.FirstOrDefault(f => f.FigureNumber == 2) as CFigure;
+                var aux = lstChildFigures.FirstOrDefault(f => f.FigureNumber == 2);
                 if (aux!=null)
                 {
                     lstChildFigures.Remove(aux);

@@ -239,7 +239,7 @@ namespace Calsaria.Mts.Measurement
 			lstLines.Add(referenceLine);
 
 			//connecting line along reference line
-			for (decimal i = 0; i <= (decimal) (StepCountY - 0); i += 1m)
+			for (decimal i = 0; i <= StepCountY; i += 1m)
 			{
 				CLine connectingLine = new CLine(this)
 				                       {

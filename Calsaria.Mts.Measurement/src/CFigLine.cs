@@ -458,7 +458,7 @@ namespace Calsaria.Mts.Measurement
             CLine objNewLine = new CLine(this);
             // Y lines are turned by 90 degrees, converted from degrees into the internal angle
             // unit.
-            objNewLine.StepAngle = objLine.MeasurementDirection.Abs() == enmMeasurementDirection.PosY ? ((AngleUnit)AngleUnit.Deg).ConvertFrom(90) : 0;
+            objNewLine.StepAngle = objLine.MeasurementDirection.Abs() == enmMeasurementDirection.PosY ? AngleUnit.Deg.ConvertFrom(90) : 0;
             objNewLine.LineLocation = ptLineLocation;
             objNewLine.LineType = objLine.LineType;
             objNewLine.IsFocused = true;

@@ -681,7 +681,7 @@ namespace Calsaria.Mts.Measurement
 				line.Points.Add(new Point3D(ptObjectLocation.X + dblRadius, ptObjectLocation.Y, 0));
 				line.Color = Colors.Gray;
 				line.Thickness = 8;
-				line.Transform = new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(0, 0, 1), (double)dblAngleBetweenVectorAndX_Degree), new Point3D(ptObjectLocation.X, ptObjectLocation.Y, ptObjectLocation.Z));
+				line.Transform = new RotateTransform3D(new AxisAngleRotation3D(new Vector3D(0, 0, 1), dblAngleBetweenVectorAndX_Degree), new Point3D(ptObjectLocation.X, ptObjectLocation.Y, ptObjectLocation.Z));
 				pipeSpindle.Children.Add(line);
 			}
 

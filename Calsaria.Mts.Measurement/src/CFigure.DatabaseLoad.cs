@@ -394,7 +394,7 @@ namespace Calsaria.Mts.Measurement
                                 {
                                     // The list object is shared, not copied, so later Add calls on
                                     // either step change both.
-                                    figChildFigure.FigureDevices = (CFigureDeviceList)lstChildFigures[i].FigureDevices;
+                                    figChildFigure.FigureDevices = lstChildFigures[i].FigureDevices;
                                     break;
                                 }
                             }

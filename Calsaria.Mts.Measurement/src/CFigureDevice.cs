@@ -254,7 +254,7 @@ namespace Calsaria.Mts.Measurement
         {
             if (md != null)
             {
-                ((CDatabase)md).Dispose();
+                md.Dispose();
                 md = null;
             }
         }

@@ -566,8 +566,8 @@ namespace Calsaria.Mts.Measurement
             // Reversing by StepNumber only happens when ordering is requested for a negative
             // measurement direction. Otherwise the live step list is iterated in stored order.
             var stpResult = enmMeasurementDirectionExtensions.IsNegative(this.MeasurementDirection) && blnOrdered
-                ? (List<CStep>)lstSteps.OrderByDescending(stp => stp.StepNumber).ToList()
-                : (List<CStep>)lstSteps;
+                ? lstSteps.OrderByDescending(stp => stp.StepNumber).ToList()
+                : lstSteps;
 
             foreach (CStep objStep in stpResult)
             {

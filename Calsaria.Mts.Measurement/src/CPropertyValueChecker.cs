@@ -36,7 +36,7 @@ namespace Calsaria.Mts.Measurement
 			if (args.ChangedItem.PropertyDescriptor.Attributes[typeof(IntegerValidatorAttribute)] != null)
 			{
 				IntegerValidatorAttribute attr = (IntegerValidatorAttribute)args.ChangedItem.PropertyDescriptor.Attributes[typeof(IntegerValidatorAttribute)];
-				if ((short)Convert.ToInt16(args.ChangedItem.Value) < attr.MinValue || (short)Convert.ToInt16(args.ChangedItem.Value) > attr.MaxValue)
+				if (Convert.ToInt16(args.ChangedItem.Value) < attr.MinValue || Convert.ToInt16(args.ChangedItem.Value) > attr.MaxValue)
 				{
 					ResetPropertyValue(Translation.err_invalid_value + " (Max. " + attr.MaxValue.ToString() + ")");
 					return false;
@@ -122,13 +122,13 @@ namespace Calsaria.Mts.Measurement
 				case "StepDensityX":
 					// In a grid the step count must be a whole multiple of the density; a density
 					// of 0 would throw on the modulo.
-					if ((short)fig.StepCountX % (byte)args.ChangedItem.Value != 0 && fig.FigureType == enmFigureType.Grid)
+					if (fig.StepCountX % (byte)args.ChangedItem.Value != 0 && fig.FigureType == enmFigureType.Grid)
 					{
 						ResetPropertyValue(Translation.err_invalid_value);
 					}
 					break;
 				case "StepDensityY":
-					if ((short)fig.StepCountY % (byte)args.ChangedItem.Value != 0 && fig.FigureType == enmFigureType.Grid)
+					if (fig.StepCountY % (byte)args.ChangedItem.Value != 0 && fig.FigureType == enmFigureType.Grid)
 					{
 						ResetPropertyValue(Translation.err_invalid_value);
 					}
@@ -140,7 +140,7 @@ namespace Calsaria.Mts.Measurement
 						// always divides, so the loop ends with a value.
 						for (byte i = fig.StepDensityX; i >= 1; i--)
 						{
-							if ((short)fig.StepCountX % i == 0 && fig.FigureType == enmFigureType.Grid)
+							if (fig.StepCountX % i == 0 && fig.FigureType == enmFigureType.Grid)
 							{
 								fig.StepDensityX = i;
 								MessageBox.Show(sender, "Step density adjusted", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -220,7 +220,7 @@ namespace Calsaria.Mts.Measurement
 							// First throws when no matching grid item exists; the catch below
 							// traces it and the warning is not shown.
 							sender.EnumerateAllItems()
-										  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim() == "X").First();
+										  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim() == "X").First();
 							MessageBox.Show(sender, Translation.msg_change_step_count_x, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							// Returning here shows only one warning per edit, so the Y check is
 							// skipped.
@@ -238,7 +238,7 @@ namespace Calsaria.Mts.Measurement
 							if (dblMeasLineWidth > Math.Round(fig.ObjectWidth, 4, MidpointRounding.AwayFromZero))
 							{
 								sender.EnumerateAllItems()
-								  .Where(item => item.Label.Contains(Translation.txt_step_count) && (string)item.Parent.Label.Trim() == "Y").First();
+								  .Where(item => item.Label.Contains(Translation.txt_step_count) && item.Parent.Label.Trim() == "Y").First();
 								MessageBox.Show(sender, Translation.msg_change_step_count_y, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}

@@ -17,28 +17,28 @@ namespace Calsaria.Mts.Measurement
         public bool IsCompanyInputCompulsory
         {
             get { return (Boolean)(this["is_company_input_compulsory"]); }
-            set { this["is_company_input_compulsory"] = (Boolean)value; }
+            set { this["is_company_input_compulsory"] = value; }
         }
 
         [ConfigurationProperty("is_customer_input_compulsory", DefaultValue = false, IsRequired = false)]
         public bool IsCustomerInputCompulsory
         {
             get { return (Boolean)(this["is_customer_input_compulsory"]); }
-            set { this["is_customer_input_compulsory"] = (Boolean)value; }
+            set { this["is_customer_input_compulsory"] = value; }
         }
 
         [ConfigurationProperty("is_order_number_input_compulsory", DefaultValue = false, IsRequired = false)]
         public bool IsOrderNumberInputCompulsory
         {
             get { return (Boolean)(this["is_order_number_input_compulsory"]); }
-            set { this["is_order_number_input_compulsory"] = (Boolean)value; }
+            set { this["is_order_number_input_compulsory"] = value; }
         }
 
         [ConfigurationProperty("is_machine_type_input_compulsory", DefaultValue = false, IsRequired = false)]
         public bool IsMachineTypeInputCompulsory
         {
             get { return (Boolean)(this["is_machine_type_input_compulsory"]); }
-            set { this["is_machine_type_input_compulsory"] = (Boolean)value; }
+            set { this["is_machine_type_input_compulsory"] = value; }
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Calsaria.Mts.Measurement
         public bool IsSerialNumberInputCompulsory
         {
             get { return (Boolean)(this["is_serial_number_input_compulsory"]); }
-            set { this["is_serial_number_input_compulsory"] = (Boolean)value; }
+            set { this["is_serial_number_input_compulsory"] = value; }
         }
 
         /// <summary>

@@ -50,14 +50,14 @@ namespace Calsaria.Mts.Measurement
         public bool ShowGridLines
         {
             get { return (Boolean)(this["show_grid_lines"]); }
-            set { this["show_grid_lines"] = (Boolean)value; }
+            set { this["show_grid_lines"] = value; }
         }
 
         [ConfigurationProperty("show_grid_line_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowGridLineLabels
         {
             get { return (Boolean)(this["show_grid_line_labels"]); }
-            set { this["show_grid_line_labels"] = (Boolean)value; }
+            set { this["show_grid_line_labels"] = value; }
         }
 
         /// <summary>
@@ -68,28 +68,28 @@ namespace Calsaria.Mts.Measurement
         public bool ShowCoordinateSystem
         {
             get { return (Boolean)(this["show_coorindate_system"]); }
-            set { this["show_coorindate_system"] = (Boolean)value; }
+            set { this["show_coorindate_system"] = value; }
         }
 
         [ConfigurationProperty("show_coorindate_system_axis_x", DefaultValue = true, IsRequired = false)]
         public bool ShowCoordinateSystemAxisX
         {
             get { return (Boolean)(this["show_coorindate_system_axis_x"]); }
-            set { this["show_coorindate_system_axis_x"] = (Boolean)value; }
+            set { this["show_coorindate_system_axis_x"] = value; }
         }
 
         [ConfigurationProperty("show_coorindate_system_axis_y", DefaultValue = true, IsRequired = false)]
         public bool ShowCoordinateSystemAxisY
         {
             get { return (Boolean)(this["show_coorindate_system_axis_y"]); }
-            set { this["show_coorindate_system_axis_y"] = (Boolean)value; }
+            set { this["show_coorindate_system_axis_y"] = value; }
         }
 
         [ConfigurationProperty("show_coorindate_system_axis_z", DefaultValue = true, IsRequired = false)]
         public bool ShowCoordinateSystemAxisZ
         {
             get { return (Boolean)(this["show_coorindate_system_axis_z"]); }
-            set { this["show_coorindate_system_axis_z"] = (Boolean)value; }
+            set { this["show_coorindate_system_axis_z"] = value; }
         }
 
         /// <summary>
@@ -100,28 +100,28 @@ namespace Calsaria.Mts.Measurement
         public bool ShowAssessmentCoordinateSystem
         {
             get { return (Boolean)(this["show_assessment_coordinate_system"]); }
-            set { this["show_assessment_coordinate_system"] = (Boolean)value; }
+            set { this["show_assessment_coordinate_system"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_coordinate_system_axis_x", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentCoordinateSystemAxisX
         {
             get { return (Boolean)(this["show_assessment_coordinate_system_axis_x"]); }
-            set { this["show_assessment_coordinate_system_axis_x"] = (Boolean)value; }
+            set { this["show_assessment_coordinate_system_axis_x"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_coordinate_system_axis_y", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentCoordinateSystemAxisY
         {
             get { return (Boolean)(this["show_assessment_coordinate_system_axis_y"]); }
-            set { this["show_assessment_coordinate_system_axis_y"] = (Boolean)value; }
+            set { this["show_assessment_coordinate_system_axis_y"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_coordinate_system_axis_z", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentCoordinateSystemAxisZ
         {
             get { return (Boolean)(this["show_assessment_coordinate_system_axis_z"]); }
-            set { this["show_assessment_coordinate_system_axis_z"] = (Boolean)value; }
+            set { this["show_assessment_coordinate_system_axis_z"] = value; }
         }
 
         /// <summary>
@@ -132,56 +132,56 @@ namespace Calsaria.Mts.Measurement
         public bool ShowAxisLabels
         {
             get { return (Boolean)(this["show_axis_labels"]); }
-            set { this["show_axis_labels"] = (Boolean)value; }
+            set { this["show_axis_labels"] = value; }
         }
 
         [ConfigurationProperty("show_axis_x_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAxisXLabels
         {
             get { return (Boolean)(this["show_axis_x_labels"]); }
-            set { this["show_axis_x_labels"] = (Boolean)value; }
+            set { this["show_axis_x_labels"] = value; }
         }
 
         [ConfigurationProperty("show_axis_y_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAxisYLabels
         {
             get { return (Boolean)(this["show_axis_y_labels"]); }
-            set { this["show_axis_y_labels"] = (Boolean)value; }
+            set { this["show_axis_y_labels"] = value; }
         }
 
         [ConfigurationProperty("show_axis_z_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAxisZLabels
         {
             get { return (Boolean)(this["show_axis_z_labels"]); }
-            set { this["show_axis_z_labels"] = (Boolean)value; }
+            set { this["show_axis_z_labels"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_axis_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentAxisLabels
         {
             get { return (Boolean)(this["show_assessment_axis_labels"]); }
-            set { this["show_assessment_axis_labels"] = (Boolean)value; }
+            set { this["show_assessment_axis_labels"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_axis_x_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentAxisXLabels
         {
             get { return (Boolean)(this["show_assessment_axis_x_labels"]); }
-            set { this["show_assessment_axis_x_labels"] = (Boolean)value; }
+            set { this["show_assessment_axis_x_labels"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_axis_y_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentAxisYLabels
         {
             get { return (Boolean)(this["show_assessment_axis_y_labels"]); }
-            set { this["show_assessment_axis_y_labels"] = (Boolean)value; }
+            set { this["show_assessment_axis_y_labels"] = value; }
         }
 
         [ConfigurationProperty("show_assessment_axis_z_labels", DefaultValue = true, IsRequired = false)]
         public bool ShowAssessmentAxisZLabels
         {
             get { return (Boolean)(this["show_assessment_axis_z_labels"]); }
-            set { this["show_assessment_axis_z_labels"] = (Boolean)value; }
+            set { this["show_assessment_axis_z_labels"] = value; }
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace Calsaria.Mts.Measurement
         public bool DrawAxisXOnBottom
         {
             get { return (Boolean)(this["draw_axis_x_on_bottom"]); }
-            set { this["draw_axis_x_on_bottom"] = (Boolean)value; }
+            set { this["draw_axis_x_on_bottom"] = value; }
         }
 
         /// <summary>

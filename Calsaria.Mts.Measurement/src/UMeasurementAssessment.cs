@@ -838,8 +838,8 @@ namespace Calsaria.Mts.Measurement
                                 // A connection figure links the pair when both its first and last
                                 // points lie on points of the pair. The source and destination
                                 // names are then taken from the figures that own those points.
-                                var firstPoint = GetFirstPointOnConnectionLine(lstChildFigurePoints, connectionFig as CFigure);
-                                var secondPoint = GetLastPointOnConnectionLine(lstChildFigurePoints, connectionFig as CFigure);
+                                var firstPoint = GetFirstPointOnConnectionLine(lstChildFigurePoints, connectionFig);
+                                var secondPoint = GetLastPointOnConnectionLine(lstChildFigurePoints, connectionFig);
                                 if(firstPoint != null && secondPoint != null)
                                 {
                                     strSourceToolPath = firstPoint.ParentStep.ParentLine.ParentFigure.FigureName;
@@ -1216,8 +1216,8 @@ namespace Calsaria.Mts.Measurement
                                 var lstChildFigurePoints = secondFigure.ChildFigures.Where(p => p.ParentFigure.IsSecondFigure && (p.FigureNumber == i + 1 || p.FigureNumber == j + 1)).ToList().SelectMany(p => p.GetAllPoints()).ToList();
                                 foreach (CFigure connectionFig in secondFigure.ChildFigures.FindAll(p => p.ParentFigure.IsSecondFigure && p.IsConnectionFigure))
                                 {
-                                    var firstPoint = GetFirstPointOnConnectionLine(lstChildFigurePoints, connectionFig as CFigure);
-                                    var secondPoint = GetLastPointOnConnectionLine(lstChildFigurePoints, connectionFig as CFigure);
+                                    var firstPoint = GetFirstPointOnConnectionLine(lstChildFigurePoints, connectionFig);
+                                    var secondPoint = GetLastPointOnConnectionLine(lstChildFigurePoints, connectionFig);
                                     if(firstPoint != null && secondPoint != null)
                                     {
                                         strSourceToolPath = firstPoint.ParentStep.ParentLine.ParentFigure.FigureName;
