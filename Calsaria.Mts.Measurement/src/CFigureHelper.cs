@@ -155,13 +155,12 @@ namespace Calsaria.Mts.Measurement
                 lstSteps.AddRange(lstLine);
             }
 
-            lstSteps = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled);
-            if (lstSteps.Count == 0)
+            if (!lstSteps.Exists(stp => stp.IsVisible && !stp.IsDisabled))
             {
                 return new CPoint3D(0, 0, 0);
             }
 
-            // The count check above counts only visible, enabled steps, so Max always has a step.
+            // The check above asks for a visible, enabled step, so Max always has one.
             var x = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled).Max(stp => Math.Max(stp.Point1.Height.X, stp.Point2.Height.X));
             var y = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled).Max(stp => Math.Max(stp.Point1.Height.Y, stp.Point2.Height.Y));
             var z = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled).Max(stp => Math.Max(stp.Point1.Height.Z, stp.Point2.Height.Z));
@@ -348,10 +347,8 @@ namespace Calsaria.Mts.Measurement
                 lstSteps.AddRange(modStep);
             }
 
-            lstSteps = lstSteps.FindAll(stp => stp.IsVisible && !stp.IsDisabled);
 
-
-            if (lstSteps.Count == 0)
+            if (!lstSteps.Exists(stp => stp.IsVisible && !stp.IsDisabled))
             {
                 return new CPoint3D(0, 0, 0);
             }
