@@ -712,10 +712,6 @@ namespace Calsaria.Mts.App
 
         private void OnFigurePropertyChanged(CFigure objFigure, PropertyValueChangedEventArgs e)
         {
-            // dblOldLength and dblMarginLength are computed but not used further in this method.
-            double dblOldLength = objFigure.ObjectSize.Length;
-            double dblMarginLength = objFigure.FigureSize.Length + objFigure.Margin.Left + objFigure.Margin.Right - dblOldLength;
-
             objFigure.AutoArrangeChildFigures();
 
             // A changed child figure rebuilds its parent, as the parent draws all children; a

@@ -28,11 +28,11 @@ namespace Calsaria.Mts.Measurement
       {
         // Negative input becomes 1.0, not 0. For example, "-5" is stored as 1.0, while "0" and
         // "30" are kept as typed.
-        string text = ((string)value).Trim();
-        string postfix = CMeasurement.AngleUnit.GetPostfix();
-        if (!string.IsNullOrEmpty(postfix) && text.EndsWith(postfix))
-          text = text.Substring(0, text.Length - postfix.Length).Trim();
-        return ((Convert.ToDouble(text) < 0) ? 1.0d : Convert.ToDouble(text));
+        string strText = ((string)value).Trim();
+        string strPostfix = CMeasurement.AngleUnit.GetPostfix();
+        if (!string.IsNullOrEmpty(strPostfix) && strText.EndsWith(strPostfix))
+          strText = strText.Substring(0, strText.Length - strPostfix.Length).Trim();
+        return ((Convert.ToDouble(strText) < 0) ? 1.0d : Convert.ToDouble(strText));
       }
       else
         return value;

@@ -307,7 +307,7 @@ namespace Calsaria.Mts.Measurement
 
                 // Zero stands for an unset value, so the plane defaults to XY and the direction to
                 // PosX.
-                CoordinatePlain = CoordinatePlain == enmCoordinatePlain.XY ? enmCoordinatePlain.XY : CoordinatePlain;
+                CoordinatePlain = CoordinatePlain == 0 ? enmCoordinatePlain.XY : CoordinatePlain;
                 MeasurementDirection = MeasurementDirection == enmMeasurementDirection.Unknown ? enmMeasurementDirection.PosX : MeasurementDirection;
 
                 var intStepNumber = (short) 0;
@@ -821,9 +821,6 @@ namespace Calsaria.Mts.Measurement
             try
             {
                 CTrace.TraceStartMethod(objAssessment);
-
-                AngleUnit angleUnit = Config.GeneralSettings.AngleUnit;
-                UnitFormatSettings angleUnitFormat = Config.GeneralSettings.AngleUnitFormat;
 
                 // Make a copy of the line
                 CFigLine objFigLine = (CFigLine)Clone();
