@@ -1022,9 +1022,9 @@ namespace Calsaria.Mts.Measurement
         {
             // This changes only the current viewport. The next redraw decides again from
             // blnShowAxisLabels.
-            if (blnShow)
+            if (blnShow && !HelixViewPort.Children.Contains(objAxisLabels))
                 HelixViewPort.Children.Add(objAxisLabels);
-            else
+            else if (!blnShow)
                 HelixViewPort.Children.Remove(objAxisLabels);
         }
 
