@@ -1036,9 +1036,9 @@ namespace Calsaria.Mts.Measurement
         {
             // This changes only the current viewport. The next redraw adds the grid again only if
             // blnShowGridLines is set.
-            if (blnShow)
+            if (blnShow && !HelixViewPort.Children.Contains(objGridLines))
                 HelixViewPort.Children.Add(objGridLines);
-            else
+            else if (!blnShow)
                 HelixViewPort.Children.Remove(objGridLines);
         }
 
@@ -1049,9 +1049,9 @@ namespace Calsaria.Mts.Measurement
         /// otherwise they are hidden.</param>
         private void SetGridLineLabelsVisibility(bool blnShow)
         {
-            if (blnShow)
+            if (blnShow && !HelixViewPort.Children.Contains(objGridLineLabels))
                 HelixViewPort.Children.Add(objGridLineLabels);
-            else
+            else if (!blnShow)
                 HelixViewPort.Children.Remove(objGridLineLabels);
         }
 
