@@ -348,6 +348,8 @@ namespace Calsaria.Mts.Measurement
                 HelixViewPort.Children.Add(objAxisLabels);
             if (blnShowGridLines)
                 HelixViewPort.Children.Add(objGridLines);
+            if (blnShowGridLineLabels)
+                HelixViewPort.Children.Add(objGridLineLabels);
             // The font height is 0.8 % of the summed extents of the three axes. Example: extents
             // 1, 0.5 and 0.4 give 1.9 × 0.008 = 0.0152.
             dblCoordinateSystemFontSize = ((ptMax.X - ptMin.X) + (ptMax.Y - ptMin.Y) + (ptMax.Z - ptMin.Z)) * 0.008;
