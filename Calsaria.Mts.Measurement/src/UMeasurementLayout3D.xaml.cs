@@ -339,6 +339,8 @@ namespace Calsaria.Mts.Measurement
             // is drawn 0.4 units tall. The factor must be set before DrawFigures, because every
             // ToPoint3D call reads it.
             dblAssessmentFactor = (dblAssessmentPortion / dblMaxAssessmentValue);
+            ptMin = new Point3D(0, 0, 0);
+            ptMax = new Point3D(0, 0, 0);
             // DrawFigures also grows ptMin and ptMax. Everything after this line that sizes or
             // places the coordinate system depends on those bounds, so it must stay after this
             // call.
