@@ -374,7 +374,7 @@ namespace Calsaria.Mts.Measurement
                 // The camera is reset and fitted only on request. Refresh() passes false, so a
                 // redraw keeps the user's view.
                 HelixViewPort.ResetCamera();
-                HelixViewPort.ZoomExtents(new Rect3D(new Point3D(ptMin.X, ptMin.Y, ptMin.Z), new Size3D(ptMax.X, ptMax.Y, ptMax.Z)), 0);
+                HelixViewPort.ZoomExtents(new Rect3D(new Point3D(ptMin.X, ptMin.Y, ptMin.Z), new Size3D(ptMax.X - ptMin.X, ptMax.Y - ptMin.Y, ptMax.Z - ptMin.Z)), 0);
                 // After fitting, the camera looks along +Y, which shows the X/Z profile face on.
                 // The duration of 0 applies the change without animation.
                 HelixViewPort.ChangeCameraDirection(new Vector3D(0, 1, 0), 0);
