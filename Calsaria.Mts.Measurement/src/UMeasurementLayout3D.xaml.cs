@@ -584,7 +584,7 @@ namespace Calsaria.Mts.Measurement
             txt.FontSize = 10;
             // Values are wrapped in ModelUIElement3D because OnMouseDown1 toggles exactly that
             // type when a label is clicked.
-            return new ModelUIElement3D { Model = objGeometrieModel };
+            return new ModelUIElement3D { Model = objGeometrieModel, Visibility = blnIsValueVisible ? Visibility.Visible : Visibility.Hidden };
         }
 
         /// <summary>
@@ -1151,7 +1151,8 @@ namespace Calsaria.Mts.Measurement
             var mouseClickPos = e.GetPosition(HelixViewPort);
             var htResult = VisualTreeHelper.HitTest(HelixViewPort, mouseClickPos);
             // The exact type check matches only the value labels built in DrawPointValue. Clicking
-            // one toggles its visibility. Hidden labels come back on the next redraw.
+            // one toggles its visibility. The next redraw shows the labels again as
+            // MeasurementValuesVisibility selects them.
             if (htResult != null && htResult.VisualHit.GetType() == typeof(ModelUIElement3D))
             {
                 ModelUIElement3D mdlVisual3D = (ModelUIElement3D)htResult.VisualHit;
