@@ -726,6 +726,11 @@ namespace Calsaria.Mts.Measurement
         /// <param name="dblScalaOffset">This parameter contains the offset for the scale labels.</param>
         private ModelVisual3D DrawScalaX(double dblScalaOffset)
         {
+            // Without an X extent the step size is 0 and the loop below would never end, so no
+            // X scale is drawn.
+            if (ptMax.X == ptMin.X)
+                return null;
+
             // Tick spacing is chosen in the display unit, so labels land on round values in that
             // unit. Roughly 10 steps are requested over the range.
             double dblAxisRange = lengthUnit.FromMeters(ptMax.X - ptMin.X);
