@@ -434,11 +434,8 @@ namespace Calsaria.Mts.App
                     return "<%measurement_device_x_f2%>";
                 case enmReportPredefinedValue.ReferenceDeviceX_F1:
                     return "<%reference_device_x_f1%>";
-                // The string returned here does not carry the same axis letter as the member name.
-                // Templates get whatever this line returns, so check it against existing templates
-                // before touching it.
                 case enmReportPredefinedValue.ReferenceDeviceX_F2:
-                    return  "<%reference_device_y_f2%>";
+                    return  "<%reference_device_x_f2%>";
                 case enmReportPredefinedValue.StandardDeviationMeasurementDeviceX:
                     return "<%standard_deviation_measurement_device_x%>";
                 case enmReportPredefinedValue.StandardDeviationMeasurementDeviceX_F1:

@@ -553,5 +553,26 @@ namespace Calsaria.Tests
 				enmFigureType.Circle, enmFigureType.CircleWithTwist, enmFigureType.Squareness, enmFigureType.AngleCalsariaSCS, enmFigureType.GuideWay, enmFigureType.ComplexFigure };
 			Assert.Equal(aFamilies.OrderBy(t => t), lstFigures.Select(f => f.FigureType).Distinct().OrderBy(t => t));
 		}
+
+		/// <summary>A fixed report text with the placeholder of the reference device X on face F2 gets that device's name.</summary>
+		[Fact]
+		public void ReferenceDeviceXOnFaceF2IsFilledIntoTheReportText()
+		{
+			CReportConfig rc = new CReportConfig { ReportName = "measurement_result_portrait" };
+			CReportElement re = new CReportElement(enmReportElementType.PictureLabel) { ElementName = "ReportLabel1", Text = "F2: <%reference_device_x_f2%>" };
+			rc.ReportHeader.ReportElements.Add(re);
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, objMeasurement);
+			// the F2 reference device in X, as the device list looks it up (reference role, X, tilt Y, face F2)
+			fig.FigureDevices.Add(new CFigureDevice(new CMeasurementDevice { Name = "Level F2" }, false, enmMeasurementDirection.X, enmMeasurementDirection.PosY, false, false, true));
+			objMeasurement.Figures.Add(fig);
+
+			Type tPrinter = typeof(CReportConfig).Assembly.GetType("Calsaria.Mts.App.CReportPrinter");
+			object objPrinter = Activator.CreateInstance(tPrinter, rc, true);
+			BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
+			tPrinter.GetField("objMeasurement", bf).SetValue(objPrinter, objMeasurement);
+			tPrinter.GetMethod("GetReportDefinition", bf).Invoke(objPrinter, null);
+			Assert.Equal("F2: Level F2", re.Text);
+		}
 	}
 }
