@@ -731,9 +731,8 @@ namespace Calsaria.Mts.App
                         // The WHERE clause is built as one OR term per report config id, for
                         // example three configs 4, 7 and 9 give "id_report_config = 4 OR
                         // id_report_config = 7 OR id_report_config = 9". If the first query
-                        // returns no rows, the statement ends in "WHERE " and the query throws,
-                        // which the catch below traces, so neither the report font setting nor
-                        // IsFontSetByUser is saved.
+                        // returns no rows, the statement ends in "WHERE " and is not run; the
+                        // empty table then gives no sections below.
                         dml = "SELECT * FROM report_sections WHERE ";
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
@@ -747,13 +746,12 @@ namespace Calsaria.Mts.App
                         }
 
 
-                        dt = report_database.GetDatabaseData(dml, "id");
+                        if (dt.Rows.Count > 0) dt = report_database.GetDatabaseData(dml, "id");
                         // Single quotes in the font name are doubled so the name stays inside the
                         // SQL string literal; a font named O'Font becomes 'O''Font'.
                         dml = "UPDATE report_section_elements SET font_name = '" + this.cboReportFont.SelectedItem.ToString().Replace("'", "''") + "'" + " WHERE ";
-                        // The same OR chain is built over the section ids; no sections found
-                        // leaves the statement ending in "WHERE ", which throws before the config
-                        // is saved.
+                        // The same OR chain is built over the section ids; with no sections found
+                        // the statement ends in "WHERE " and the update is skipped.
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
                             string idSection = dt.Rows[i]["id"].ToString(); ;
@@ -765,12 +763,12 @@ namespace Calsaria.Mts.App
                             }
                         }
                        
-                        report_database.ExecuteNonQuery(dml);
+                        if (dt.Rows.Count > 0) report_database.ExecuteNonQuery(dml);
                         report_database.CloseConnection();
                         report_database.Dispose();
 
-                        // The config is saved only after the UPDATE succeeded, so a failed
-                        // database update leaves both the stored font and the user flag unchanged.
+                        // The config is saved after the UPDATE has run, or has been skipped
+                        // because there were no sections to update.
                         Config.GeneralSettings.ReportFont = this.cboReportFont.SelectedItem.ToString();
                         // Marking the font as user-chosen stops SetCurrentLanguage from resetting
                         // it to Calibri on the next language change, until LanguageButtonClick
