@@ -593,6 +593,9 @@ namespace Calsaria.Mts.App
 
         private void nudAutodetectingValueTimeout_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
         {
+            // An emptied field is refilled with the stored timeout; assigning Value re-enters this
+            // handler with a non-null value.
+            if (this.nudAutodetectingValueTimeout.Value == null) this.nudAutodetectingValueTimeout.Value = (int)devices.Config.Measuring.AutodetectStableValueTimeOut.TotalSeconds;
             devices.Config.Measuring.AutodetectStableValueTimeOut = TimeSpan.FromSeconds((int)this.nudAutodetectingValueTimeout.Value);
             devices.Config.Save();
         }
