@@ -539,6 +539,7 @@ namespace Calsaria.Mts.Measurement
                 IsVisible = Convert.ToBoolean(dr["is_visible"]);
                 dblMeasuredAngle = Convert.ToDouble(dr["measured_angle"]);
                 dblReferenceAngle = Convert.ToDouble(dr["reference_angle"]);
+                dblReversalAngle = Convert.ToDouble(dr["reversal_angle"]);
                 dblStepReversalAngle = Convert.ToDouble(dr["step_reversal_angle"]);
                 dblLineReversalAngle = Convert.ToDouble(dr["line_reversal_angle"]);
                 dblDeltaRefAngle = Convert.ToDouble(dr["delta_ref_angle"]);

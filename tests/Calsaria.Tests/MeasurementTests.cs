@@ -342,6 +342,8 @@ namespace Calsaria.Tests
 			tmr.Start();
 			CMeasurement objMeasurement = NewSavedMeasurement("saved line");
 			int intID = objMeasurement.ID.Value;
+			// the reversal value of the device, as reading the inclinations sets it on each step
+			objMeasurement.Figures[0].Lines[0].Steps.ForEach(stp => stp.ReversalAngle = 1.5e-5);
 			CDatabase db = new CDatabase();
 			Assert.True(db.OpenConnection());
 
@@ -374,6 +376,7 @@ namespace Calsaria.Tests
 			Assert.True(objLoaded.Load(intID));
 			Assert.Equal("saved line", objLoaded.Name);
 			Assert.Equal(4, objLoaded.Figures.Single(f => f.FigureType == enmFigureType.Line).Lines.Single().Steps.Count);
+			Assert.All(objLoaded.Figures.Single(f => f.FigureType == enmFigureType.Line).Lines.Single().Steps, stp => Assert.Equal(1.5e-5, stp.ReversalAngle, 9));
 			Func<CFigure, int[]> fnCounts = f => new[] { f.ChildFigures.Count, f.ChildFigures.SelectMany(c => c.Lines).Count(), f.ChildFigures.SelectMany(c => c.Lines).SelectMany(l => l.Steps).Count() };
 			Assert.Equal(fnCounts(figCoplanarity), fnCounts(objLoaded.Figures.Single(f => f.FigureType == enmFigureType.ComplexFigure)));
 
