@@ -640,10 +640,10 @@ namespace Calsaria.Mts.Measurement
 
             for (int i = 0; i < StepCountX; i++)
             {
-                // The start of twist line i lies at dblRadius from the point (margin +
-                // StepDistanceX + StepDistanceY * StepCountY), at the current angle.
-                dblX = dblLeftMargin + StepDistanceX + dblRadius * Math.Cos(dblLineStepAngle) + StepDistanceY * StepCountY;
-                dblY = dblFrontMargin + StepDistanceX + dblRadius * Math.Sin(dblLineStepAngle) + StepDistanceY * StepCountY;
+                // The start of twist line i lies at dblRadius from the centre of the circle, at
+                // the current angle.
+                dblX = dblLeftMargin + StepDistanceX / 2 + dblRadius * Math.Cos(dblLineStepAngle) + StepDistanceY * StepCountY / 2;
+                dblY = dblFrontMargin + StepDistanceX / 2 + dblRadius * Math.Sin(dblLineStepAngle) + StepDistanceY * StepCountY / 2;
 
                 CLine objLine2 = new CLine(this)
                 {

@@ -431,5 +431,29 @@ namespace Calsaria.Tests
 			Assert.Equal(new[] { enmScalaPosition.FrontRightBottom, enmScalaPosition.BehindLeftTop, enmScalaPosition.FrontLeftTop },
 				new[] { figImported.ScalaXPosition, figImported.ScalaYPosition, figImported.ScalaZPosition });
 		}
+
+		/// <summary>
+		/// The twist lines of a circle with a twist star start on the points of its circle.
+		/// </summary>
+		[Fact]
+		public void TwistLinesOfACircleWithTwistStarStartOnItsCircle()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.CircleWithTwistWheel, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.Radius = 0.5;
+			fig.StepCountX = 8;
+			fig.StepDistanceX = 0.2;
+			fig.StepCountY = 2;
+			fig.StepDistanceY = 0.05;
+			fig.CreateFigure();
+
+			List<CStep> lstCircle = fig.Lines.Single(l => l.LineType == enmLineType.CircleLine).Steps;
+			List<CLine> lstTwist = fig.Lines.Where(l => l.LineType == enmLineType.TwistLine).ToList();
+			Assert.Equal(8, lstTwist.Count);
+			for (int i = 0; i < 8; i++)
+			{
+				Assert.Equal(lstCircle[i].Point1.X, lstTwist[i].Steps[0].Point1.X, 6);
+				Assert.Equal(lstCircle[i].Point1.Y, lstTwist[i].Steps[0].Point1.Y, 6);
+			}
+		}
 	}
 }
