@@ -40,6 +40,7 @@ namespace Calsaria.Mts.Measurement
 
             this.lu = Config.GeneralSettings.LengthUnit;
             this.luf = Config.GeneralSettings.LengthUnitFormat;
+            this.lblUnitX.Text = this.lblUnitY.Text = this.lblUnitZ.Text = this.lu.GetPostfix();
 
             // An assignment may fire ValueChanged and write ptLocation. The range widens to take
             // in values outside 0..10000 in the display unit.
