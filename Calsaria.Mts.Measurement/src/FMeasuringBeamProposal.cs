@@ -61,6 +61,14 @@ namespace Calsaria.Mts.Measurement
                     measurementBaseList[i].MinStepLength *= (decimal).1;
                 }
             }
+            // These labels hold the object sizes in the display unit. CalculateBestSteps parses
+            // them back and converts them to metres, so the label text is the source of the beam
+            // dimensions.
+            lblBeamLength.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.ObjectLength));
+            lblBeamWidth.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.ObjectWidth));
+            lblBeamHeight.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.ObjectHeight));
+            lblDistanceSupportPoints.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.DistanceCenteredBetweenSupportPoints));
+
             grdMeasurementBases.AutoGenerateColumns = false;
             grdMeasurementBases.DataSource = measurementBaseList;
 
@@ -121,14 +129,6 @@ namespace Calsaria.Mts.Measurement
                 lblDistanceSupportPoints.Visible = true;
                 lblDistanceSupportPointsUnit.Visible = true;
             }
-
-            // These labels hold the object sizes in the display unit. CalculateBestSteps parses
-            // them back and converts them to metres, so the label text is the source of the beam
-            // dimensions.
-            lblBeamLength.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.ObjectLength));
-            lblBeamWidth.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.ObjectWidth));
-            lblBeamHeight.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.ObjectHeight));
-            lblDistanceSupportPoints.Text = Convert.ToString((decimal)CMeasurement.LengthUnit.FromMeters(fig.DistanceCenteredBetweenSupportPoints));
         }
 
         /// <summary>

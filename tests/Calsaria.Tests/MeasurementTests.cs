@@ -497,5 +497,34 @@ namespace Calsaria.Tests
 				Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit = luOld;
 			}
 		}
+
+		/// <summary>
+		/// The measuring beam proposal of a beam 1 m long measured in steps of 0.2 m opens on the
+		/// 200 mm base, as the layout opens it; confirmed with its first proposal, it sets steps
+		/// and margins that fill the beam's length.
+		/// </summary>
+		[Fact]
+		public void MeasuringBeamProposalFillsTheBeamsLength()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			CFigure fig = CFigure.Create(enmFigureType.MeasuringBeam, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.ObjectLength = 1.0;
+			fig.ObjectWidth = 0.1;
+			fig.ObjectHeight = 0.1;
+			fig.StepDistanceX = 0.2;
+			fig.CreateFigure();
+			using System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			tmr.Tick += (s, e) =>
+			{
+				Form frm = Application.OpenForms.OfType<FMeasuringBeamProposal>().FirstOrDefault();
+				if (frm == null) return;
+				tmr.Stop();
+				frm.Controls.Find("cmdOK", true).OfType<Button>().Single().PerformClick();
+			};
+			tmr.Start();
+			fig.ShowProposalForm(null);
+			Assert.Equal(0.195, fig.StepDistanceX, 6);
+			Assert.Equal(1.0, fig.StepCountX * fig.StepDistanceX + fig.Margin.Left + fig.Margin.Right, 6);
+		}
 	}
 }
