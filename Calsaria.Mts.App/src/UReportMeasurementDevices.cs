@@ -186,9 +186,12 @@ namespace Calsaria.Mts.App
             lblHeader.Font = base.GetScaledFont(true);
             lblHeader.Height = Convert.ToInt32(hdrSize.Height * 3f);
 
-            // The column widths use the current RowTemplate height, which is only updated below.
-            // On each call the widths therefore follow the row height from the previous call:
-            // 1.5x, 2.6x, 1.6x and 3x that height.
+            // Each row is 1.5 times the text height. For example, 13 px text gives 20 px rows
+            // (19.5 rounded to even). Only rows added afterwards use this height, so ShowTestData
+            // has to run after it.
+            grdMeasurementAssessments.RowTemplate.Height = Convert.ToInt32(hdrSize.Height * 1.5);
+
+            // The column widths are 1.5x, 2.6x, 1.6x and 3x that row height.
             colDeviceImage.Width = Convert.ToInt32(grdMeasurementAssessments.RowTemplate.Height * 1.5);
 
             colDirectionRef.DefaultCellStyle.Font = base.GetScaledFont();
@@ -201,10 +204,6 @@ namespace Calsaria.Mts.App
             colSerialNumber.Width = Convert.ToInt32(grdMeasurementAssessments.RowTemplate.Height * 3);
 
 
-            // Each row is 1.5 times the text height. For example, 13 px text gives 20 px rows
-            // (19.5 rounded to even). Only rows added afterwards use this height, so ShowTestData
-            // has to run after it.
-            grdMeasurementAssessments.RowTemplate.Height = Convert.ToInt32(hdrSize.Height * 1.5);
             ShowTestData();
         }
 

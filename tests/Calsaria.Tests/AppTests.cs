@@ -574,5 +574,20 @@ namespace Calsaria.Tests
 			tPrinter.GetMethod("GetReportDefinition", bf).Invoke(objPrinter, null);
 			Assert.Equal("F2: Level F2", re.Text);
 		}
+
+		/// <summary>
+		/// The report designer's device table sizes its columns from the element's font: changed
+		/// to a larger font, the image column is 1.5 times the new row height.
+		/// </summary>
+		[Fact]
+		public void DeviceTableColumnsFollowTheElementsNewFont()
+		{
+			UReportMeasurementDevices ctl = new UReportMeasurementDevices();
+			ctl.ReportElement = new CReportElement(1, ctl, 1);
+			ctl.ScaleFactor = 4;
+			ctl.Font = new System.Drawing.Font("Arial", 20);
+			DataGridView grd = ctl.Controls.Find("grdMeasurementAssessments", true).OfType<DataGridView>().Single();
+			Assert.Equal(Convert.ToInt32(grd.RowTemplate.Height * 1.5), grd.Columns["colDeviceImage"].Width);
+		}
 	}
 }
