@@ -164,10 +164,10 @@ namespace Calsaria.Mts.Measurement
                     // side.
                     short stepCount = (short)(beamLength / stepLength);
                     decimal border = (beamLength - stepCount * stepLength) / 2;
-                    // A candidate is kept only if each end leaves at least 5 mm. The border must
+                    // A candidate needs a step and at least 5 mm at each end. The border must
                     // also exceed half of (base length - step length), which keeps an overhanging
                     // base on the beam at the outer steps. The step list can end up empty.
-                    if (border >= minBorderReference && border > (measurementBase.Length - stepLength) / 2)
+                    if (stepCount > 0 && border >= minBorderReference && border > (measurementBase.Length - stepLength) / 2)
                     {
                         stepList.Add(new CStepCountLength(stepCount, stepLength, border));
                     }

@@ -526,5 +526,36 @@ namespace Calsaria.Tests
 			Assert.Equal(0.195, fig.StepDistanceX, 6);
 			Assert.Equal(1.0, fig.StepCountX * fig.StepDistanceX + fig.Margin.Left + fig.Margin.Right, 6);
 		}
+
+		/// <summary>
+		/// The measuring beam proposal of a beam 150 mm long offers no steps on the 200 mm base,
+		/// whose steps are longer than the beam; that base is chosen in the window without error.
+		/// </summary>
+		[Fact]
+		public void MeasuringBeamProposalOffersNoStepsLongerThanTheBeam()
+		{
+			Assert.True(new CDatabase().UpdateDatabase());
+			CFigure fig = CFigure.Create(enmFigureType.MeasuringBeam, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.ObjectLength = fig.StepDistanceX = 0.15;
+			fig.CreateFigure();
+			Exception exChosen = null;
+			int intProposals = -1;
+			using System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			tmr.Tick += (s, e) =>
+			{
+				Form frm = Application.OpenForms.OfType<FMeasuringBeamProposal>().FirstOrDefault();
+				if (frm == null) return;
+				tmr.Stop();
+				DataGridView dgvBases = frm.Controls.Find("grdMeasurementBases", true).OfType<DataGridView>().Single();
+				try { dgvBases.CurrentCell = dgvBases.Rows[2].Cells[0]; }
+				catch (Exception ex) { exChosen = ex; }
+				intProposals = frm.Controls.Find("grdProposalMeasuringBeam", true).OfType<DataGridView>().Single().Rows.Count;
+				frm.Close();
+			};
+			tmr.Start();
+			fig.ShowProposalForm(null);
+			Assert.Null(exChosen);
+			Assert.Equal(0, intProposals);
+		}
 	}
 }
