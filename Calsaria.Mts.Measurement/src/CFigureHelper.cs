@@ -498,9 +498,9 @@ namespace Calsaria.Mts.Measurement
                     //Check if linetype to get steptype of correct MeasurementDirection
                     if (lastStep.ParentLine.InclinationDirection.Abs() == enmMeasurementDirection.PosZ)
                     {
-                        lstPos.Add(lastStep.Point1.X);
+                        lstPos.Add(lastStep.Point1.Z);
                         if (lastStep.IsLastLineStep)
-                            lstPos.Add(lastStep.Point2.Y);
+                            lstPos.Add(lastStep.Point2.Z);
                     }
                 }
             }

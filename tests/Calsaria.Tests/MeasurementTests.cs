@@ -557,5 +557,21 @@ namespace Calsaria.Tests
 			Assert.Null(exChosen);
 			Assert.Equal(0, intProposals);
 		}
+
+		/// <summary>
+		/// The measuring positions in Z of a line inclined in Z are the Z of its points: the
+		/// start of each step and the end of the last one.
+		/// </summary>
+		[Fact]
+		public void PositionsInZOfALineInclinedInZAreTheZOfItsPoints()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.StepCountX = 2;
+			fig.StepDistanceX = 0.1;
+			fig.ObjectLocation.Z = 0.3;
+			fig.CreateFigure();
+
+			Assert.Equal(new[] { 0.3, 0.3, 0.3 }, fig.FigureHelper.GetArrayPointsZ());
+		}
 	}
 }
