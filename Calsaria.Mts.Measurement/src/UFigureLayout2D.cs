@@ -1392,18 +1392,19 @@ namespace Calsaria.Mts.Measurement
                     case enmCoordinatePlain.XY:
                         // When the figure is centred, the starting Y is lifted by the same
                         // half-gap that SetTransformation applies.
-                        dblY = dblY - (fltControlHeight - objFigure.FigureSize.Width * dblScaleFactor) / 2;
+                        dblY = dblY - (fltControlHeight - objFigure.ObjectSize.Width * dblScaleFactor) / 2;
                         break;
                     case enmCoordinatePlain.XZ:
-                        dblY = dblY - (fltControlHeight - objFigure.FigureSize.Height * dblScaleFactor) / 2;
+                        dblY = dblY - (fltControlHeight - objFigure.ObjectSize.Height * dblScaleFactor) / 2;
                         break;
                     case enmCoordinatePlain.YZ:
-                        dblY = dblY - (fltControlHeight - objFigure.FigureSize.Height * dblScaleFactor) / 2;
+                        dblY = dblY - (fltControlHeight - objFigure.ObjectSize.Height * dblScaleFactor) / 2;
                         break;
                     default:
                         break;
                 }
             }
+            double dblYOrigin = dblY;
 
             List<double> lstPositions = CoordinatePlain == enmCoordinatePlain.XY ? objFigure.FigureHelper.GetDistinctPosY(false, false) : objFigure.FigureHelper.GetDistinctPosZ(false, false);
             if (objFigure.FigureType == enmFigureType.Wobble)
@@ -1464,7 +1465,7 @@ namespace Calsaria.Mts.Measurement
 
                 }
                 // Y is mirrored by hand because the transform is reset while the scales are drawn.
-                dblY = this.Height - Margin.Bottom - (item - dblOffset) * dblScaleFactor;
+                dblY = dblYOrigin - (item - dblOffset) * dblScaleFactor;
 
                 dblValue = lengthUnit.FromMeters(item);
                 string strText = dblValue.ToString(lengtUnitFormat.FormatString);

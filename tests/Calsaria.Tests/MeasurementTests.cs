@@ -573,5 +573,42 @@ namespace Calsaria.Tests
 
 			Assert.Equal(new[] { 0.3, 0.3, 0.3 }, fig.FigureHelper.GetArrayPointsZ());
 		}
+
+		/// <summary>
+		/// A grid drawn centred in the layout, as the grid proposal shows it: each black mark of
+		/// the transversal scale, drawn over the blue Y axis, lies on the row where the grid's
+		/// points of that Y are drawn.
+		/// </summary>
+		[Fact]
+		public void TransversalScaleMarksOfACentredFigureLieOnItsPoints()
+		{
+			// the preview figure as FGridProposalUJack.ShowProposalLayout builds it
+			CFigure fig = new CFigGridUnionJack(null);
+			fig.StepCountX = 4;
+			fig.StepDistanceX = 0.1;
+			fig.StepCountY = 1;
+			fig.StepDistanceY = 0.1;
+			fig.StepCountDiagonal = 2;
+			fig.StepDistanceDiagonal = Math.Sqrt(0.17) / 2;
+			fig.Margin.Left = fig.Margin.Right = fig.Margin.Back = fig.Margin.Front = 0.05;
+			fig.UpdateFigure = false;
+			fig.CreateFigure();
+			using (UFigureLayout2D objLayout = new UFigureLayout2D { IsFigureCentered = true, Margin = new Padding(80, 50, 10, 55), Size = new Size(600, 600) })
+			{
+				objLayout.SetFigure(fig);
+				using (Bitmap bmp = (Bitmap)objLayout.GetImage())
+				using (Graphics g = Graphics.FromImage(bmp))
+				{
+					objLayout.SetTransformation(g);
+					foreach (double dblY in fig.FigureHelper.GetDistinctPosY(false, false))
+					{
+						PointF[] apt = { new PointF(objLayout.Margin.Left, (float)(dblY * objLayout.ScaleFactor + objLayout.Margin.Top)) };
+						g.Transform.TransformPoints(apt);
+						Color clr = bmp.GetPixel(objLayout.Margin.Left - 11, (int)Math.Round(apt[0].Y));
+						Assert.True(clr.A > 200 && clr.R < 100 && clr.G < 100 && clr.B < 100, "no mark at Y " + dblY + " (row " + apt[0].Y + ")");
+					}
+				}
+			}
+		}
 	}
 }
