@@ -1577,6 +1577,10 @@ namespace Calsaria.Mts.Measurement
                 return;
             }
 
+            if (objFigure == null)
+            {
+                return;
+            }
 
             CFigure objHoveredFigure = null;
             CLine objHoveredline = null;
@@ -2260,6 +2264,10 @@ namespace Calsaria.Mts.Measurement
         /// <param name="e">Key arguments</param>
         private void ProcessKeyDown(PreviewKeyDownEventArgs e)
         {
+            if (objFigure == null)
+            {
+                return;
+            }
             CFigure objSelectedFigure = objFigure.ChildFigures.FirstOrDefault(f => f.IsSelected == true);
             switch (e.KeyCode)
             {

@@ -610,5 +610,32 @@ namespace Calsaria.Tests
 				}
 			}
 		}
+
+		/// <summary>
+		/// The figure layout driven through its own mouse and key handlers, as the screen drives it
+		/// </summary>
+		private class FigureLayout : UFigureLayout2D
+		{
+			public void Press(Point pt, MouseButtons button) => OnMouseDown(new MouseEventArgs(button, 1, pt.X, pt.Y, 0));
+
+			public void Key(Keys key) => OnPreviewKeyDown(new PreviewKeyDownEventArgs(key));
+		}
+
+		/// <summary>
+		/// Clicks and keys on the figure layout before a figure is set, as the grid proposal
+		/// leaves it when its preview is cleared, do nothing.
+		/// </summary>
+		[Fact]
+		public void ClicksAndKeysOnTheFigureLayoutWithoutAFigureDoNothing()
+		{
+			using (FigureLayout objLayout = new FigureLayout { Size = new Size(600, 400) })
+			{
+				objLayout.SetFigure(null);
+				objLayout.Press(new Point(100, 100), MouseButtons.Left);
+				objLayout.Press(new Point(100, 100), MouseButtons.Right);
+				objLayout.Key(Keys.Delete);
+				objLayout.Key(Keys.Right);
+			}
+		}
 	}
 }
