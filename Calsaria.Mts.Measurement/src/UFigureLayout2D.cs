@@ -2216,9 +2216,9 @@ namespace Calsaria.Mts.Measurement
                         double dblVariance = 0.001;
                         foreach (var pnt in figToDelete.GetAllPoints())
                         {
-                            // Every remaining child sharing a point with the deleted figure,
-                            // within 0.001, is flagged and then removed together with it.
-                            foreach (var connecitonFig in objFigure.ChildFigures.Where(p => p.DeleteFigure == false))
+                            // Every remaining connection sharing a point with the deleted
+                            // figure, within 0.001, is flagged and then removed together with it.
+                            foreach (var connecitonFig in objFigure.ChildFigures.Where(p => p.IsConnectionFigure && p.DeleteFigure == false))
                             {
                                 foreach (var pnt1 in connecitonFig.GetAllPoints())
                                 {
@@ -2234,6 +2234,8 @@ namespace Calsaria.Mts.Measurement
                             }
                         }
                         objFigure.ChildFigures.RemoveAll(p => p.DeleteFigure == true);
+                        if (objFigure.ChildFigures.Find(p => p.IsConnectionFigure) == null)
+                            objFigure.Assessments.Remove(objFigure.Assessments.Find(p => p.AssessmentType == enmAssessmentType.Flatness));
                     }
 
                     objFigure.CreateFigure();

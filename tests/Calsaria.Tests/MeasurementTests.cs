@@ -619,6 +619,14 @@ namespace Calsaria.Tests
 			public void Press(Point pt, MouseButtons button) => OnMouseDown(new MouseEventArgs(button, 1, pt.X, pt.Y, 0));
 
 			public void Key(Keys key) => OnPreviewKeyDown(new PreviewKeyDownEventArgs(key));
+
+			public void Release(Point pt) => OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
+
+			/// <summary> the context menu's Delete on a sub-figure </summary>
+			public void Delete(CFigure fig) => DeleteChildFigure(fig);
+
+			/// <summary> where a step point lies for the layout's hit test </summary>
+			public Point At(CPoint3DEx pt) => new Point((int)Math.Round(pt.X * ScaleFactor + Margin.Left), (int)Math.Round(fltControlHeight - (pt.Y * ScaleFactor - Margin.Top)));
 		}
 
 		/// <summary>
@@ -636,6 +644,51 @@ namespace Calsaria.Tests
 				objLayout.Key(Keys.Delete);
 				objLayout.Key(Keys.Right);
 			}
+		}
+
+		/// <summary>
+		/// Three lines merged into one figure with linked points: A, C in line right of A sharing
+		/// its end point, and B above A. A linked to B, then deleted, takes its link and the
+		/// flatness that the link added with it, and leaves B and C.
+		/// </summary>
+		[Fact]
+		public void SubFigureDeletedTakesItsLinksAndLeavesItsNeighbours()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			List<CFigure> lstLines = new List<CFigure>();
+			foreach (string strName in new[] { "A", "B", "C" })
+			{
+				CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, objMeasurement);
+				fig.FigureName = strName;
+				fig.StepCountX = 2;
+				fig.StepDistanceX = 0.1;
+				fig.Margin = new CMargin(0, 0, 0, 0);
+				fig.ObjectLocation.X = strName == "C" ? 0.2 : 0;
+				fig.ObjectLocation.Y = strName == "B" ? 0.2 : 0;
+				lstLines.Add(fig);
+			}
+			CFigure figComplex = new CFigComplexFigure(objMeasurement, lstLines);
+			figComplex.ConnectPoints = true;
+			figComplex.CreateFigure();
+			objMeasurement.Figures.Add(figComplex);
+			// the delete's question answered with Yes
+			using System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			tmr.Tick += (s, e) => Application.OpenForms.Cast<Form>().SelectMany(frm => frm.Controls.OfType<Button>()).Where(b => b.Text.Replace("&", "") == "Yes").ToList().ForEach(b => b.PerformClick());
+			tmr.Start();
+			using (FigureLayout objLayout = new FigureLayout { Margin = new Padding(80, 50, 10, 55), Size = new Size(600, 400) })
+			{
+				objLayout.SetFigure(figComplex);
+				objLayout.GetImage().Dispose();
+				objLayout.Press(objLayout.At(lstLines[0].Lines[0].Steps[0].Point1), MouseButtons.Left);
+				objLayout.Release(objLayout.At(lstLines[1].Lines[0].Steps[0].Point1));
+				Assert.Single(figComplex.ChildFigures, f => f.IsConnectionFigure);
+				Assert.Contains(figComplex.Assessments, a => a.AssessmentType == enmAssessmentType.Flatness);
+
+				objLayout.Delete(lstLines[0]);
+			}
+			Assert.Equal(new[] { "B", "C" }, figComplex.ChildFigures.Select(f => f.FigureName));
+			Assert.DoesNotContain(figComplex.Assessments, a => a.AssessmentType == enmAssessmentType.Flatness);
+			Assert.Equal(lstLines[1].Lines.Concat(lstLines[2].Lines), figComplex.Lines);
 		}
 	}
 }
