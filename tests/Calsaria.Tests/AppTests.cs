@@ -459,11 +459,12 @@ namespace Calsaria.Tests
 			}
 		}
 
-		/// <summary>The property grid's drop-down, closed again at once</summary>
+		/// <summary>The property grid's drop-down, closed again at once; it keeps the control shown</summary>
 		private class CDropDown : IServiceProvider, System.Windows.Forms.Design.IWindowsFormsEditorService
 		{
+			public Control Shown;
 			public object GetService(Type t) { return this; }
-			public void DropDownControl(Control ctl) { }
+			public void DropDownControl(Control ctl) { Shown = ctl; }
 			public void CloseDropDown() { }
 			public DialogResult ShowDialog(Form frm) { return DialogResult.None; }
 		}
@@ -484,6 +485,30 @@ namespace Calsaria.Tests
 			CFigure fig = CFigure.Create(enmFigureType.AngleCalsariaSCS, enmMeasurementDirection.PosZ, new CMeasurement());
 			fig.ChangeOfLocation = enmAngleCalsariaSCSChangeOfLocation.AngleSCS_2_MeasuringPositions;
 			Assert.Equal(enmAngleCalsariaSCSChangeOfLocation.AngleSCS_2_MeasuringPositions, new CChangeOfLocationEditor().EditValue(new CFigureContext { Figure = fig }, new CDropDown(), fig.ChangeOfLocation));
+		}
+
+		/// <summary>
+		/// The location drop-down shows the figure's location in the configured length unit and
+		/// names that unit: 0.254 m as 10 in.
+		/// </summary>
+		[Fact]
+		public void LocationDropDownNamesTheConfiguredLengthUnit()
+		{
+			CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, new CMeasurement());
+			fig.ObjectLocation.X = 0.254;
+			Calsaria.Support.Units.LengthUnit luOld = Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit;
+			Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit = Calsaria.Support.Units.LengthUnit.Inch;
+			try
+			{
+				CDropDown objDropDown = new CDropDown();
+				new CLocationTypeEditor().EditValue(new CFigureContext { Figure = fig }, objDropDown, fig.ObjectLocation);
+				Assert.Equal(10m, ((NumericUpDown)objDropDown.Shown.Controls["nudX"]).Value);
+				Assert.All(new[] { "lblUnitX", "lblUnitY", "lblUnitZ" }, strName => Assert.Equal("in", objDropDown.Shown.Controls[strName].Text));
+			}
+			finally
+			{
+				Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit = luOld;
+			}
 		}
 
 		/// <summary>The description window's edit button hands the chosen user to the user dialog.</summary>

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.Design;
 using System.Xml;
 using Calsaria.Mts.Database;
 using Calsaria.Mts.Measurement;
@@ -455,46 +453,6 @@ namespace Calsaria.Tests
 			{
 				Assert.Equal(lstCircle[i].Point1.X, lstTwist[i].Steps[0].Point1.X, 6);
 				Assert.Equal(lstCircle[i].Point1.Y, lstTwist[i].Steps[0].Point1.Y, 6);
-			}
-		}
-
-		/// <summary>The property grid's drop-down of the figure being edited, kept to be read</summary>
-		private class FigureDropDown : ITypeDescriptorContext, IWindowsFormsEditorService
-		{
-			public CFigure Figure;
-			public Control Shown;
-			public object Instance { get { return Figure; } }
-			public IContainer Container { get { return null; } }
-			public PropertyDescriptor PropertyDescriptor { get { return null; } }
-			public bool OnComponentChanging() { return true; }
-			public void OnComponentChanged() { }
-			public object GetService(Type t) { return this; }
-			public void DropDownControl(Control ctl) { Shown = ctl; }
-			public void CloseDropDown() { }
-			public DialogResult ShowDialog(Form frm) { return DialogResult.None; }
-		}
-
-		/// <summary>
-		/// The location drop-down shows the figure's location in the configured length unit and
-		/// names that unit: 0.254 m as 10 in.
-		/// </summary>
-		[Fact]
-		public void LocationDropDownNamesTheConfiguredLengthUnit()
-		{
-			CFigure fig = CFigure.Create(enmFigureType.Line, enmMeasurementDirection.PosZ, new CMeasurement());
-			fig.ObjectLocation.X = 0.254;
-			Calsaria.Support.Units.LengthUnit luOld = Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit;
-			Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit = Calsaria.Support.Units.LengthUnit.Inch;
-			try
-			{
-				FigureDropDown objDropDown = new FigureDropDown { Figure = fig };
-				new CLocationTypeEditor().EditValue(objDropDown, objDropDown, fig.ObjectLocation);
-				Assert.Equal(10m, ((NumericUpDown)objDropDown.Shown.Controls["nudX"]).Value);
-				Assert.All(new[] { "lblUnitX", "lblUnitY", "lblUnitZ" }, strName => Assert.Equal("in", objDropDown.Shown.Controls[strName].Text));
-			}
-			finally
-			{
-				Calsaria.Mts.Measurement.Config.GeneralSettings.LengthUnit = luOld;
 			}
 		}
 
