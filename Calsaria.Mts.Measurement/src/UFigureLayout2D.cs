@@ -2020,7 +2020,7 @@ namespace Calsaria.Mts.Measurement
             }
             else if (objRubberBand != null && objFigure.CanDisableSteps == true && e.Button == MouseButtons.Left)
             {
-                objRubberBand.EndPoint = new CPoint3D(e.X, ClientRectangle.Height - e.Y, 0);
+                objRubberBand.EndPoint = new CPoint3D(e.X, ClientRectangle.Height - e.Y + Margin.Top - Margin.Bottom, 0);
                 List<CStep> selectedSteps = GetRubberBandSelectedSteps(objFigure, objRubberBand);
                 foreach (CStep stp in selectedSteps)
                 {

@@ -1055,15 +1055,15 @@ public class ULayout2D : Panel
 
                     case enmCoordinatePlain.XZ:
                         {
-                            pt1 = new PointF((float)(objStep.Point1.X * dblScaleFactor + Margin.Left), (float)(objStep.Point1.Z * dblScaleFactor + Margin.Bottom));
-                            pt2 = new PointF((float)(objStep.Point2.X * dblScaleFactor + Margin.Left), (float)(objStep.Point2.Z * dblScaleFactor + Margin.Bottom));
+                            pt1 = new PointF((float)(objStep.Point1.X * dblScaleFactor + Margin.Left), (float)(objStep.Point1.Z * dblScaleFactor + Margin.Top));
+                            pt2 = new PointF((float)(objStep.Point2.X * dblScaleFactor + Margin.Left), (float)(objStep.Point2.Z * dblScaleFactor + Margin.Top));
                             break;
                         }
 
                     case enmCoordinatePlain.YZ:
                         {
-                            pt1 = new PointF((float)(objStep.Point1.Y * dblScaleFactor + Margin.Left), (float)(objStep.Point1.Z * dblScaleFactor + Margin.Bottom));
-                            pt2 = new PointF((float)(objStep.Point2.Y * dblScaleFactor + Margin.Left), (float)(objStep.Point2.Z * dblScaleFactor + Margin.Bottom));
+                            pt1 = new PointF((float)(objStep.Point1.Y * dblScaleFactor + Margin.Left), (float)(objStep.Point1.Z * dblScaleFactor + Margin.Top));
+                            pt2 = new PointF((float)(objStep.Point2.Y * dblScaleFactor + Margin.Left), (float)(objStep.Point2.Z * dblScaleFactor + Margin.Top));
                             break;
                         }
                 }

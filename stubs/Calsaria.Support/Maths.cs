@@ -332,12 +332,13 @@ namespace Calsaria.Support.Maths
 		/// <summary>
 		/// Number of separate areas of the grid: points follow each other along a line unless a
 		/// point starts a new part of the line (IsFirstPartialPoint), and points at the same place
-		/// join their lines.
+		/// join their lines. A point that no step is left on is no area.
 		/// </summary>
 		public int BuildAreas()
 		{
 			List<CInterfacePoint> lstPoints = new List<CInterfacePoint>();
 			List<int> lstParent = new List<int>();
+			List<bool> lstOnStep = new List<bool>();
 			Func<int, int> find = null;
 			find = i => lstParent[i] == i ? i : (lstParent[i] = find(lstParent[i]));
 			Action<int, int> union = (i, j) => { int a = find(i), b = find(j); if (a != b) lstParent[a] = b; };
@@ -349,8 +350,12 @@ namespace Calsaria.Support.Maths
 					int intIndex = lstPoints.Count;
 					lstPoints.Add(ln.Points[k]);
 					lstParent.Add(intIndex);
+					lstOnStep.Add(false);
 					if (k > 0 && !ln.Points[k].IsFirstPartialPoint)
+					{
 						union(intIndex, intIndex - 1);
+						lstOnStep[intIndex] = lstOnStep[intIndex - 1] = true;
+					}
 				}
 			}
 			for (int i = 0; i < lstPoints.Count; i++)
@@ -358,7 +363,7 @@ namespace Calsaria.Support.Maths
 					if (Math.Abs(lstPoints[i].X - lstPoints[j].X) < 1e-6 && Math.Abs(lstPoints[i].Y - lstPoints[j].Y) < 1e-6)
 						union(i, j);
 
-			return Enumerable.Range(0, lstPoints.Count).Select(find).Distinct().Count();
+			return Enumerable.Range(0, lstPoints.Count).Where(i => lstOnStep[i]).Select(find).Distinct().Count();
 		}
 
 		/// <summary>

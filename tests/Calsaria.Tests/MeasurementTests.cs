@@ -648,5 +648,34 @@ namespace Calsaria.Tests
 			Assert.DoesNotContain(figComplex.Assessments, a => a.AssessmentType == enmAssessmentType.Flatness);
 			Assert.Equal(lstLines[1].Lines.Concat(lstLines[2].Lines), figComplex.Lines);
 		}
+		/// <summary>
+		/// A rubber band dragged from above the front row of a grid to just below it takes out the
+		/// steps on that row, and the rest of the grid stays one area.
+		/// </summary>
+		[Fact]
+		public void RubberBandOverTheFrontRowOfAGridDisablesItsSteps()
+		{
+			CMeasurement objMeasurement = new CMeasurement();
+			CFigure fig = CFigure.Create(enmFigureType.Grid, enmMeasurementDirection.PosZ, objMeasurement);
+			fig.StepCountX = fig.StepCountY = 4;
+			fig.StepDistanceX = fig.StepDistanceY = 0.1;
+			fig.MeasurementBaseType = enmMeasurementBaseType.Calsaria;
+			fig.CreateFigure();
+			objMeasurement.Figures.Add(fig);
+			// a refusal's message is closed, so that the test fails and does not wait
+			using System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 200 };
+			tmr.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(frm => frm.Close());
+			tmr.Start();
+			using (FigureLayout objLayout = new FigureLayout { Margin = new Padding(80, 50, 10, 55), Size = new Size(600, 400) })
+			{
+				objLayout.SetFigure(fig);
+				objLayout.GetImage().Dispose();
+				Point ptFirst = objLayout.At(new CPoint3DEx(0, 0, 0)), ptLast = objLayout.At(new CPoint3DEx(0.4, 0, 0));
+				objLayout.Press(new Point(ptFirst.X - 6, ptFirst.Y - 6), MouseButtons.Left);
+				objLayout.Release(new Point(ptLast.X + 6, ptLast.Y + 3));
+			}
+			List<CStep> lstSteps = fig.Lines.SelectMany(l => l.Steps).ToList();
+			Assert.Equal(lstSteps.Where(s => s.Point1.Y == 0 || s.Point2.Y == 0), lstSteps.Where(s => s.IsDisabled));
+		}
 	}
 }
