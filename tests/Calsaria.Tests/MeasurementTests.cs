@@ -648,6 +648,7 @@ namespace Calsaria.Tests
 			Assert.DoesNotContain(figComplex.Assessments, a => a.AssessmentType == enmAssessmentType.Flatness);
 			Assert.Equal(lstLines[1].Lines.Concat(lstLines[2].Lines), figComplex.Lines);
 		}
+
 		/// <summary>
 		/// A rubber band dragged from above the front row of a grid to just below it takes out the
 		/// steps on that row, and the rest of the grid stays one area.
